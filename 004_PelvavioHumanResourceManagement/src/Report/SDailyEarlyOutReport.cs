@@ -1,0 +1,234 @@
+using Pelvavio.DB;
+using Pelvavio.HumanResource.Entity;
+using Pelvavio.Services.Common;
+using System;
+using System.Collections.Generic;
+using System.Data.Entity;
+using System.Linq;
+
+namespace Pelvavio.HumanResource.Management.Report
+{
+    public class SDailyEarlyOutReport
+    {
+        DalvovanDBContext db;
+        public SDailyEarlyOutReport()
+        {
+            db = new DalvovanDBContext();
+        }
+        public ServiceResult<List<AttendanceReportDetailViewModel>> Get(DateTime FromDate)
+        {
+            List<AttendanceReportDetailViewModel> DataList = new List<AttendanceReportDetailViewModel>();
+
+            // Every employee is loaded and split by ShiftTypeId: null or 0 uses the shift list, 1
+            // the dated roster, 2 the weekday roster. Any other value gets no row.
+            List<EEmployee> emplist = db.Employee.ToList();
+            List<EEmployee> ShiftEmp = emplist.Where(x => x.ShiftTypeId == null || x.ShiftTypeId == 0).ToList();
+            List<EEmployee> WeekEmp = emplist.Where(x => x.ShiftTypeId == 1).ToList();
+            List<EEmployee> MonthEmp = emplist.Where(x => x.ShiftTypeId == 2).ToList();
+
+
+            // This is a left join. An employee with several shift list entries yields one row per
+            // entry, and one with none still gets a row built from an empty EEmployeeShitList.
+            var ShiftEmpRecord = (from c in ShiftEmp
+                                  join d in db.EmployeeShitList.ToList() on c.Id equals d.EmployeeId into joined
+                                  from j in joined.DefaultIfEmpty(new EEmployeeShitList())
+                                  select new AttendanceReportDetailViewModel()
+                                  {
+                                      EmployeeId = c.Id,
+                                      EmployeeDeviceCode = c.DeviceCode,
+                                      EmployeeCode = c.Code,
+                                      EmployeeName = c.Name,
+                                      NoPunch=c.NoPunch,
+                                      SinglePunch=c.singelPunch,
+                                      TwoPunch=c.TwoPunch,
+                                      MultiplePunch=c.MultiplePunch,
+                                      FourPunch=c.fourPunch,
+                                      PlannedTimeIn = j.Shift.StartTime.ToString("hh\\:mm"),
+                                      PlannedTimeOut = j.Shift.EndTime.ToString("hh\\:mm")
+                                  }).ToList();
+
+
+
+
+            foreach (var item in ShiftEmpRecord)
+            {
+
+                var shiftlist = new AttendanceReportDetailViewModel
+                {
+                    WorkDate = FromDate.ToString("dd/MM/yyyy"),
+                    EmployeeId = item.EmployeeId,
+                    EmployeeDeviceCode=item.EmployeeDeviceCode,
+                    EmployeeCode = item.EmployeeCode,
+                    EmployeeName = item.EmployeeName,
+                    PlannedTimeIn = item.PlannedTimeIn,
+                    PlannedTimeOut = item.PlannedTimeOut,
+                    NoPunch=item.NoPunch,
+                    SinglePunch=item.SinglePunch,
+                    TwoPunch=item.TwoPunch,
+                    MultiplePunch=item.MultiplePunch,
+                    FourPunch=item.FourPunch,
+                };
+
+                calculateRemaining(shiftlist, FromDate);
+                DataList.Add(shiftlist);
+
+            }
+
+            foreach (var item in WeekEmp)
+            {
+                // Only the first roster entry for that calendar day is used. With none, the
+                // planned times fall back to "00:00", which calculateRemaining later reads as a
+                // weekly off.
+                var weeklylist = db.Roster.Where(x => x.EmployeeId == item.Id && DbFunctions.TruncateTime(x.Date) == DbFunctions.TruncateTime(FromDate)).FirstOrDefault();
+                AttendanceReportDetailViewModel weeklyrecord = new AttendanceReportDetailViewModel()
+                {
+                    WorkDate = FromDate.ToString("dd/MM/yyyy"),
+                    EmployeeId = item.Id,
+                    EmployeeCode = item.Code,
+                    EmployeeName = item.Name,
+                    EmployeeDeviceCode = item.DeviceCode,
+                    ShiftTypeId = (int)(item.ShiftTypeId == null ? 1 : item.ShiftTypeId),
+                    PlannedTimeIn = weeklylist == null ? "00:00" : weeklylist.Shift.StartTime.ToString("hh\\:mm"),
+                    PlannedTimeOut = weeklylist == null ? "00:00" : weeklylist.Shift.EndTime.ToString("hh\\:mm"),
+                    NoPunch = item.NoPunch,
+                    SinglePunch = item.singelPunch,
+                    TwoPunch = item.TwoPunch,
+                    MultiplePunch = item.MultiplePunch,
+                    FourPunch = item.fourPunch,
+                };
+
+                calculateRemaining(weeklyrecord, FromDate);
+                DataList.Add(weeklyrecord);
+            }
+
+            foreach (var item in MonthEmp)
+            {
+                // The cast relies on Day sharing DayOfWeek's numbering, with Sunday as 0.
+                var weekday = (Day)FromDate.DayOfWeek;
+
+                var weeklylist = db.WeeklyRoster.Where(x => x.EmployeeId == item.Id && x.Day == weekday).FirstOrDefault();
+                // This is added to the same list, so MonthlyWiseReport must be an
+                // AttendanceReportDetailViewModel.
+                MonthlyWiseReport record = new MonthlyWiseReport()
+                {
+                    WorkDate = FromDate.ToString("dd/MM/yyyy"),
+                    EmployeeId = item.Id,
+                    EmployeeCode = item.Code,
+                    EmployeeName = item.Name,
+                    EmployeeDeviceCode = item.DeviceCode,
+                    DepartmentCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Code,
+                    DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
+                    ShiftTypeId = (int)(item.ShiftTypeId == null ? 2 : item.ShiftTypeId),
+                    PlannedTimeIn = weeklylist == null ? "00:00" : weeklylist.Shift.StartTime.ToString("hh\\:mm"),
+                    PlannedTimeOut = weeklylist == null ? "00:00" : weeklylist.Shift.EndTime.ToString("hh\\:mm"),
+                    NoPunch = item.NoPunch,
+                    SinglePunch = item.singelPunch,
+                    TwoPunch = item.TwoPunch,
+                    MultiplePunch = item.MultiplePunch,
+                    FourPunch = item.fourPunch,
+                    PlannedBreakOut = weeklylist == null ? "00:00" : weeklylist.Shift.LunchStartTime.ToString("hh\\:mm"),
+                    EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = item.FixedOverTimeLength,
+                    AllowedLateArrival = item.AllowedLateArrival ?? new TimeSpan(0),
+                    AllowedEarlyDeparture = item.AllowedEarlyDeparture ?? new TimeSpan(0),
+                    MaximumAllowedOverTime = item.MaximumAllowedOverTime,
+                    AllowOverTime = item.AllowOverTime
+                };
+
+                calculateRemaining(record, FromDate);
+                DataList.Add(record);
+            }
+            ServiceResult<List<AttendanceReportDetailViewModel>> retData = new ServiceResult<List<AttendanceReportDetailViewModel>>
+            {
+                Data = DataList,
+                Status = ResultStatus.Success
+            };
+            return retData;
+        }
+
+        void calculateRemaining(AttendanceReportDetailViewModel eachRow, DateTime FromDate)
+        {
+           // The actual times start at "00:00" so rows with no punches still show a value.
+           eachRow.ActualTimeIn = new TimeSpan(0).ToString("hh\\:mm");
+            eachRow.ActualTimeOut = new TimeSpan(0).ToString("hh\\:mm");
+
+            if (!eachRow.NoPunch)
+            {
+                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+
+                if (logdata != null && logdata.Count() > 0)
+                {
+                    // The earliest punch of the day is the time in, in 24-hour form. For punches
+                    // at 08:02, 12:30 and 17:45, in is 08:02.
+                    eachRow.ActualTimeIn = logdata.OrderBy(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
+
+                    // The latest punch becomes the time out only for TwoPunch staff with at least
+                    // two punches. In the example above that is 17:45.
+                    if (eachRow.TwoPunch && logdata.Count > 1)
+                        eachRow.ActualTimeOut = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
+                }
+            }
+            // Leave comes first, then holiday, then weekly off, and only for rows marked absent.
+            if (eachRow.Absent == "Yes")
+            {
+                var curdate = FromDate.Date;
+                // From is compared by date, but To is compared against midnight of the day. A To
+                // of any time on that day still covers it.
+                var onLeave = db.LeaveApplication.Where(x => x.EmployeeId == eachRow.EmployeeId && DbFunctions.TruncateTime(x.From) <= DbFunctions.TruncateTime(curdate) && x.To >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+
+                if (onLeave != null)
+                {
+                    eachRow.OnLeave = "Yes";
+                }
+                else
+                {
+                    // Only the first holiday covering the date is checked. If one exists but the
+                    // employee is not linked to it, no weekly off check runs.
+                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                    if (holiday != null)
+                    {
+                        var IsHoliday = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();
+
+
+
+                        if (IsHoliday != null)
+                        {
+                            eachRow.Holiday = "Yes";
+
+                            // Only rows with ShiftTypeId 0 have their planned times cleared here.
+                            if (eachRow.ShiftTypeId== 0)
+                            {
+                                eachRow.PlannedTimeIn = "00:00";
+                                eachRow.PlannedTimeOut = "00:00";
+                            }
+                        }
+                    }
+                    else
+                    {
+                        if (eachRow.ShiftTypeId == 0)
+                        {
+                            // OffDayId is matched against DayOfWeek as an int, from Sunday as 0 to
+                            // Saturday as 6.
+                            int curday = (int)curdate.DayOfWeek;
+
+                            var wo = db.EmployeeWOList.Where(x => x.EmployeeId == eachRow.EmployeeId && x.OffDayId == curday).FirstOrDefault();
+                            if (wo != null)
+                            {
+                                eachRow.Weekend = "Yes";
+                                if (eachRow.ShiftTypeId == 0)
+                                {
+                                    eachRow.PlannedTimeIn = "00:00";
+                                    eachRow.PlannedTimeOut = "00:00";
+                                }
+                            }
+                        }
+                        else if(eachRow.PlannedTimeIn== "00:00") /// for shift type is week or month
+                        {
+                            eachRow.Weekend = "Yes";
+                        }
+                    }
+                }
+            }
+        }
+    }
+}
