@@ -247,6 +247,9 @@ public class SqliteMigrationSqlGenerator : MigrationSqlGenerator
                 case AlterColumnOperation _:
                 case AddForeignKeyOperation _:
                 case DropForeignKeyOperation _:
+                // SQLite has no stored procedures; the program calls none of those its migrations create.
+                case CreateProcedureOperation _:
+                case DropProcedureOperation _:
                     break;
                 default:
                     throw new NotSupportedException("SQLite migrations do not support " + operation.GetType().Name);

@@ -7,11 +7,6 @@ using Pelvavio.AttendanceManagement.Dekstop.Extension;
 using System.Data;
 using System;
 using System.Configuration;
-using Pelvavio.Services.Common.Enum;
-using Pelvavio.SMS.Management.Provider;
-using Pelvavio.Services.Common.Service;
-using Pelvavio.HumanResource.Entity.Enum;
-using Pelvavio.Globlas;
 namespace Pelvavio.AttendanceManagement.Dekstop.Migrations
 {
     internal sealed class Configuration : DbMigrationsConfiguration<DalvovanDBContext>

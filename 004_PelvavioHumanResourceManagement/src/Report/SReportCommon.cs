@@ -1,8 +1,6 @@
 using Pelvavio.DB;
 using Pelvavio.HumanResource.Entity;
-using Pelvavio.HumanResource.Entity.VMReport;
 using Pelvavio.Services.Common;
-using Pelvavio.Services.Common.ViewModles;
 using System;
 using System.Data.Entity;
 using System.Linq;

@@ -342,7 +342,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
 
                     // Column 1 holds the selection check box. Each checked row is removed in turn
                     // by reusing employeeData with that row's Id.
-                    if (Boolean.Parse(chk.Value.ToString()) == true)
+                    if (chk.Value != null && Boolean.Parse(chk.Value.ToString()) == true)
                     {
                         count++;
                         var rowResult = row.DataBoundItem as EmployeeGridModel;

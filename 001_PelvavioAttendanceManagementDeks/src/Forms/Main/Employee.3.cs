@@ -1,12 +1,9 @@
-using AxFP_CLOCKLib;
 using MetroFramework.Controls;
 using Pelvavio.AttendanceManagement.Dekstop.Forms.Common;
 using Pelvavio.AttendanceManagement.Dekstop.Properties;
-using Pelvavio.Company.Configuration.DS.Model.Response.EStaticData;
 using Pelvavio.Company.Configuration.Entries;
 using Pelvavio.Globals.Conversion;
 using Pelvavio.HumanResource.Entity;
-using Pelvavio.HumanResource.Entity.DataSets.Report;
 using Pelvavio.HumanResource.Management.Entries;
 using Pelvavio.Services.Common;
 using System;
@@ -18,7 +15,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using zkemkeeper;
 
 namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
 {

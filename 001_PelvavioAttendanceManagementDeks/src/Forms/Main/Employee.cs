@@ -304,13 +304,13 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
             // The caller's handler is added to the Click event. It runs every time the exit item
             // is clicked.
             exitToolStripMenuItem.Click += exit_Action;
+            employeeServices = new SEmployee();
+            employeeData = new EEmployee();
             populateEmployeeDatatoGrid();
             populateCompany();
             PopulateCategory();
             PopulateBranch();
             PopulateShift();
-            employeeServices = new SEmployee();
-            employeeData = new EEmployee();
             this.EmployeeGridView.AlternatingRowsDefaultCellStyle.BackColor = Color.Beige;
             setInitialComboSelect();
             // Applied after the first default selection and followed by a second one, so the combo
@@ -457,7 +457,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
             // one shift exists.
             if (branchModelData.Count > 0)
             {
-                ShiftListFifthCmb.SelectedValue = branchModelData.First().Id;
+                ShiftListFirstCmb.SelectedValue = branchModelData.First().Id;
             }
         }
 

@@ -1,0 +1,12 @@
+namespace Pelvavio.HumanResource.Entity
+{
+    public class EAccrual
+    {
+        public int Id { get; set; }
+        public int EmployeeId { get; set; }
+        public virtual EEmployee Employee { get; set; }
+        public int LeaveMasterId { get; set; }
+        public virtual ELeaveMaster LeaveMaster { get; set; }
+        public decimal OpeningBalance { get; set; }
+    }
+}

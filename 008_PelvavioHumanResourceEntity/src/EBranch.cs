@@ -1,0 +1,9 @@
+namespace Pelvavio.HumanResource.Entity
+{
+    public class EBranch
+    {
+        public int Id { get; set; }
+        public string Code { get; set; }
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pelvavio.HumanResource.Entity
+{
+    public class EDevice
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pelvavio.HumanResource.Entity
+{
+    public class ESMSConfiguration
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pelvavio.HumanResource.Entity
+{
+    public class EUserType
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Pelvavio.HumanResource.Entity.PayRoll
+{
+    /// <summary>
+    /// Who pays the DA; no code names a member yet.
+    /// </summary>
+    public enum DAPaidBy
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pelvavio.HumanResource.Entity.PayRoll
+{
+    public class EBank
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Pelvavio.HumanResource.Entity.PayRoll
+{
+    /// <summary>
+    /// Who pays the TDS; no code names a member yet.
+    /// </summary>
+    public enum TdsPaidBy
+    {
+    }
+}

@@ -1,0 +1,54 @@
+using Pelvavio.AttendanceManagement.Dekstop.Migrations;
+using Pelvavio.DB;
+using System;
+using System.Data.Entity.Migrations;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Pelvavio.Tests
+{
+    /// <summary>
+    /// Gives each test its own SQLite file (the connection string reads |DataDirectory|), copied from
+    /// one that the program's own Configuration migrated and seeded once, as Program.Main does.
+    /// </summary>
+    public static class TestDatabase
+    {
+        static readonly string Template = Create();
+
+        static string Create()
+        {
+            string dir = NewDirectory();
+            new DbMigrator(new Configuration()).Update();
+            using (var db = new DalvovanDBContext())
+            {
+                new Configuration().RunSeedIfNeeded(db);
+            }
+            return Path.Combine(dir, "Pelvavio.db");
+        }
+
+        public static string NewDirectory()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pelvavio-tests", Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            AppDomain.CurrentDomain.SetData("DataDirectory", dir);
+            return dir;
+        }
+
+        public static void Fresh()
+        {
+            string template = Template;
+            File.Copy(template, Path.Combine(NewDirectory(), "Pelvavio.db"));
+        }
+    }
+
+    /// <summary>Base of tests that need a database: each test (a new instance) starts on a fresh copy.</summary>
+    public abstract class DatabaseTest
+    {
+        protected DatabaseTest()
+        {
+            TestDatabase.Fresh();
+        }
+    }
+}
