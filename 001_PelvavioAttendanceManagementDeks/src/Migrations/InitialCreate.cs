@@ -236,7 +236,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Migrations
                         LunchDuration = c.Time(nullable: false, precision: 7),
                         LunchDeduction = c.Time(nullable: false, precision: 7),
                         ShiftHours = c.Time(nullable: false, precision: 7),
-                        ShiftPosition = c.Int(nullable: false),
+                        ShiftPosition = c.String(),
                     })
                 .PrimaryKey(t => t.Id);
             
