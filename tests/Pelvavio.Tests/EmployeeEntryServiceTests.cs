@@ -110,7 +110,7 @@ namespace Pelvavio.Tests
         }
 
         [Fact]
-        public void ShiftListRemoveByEmployeeAndWeeklyOffRemoveByEmployee()
+        public void ShiftListRemoveByEmployeeAndWeeklyOffUpsertAndRemoveByEmployee()
         {
             var a = Emp(1);
             var b = Emp(2);
@@ -126,6 +126,8 @@ namespace Pelvavio.Tests
             offs.Add(new EEmployeeWOList { EmployeeId = a.Id, OffDayId = 6 });
             offs.Add(new EEmployeeWOList { EmployeeId = a.Id, OffDayId = 0 });
             var keptOff = offs.Add(new EEmployeeWOList { EmployeeId = b.Id, OffDayId = 6 }).Data;
+            new SEmployeeWOList().Add(new EEmployeeWOList { EmployeeId = b.Id, OffDayId = 6, AfterDays = 2 });
+            Assert.Equal(new[] { 0, 0, 2 }, new SEmployeeWOList().List().Data.OrderBy(x => x.Id).Select(x => x.AfterDays));
             new SEmployeeWOList().Remove(a.Id);
             Assert.Equal(new[] { keptOff.Id }, new SEmployeeWOList().List().Data.Select(x => x.Id));
         }
