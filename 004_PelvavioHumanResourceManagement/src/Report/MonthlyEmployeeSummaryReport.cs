@@ -268,7 +268,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 return OnLeave == "Yes" ? "Leave" :
                     Holiday == "Yes" ? "Holiday" :
                     Weekend == "Yes" ? "Weekend" :
-                    OnOfficeOut == "YES" ? LeaveName :
+                    OnOfficeOut == "Yes" ? LeaveName :
                     Actual.ToTimeSpan().Hours == 0 ? NoPunch == true ? "Present" : "Absent" : "Present";
             }
         }

@@ -4,6 +4,7 @@ using Pelvavio.Services.Common;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
+using System.Globalization;
 using System.Linq;
 
 namespace Pelvavio.HumanResource.Management.Report
@@ -181,7 +182,7 @@ namespace Pelvavio.HumanResource.Management.Report
 
             if (eachRow.Absent == "Yes")
             {
-                var curdate = DateTime.Parse(eachRow.WorkDate);
+                var curdate = DateTime.ParseExact(eachRow.WorkDate, "dd/MM/yyyy", CultureInfo.CurrentCulture);
                 // Leave covers the date when it starts on or before it and ends on or after its
                 // midnight.
                 var leaveApplicationExists = db.LeaveApplication

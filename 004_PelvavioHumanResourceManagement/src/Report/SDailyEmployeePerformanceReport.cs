@@ -287,9 +287,9 @@ namespace Pelvavio.HumanResource.Management.Report
                                .Where(x => x.EnrollId == eachRow.EmployeeDeviceCode
                                && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
 
-                // PlannedBreakOut must be an "hh:mm" time. It becomes the offset from midnight
-                // where the search for break punches starts.
-                TimeSpan total = TimeSpan.Parse(eachRow.PlannedBreakOut);
+                // PlannedBreakOut is an "hh:mm" time, "00:00" when unset. It becomes the offset from
+                // midnight where the search for break punches starts.
+                TimeSpan total = TimeSpan.Parse(eachRow.PlannedBreakOut ?? "00:00");
                 if (punches != null && punches.Count() > 0)
                 {
                     if (eachRow.RoundTheClock)

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data.Entity.Core.Objects;
 using System.Data.Entity;
+using System.Globalization;
 using Pelvavio.Company.Configuration;
 
 namespace Pelvavio.HumanResource.Management.Report
@@ -194,7 +195,7 @@ namespace Pelvavio.HumanResource.Management.Report
             {
                 // WorkDate holds the report date as text in dd/MM/yyyy form, so it is parsed back
                 // here to get the day used for the leave, holiday and weekly-off checks.
-                DateTime curdate = DateTime.Parse(eachRow.WorkDate);
+                DateTime curdate = DateTime.ParseExact(eachRow.WorkDate, "dd/MM/yyyy", CultureInfo.CurrentCulture);
                 // The leave range includes both ends. From is cut to midnight, and To is compared
                 // against midnight of this day, so a leave ending at any time on this day still
                 // covers it.

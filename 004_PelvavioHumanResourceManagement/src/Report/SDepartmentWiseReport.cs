@@ -237,9 +237,8 @@ namespace Pelvavio.HumanResource.Management.Report
                         if (holidayEmp != null)
                         {
                             eachRow.Holiday = "Yes";
-                            // Holiday ends up holding the holiday's name, not "Yes", and LeaveName
-                            // takes the same name.
-                            eachRow.Holiday = eachRow.LeaveName = holidayEmp.Holiday.Name;
+                            // LeaveName takes the holiday's name.
+                            eachRow.LeaveName = holidayEmp.Holiday.Name;
                             // Only fixed-shift rows have their planned times cleared on a holiday,
                             // because roster rows already show "00:00" when there is no shift that
                             // day.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
+using System.Globalization;
 using System.Linq;
 using Pelvavio.DB;
 using Pelvavio.HumanResource.Entity;
@@ -347,12 +348,12 @@ namespace Pelvavio.HumanResource.Management.Report
 
         /// <summary>
         /// Precedence: an official outing overrides leave and holiday. Leave overrides holiday, and
-        /// holiday overrides the weekly off. WorkDate is parsed with the current culture, so
-        /// "dd/MM/yyyy" is read correctly only where that culture expects day first.
+        /// holiday overrides the weekly off. WorkDate is parsed back with the "dd/MM/yyyy" pattern
+        /// and the culture it was written with.
         /// </summary>
         private void calculateLeaveHoliday(AttendanceReportDetailViewModel eachRow, DateTime FromDate)
         {
-            var curdate = DateTime.Parse(eachRow.WorkDate);
+            var curdate = DateTime.ParseExact(eachRow.WorkDate, "dd/MM/yyyy", CultureInfo.CurrentCulture);
 
             var officeInOut = db.OfficeInOut.Where(x => x.EmployeeId == eachRow.EmployeeId && DbFunctions.TruncateTime(x.From) <= DbFunctions.TruncateTime(curdate)
             && DbFunctions.TruncateTime(x.To) >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
@@ -773,7 +774,7 @@ namespace Pelvavio.HumanResource.Management.Report
             }
 
 
-            var curdate = DateTime.Parse(eachRow.WorkDate);
+            var curdate = DateTime.ParseExact(eachRow.WorkDate, "dd/MM/yyyy", CultureInfo.CurrentCulture);
 
             var officeInOut = db.OfficeInOut.Where(x => x.EmployeeId == eachRow.EmployeeId && DbFunctions.TruncateTime(x.From) <= DbFunctions.TruncateTime(curdate)
             && DbFunctions.TruncateTime(x.To) >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
@@ -782,7 +783,7 @@ namespace Pelvavio.HumanResource.Management.Report
             {
                 // This remark is overwritten below by any leave, holiday or weekend remark, and by
                 // the final "Absent" branch.
-                eachRow.Remarks = "[00]" + officeInOut.Remark;
+                eachRow.Remarks = "[OO] " + officeInOut.Remark;
             }
 
             var leaveApplication = db.LeaveApplication.Where(x => x.EmployeeId == eachRow.EmployeeId && DbFunctions.TruncateTime(x.From) <= DbFunctions.TruncateTime(curdate)

@@ -3,6 +3,7 @@ using Pelvavio.HumanResource.Entity;
 using Pelvavio.Services.Common;
 using System;
 using System.Data.Entity;
+using System.Globalization;
 using System.Linq;
 
 namespace Pelvavio.HumanResource.Management.Report
@@ -67,10 +68,9 @@ namespace Pelvavio.HumanResource.Management.Report
             eachRow.LeaveName = eachRow.Remark.Substring(0, 3);
             if (eachRow.Absent == "Yes")
             {
-                // WorkDate is parsed with the current culture's date rules, so it must be in a
-                // format that culture accepts. A value it cannot read throws FormatException
-                // before any leave lookup runs.
-                DateTime curdate = DateTime.Parse(eachRow.WorkDate);
+                // WorkDate is parsed back with the "dd/MM/yyyy" pattern and the culture it was
+                // written with.
+                DateTime curdate = DateTime.ParseExact(eachRow.WorkDate, "dd/MM/yyyy", CultureInfo.CurrentCulture);
                 // The leave must cover the work day: its From is compared by date only, and its To
                 // must be on or after midnight of that day. FirstOrDefault picks one match when
                 // leaves overlap, so the label comes from whichever row the database returns
@@ -181,7 +181,7 @@ namespace Pelvavio.HumanResource.Management.Report
             eachRow.LeaveName = eachRow.Remark.Substring(0, 3);
             if (eachRow.Absent == "Yes")
             {
-                DateTime curdate = DateTime.Parse(eachRow.WorkDate);
+                DateTime curdate = DateTime.ParseExact(eachRow.WorkDate, "dd/MM/yyyy", CultureInfo.CurrentCulture);
                 var leave = db.LeaveApplication.Where(x => x.EmployeeId == eachRow.EmployeeId && DbFunctions.TruncateTime(x.From) <= DbFunctions.TruncateTime(curdate) && x.To >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
                 if (leave != null)
                 {
@@ -277,7 +277,7 @@ namespace Pelvavio.HumanResource.Management.Report
             eachRow.LeaveName = eachRow.Remark.Substring(0, 3);
             if (eachRow.Absent == "Yes")
             {
-                DateTime curdate = DateTime.Parse(eachRow.WorkDate);
+                DateTime curdate = DateTime.ParseExact(eachRow.WorkDate, "dd/MM/yyyy", CultureInfo.CurrentCulture);
                 var leave = db.LeaveApplication.Where(x => x.EmployeeId == eachRow.EmployeeId && DbFunctions.TruncateTime(x.From) <= DbFunctions.TruncateTime(curdate) && x.To >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
                 if (leave != null)
                 {
@@ -374,7 +374,7 @@ namespace Pelvavio.HumanResource.Management.Report
             eachRow.LeaveName = eachRow.Remark.Substring(0, 3);
             if (eachRow.Absent == "Yes")
             {
-                DateTime curdate = DateTime.Parse(eachRow.WorkDate);
+                DateTime curdate = DateTime.ParseExact(eachRow.WorkDate, "dd/MM/yyyy", CultureInfo.CurrentCulture);
                 var leave = db.LeaveApplication.Where(x => x.EmployeeId == eachRow.EmployeeId && DbFunctions.TruncateTime(x.From) <= DbFunctions.TruncateTime(curdate) && x.To >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
                 if (leave != null)
                 {
@@ -471,7 +471,7 @@ namespace Pelvavio.HumanResource.Management.Report
             eachRow.LeaveName = eachRow.Remark.Substring(0, 3);
             if (eachRow.Absent == "Yes")
             {
-                DateTime curdate = DateTime.Parse(eachRow.WorkDate);
+                DateTime curdate = DateTime.ParseExact(eachRow.WorkDate, "dd/MM/yyyy", CultureInfo.CurrentCulture);
                 var leave = db.LeaveApplication.Where(x => x.EmployeeId == eachRow.EmployeeId && DbFunctions.TruncateTime(x.From) <= DbFunctions.TruncateTime(curdate) && x.To >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
                 if (leave != null)
                 {

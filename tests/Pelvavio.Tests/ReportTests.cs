@@ -1,0 +1,261 @@
+using Pelvavio.DB;
+using Pelvavio.HumanResource.Entity;
+using Pelvavio.HumanResource.Management.Report;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+namespace Pelvavio.Tests
+{
+    /// <summary>
+    /// The report jobs over one week, Mon 4 to Thu 7 March 2024, on a month-first culture (en-US):
+    ///           Mon 4                       Tue 5                        Wed 6                    Thu 7
+    /// E1 (0)    GEN 09:12 [12:00 deleted]   leave CL                     holiday, given to E1     weekly off (Thursday)
+    ///           16:45
+    /// E2 (1)    roster MOR 06:50 06:53      roster MOR, office-out       no roster                no roster
+    ///           15:20
+    /// E3 (2)    no weekly roster            weekly GEN 08:50 17:05       weekly MOR 07:30         no weekly roster
+    /// GEN is 09:00-17:00 (8 h), MOR 07:00-15:00 (8 h). E1 is in department ADM, section ACC and may come 5 minutes late.
+    /// A row reads: code, date, planned in-out, actual in-out, late in, early in, early out, late out, leave name, remark.
+    /// </summary>
+    public class ReportTests : DatabaseTest, IDisposable
+    {
+        static readonly DateTime Mon = new DateTime(2024, 3, 4), Tue = Mon.AddDays(1), Wed = Mon.AddDays(2), Thu = Mon.AddDays(3);
+        readonly CultureInfo culture = CultureInfo.CurrentCulture;
+
+        public ReportTests()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            Seed();
+        }
+
+        static void Seed()
+        {
+            Func<int, int, TimeSpan> t = (h, m) => new TimeSpan(h, m, 0);
+            Func<int, DateTime, int, int, bool, EGLogData> log = (enroll, day, h, m, deleted) => new EGLogData { EnrollId = enroll, DateTime = day.AddHours(h).AddMinutes(m), IsDelete = deleted };
+            using (var db = new DalvovanDBContext())
+            {
+                var gen = new EShift { Code = "GEN", Name = "General", StartTime = t(9, 0), EndTime = t(17, 0), LunchStartTime = t(13, 0), LunchEndTime = t(14, 0), LunchDuration = t(1, 0), ShiftHours = t(8, 0), ShiftPosition = "" };
+                var mor = new EShift { Code = "MOR", Name = "Morning", StartTime = t(7, 0), EndTime = t(15, 0), LunchStartTime = t(11, 0), LunchEndTime = t(11, 30), ShiftHours = t(8, 0), ShiftPosition = "" };
+                var grade = new EGradeGroup { Code = "G1", Section = new ESection { Code = "ACC", Name = "Accounts", Department = new EDepartment { Code = "ADM", Name = "Admin", Company = new ECompany { Name = "Acme" } } } };
+                var e1 = new EEmployee { Code = "E1", DeviceCode = 101, ShiftTypeId = 0, TwoPunch = true, AllowedLateArrival = t(0, 5), GradeGroup = grade };
+                var e2 = new EEmployee { Code = "E2", DeviceCode = 102, ShiftTypeId = 1, TwoPunch = true };
+                var e3 = new EEmployee { Code = "E3", DeviceCode = 103, ShiftTypeId = 2, TwoPunch = true };
+                db.Employee.AddRange(new[] { e1, e2, e3 });
+                db.SaveChanges();
+                db.EmployeeShitList.Add(new EEmployeeShitList { EmployeeId = e1.Id, Shift = gen });
+                db.EmployeeWOList.Add(new EEmployeeWOList { EmployeeId = e1.Id, OffDayId = (int)DayOfWeek.Thursday });
+                db.Roster.AddRange(new[] { new ERoster { EmployeeId = e2.Id, Date = Mon, Shift = mor }, new ERoster { EmployeeId = e2.Id, Date = Tue, Shift = mor } });
+                db.WeeklyRoster.AddRange(new[] { new EWeeklyRoster { EmployeeId = e3.Id, Day = Day.Tuesday, Shift = gen }, new EWeeklyRoster { EmployeeId = e3.Id, Day = Day.Wednesday, Shift = mor } });
+                db.LeaveApplication.Add(new ELeaveApplication { EmployeeId = e1.Id, From = Tue, To = Tue, LeaveMaster = new ELeaveMaster { Code = "CL", Name = "Casual Leave" } });
+                db.HolidayEmployee.Add(new EHolidayEmployee { EmployeeId = e1.Id, Holiday = new EHoliday { Name = "Holi", BeginDate = Wed, EndDate = Wed } });
+                db.OfficeInOut.Add(new EOfficeOut { EmployeeId = e2.Id, From = Tue, To = Tue, Remark = "Bank visit" });
+                db.GLogData.AddRange(new[] { log(101, Mon, 9, 12, false), log(101, Mon, 12, 0, true), log(101, Mon, 16, 45, false), log(102, Mon, 6, 50, false), log(102, Mon, 6, 53, false),
+                    log(102, Mon, 15, 20, false), log(103, Tue, 8, 50, false), log(103, Tue, 17, 5, false), log(103, Wed, 7, 30, false) });
+                db.SaveChanges();
+            }
+        }
+
+        public void Dispose()
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+
+        [Fact]
+        public void EarlyInReportGivesTheEarlyArrivalAndTheLeaveOfTheDayOnAnyCulture()
+        {
+            var expected = new[] {
+                "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 - Leave",
+                "E2 05/03/2024 07:00-15:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
+                "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 - Present" };
+            Assert.Equal(expected, new SDailyEarlyInReport().Get(Tue).Data.Select(Row));
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            Assert.Equal(expected.Select(r => r.Replace('/', '.')), new SDailyEarlyInReport().Get(Tue).Data.Select(Row));
+        }
+
+        [Fact]
+        public void EarlyOutReportGivesTheEarlyDepartureAndTheWeeklyOffOfARosterWithoutShift()
+        {
+            Assert.Equal(new[] {
+                "E1 04/03/2024 09:00-17:00 09:12-16:45 00:12 00:00 00:15 00:00 - Present",
+                "E2 04/03/2024 07:00-15:00 06:50-15:20 00:00 00:10 00:00 00:20 - Present",
+                "E3 04/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend" }, new SDailyEarlyOutReport().Get(Mon).Data.Select(Row));
+        }
+
+        [Fact]
+        public void AbsentReportMarksTheHolidayOnlyForItsEmployee()
+        {
+            Assert.Equal(new[] {
+                "E1 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Holiday",
+                "E2 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
+                "E3 06/03/2024 07:00-15:00 07:30-00:00 00:30 00:00 00:00 00:00 - Misc" }, new SDailyEmployeeAbsentReport().Get(Wed).Data.Select(Row));
+        }
+
+        [Fact]
+        public void LateOutReportGivesTheLateDepartureAndTheLeaveCode()
+        {
+            Assert.Equal(new[] {
+                "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 CL Leave",
+                "E2 05/03/2024 07:00-15:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
+                "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 - Present" }, new SDailyLateOutReport().Get(Tue).Data.Select(Row));
+        }
+
+        [Fact]
+        public void MissingPunchesReportShowsTheMissingOutPunchAndTheHolidayOfTheDay()
+        {
+            Assert.Equal(new[] {
+                "E1 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Holiday",
+                "E2 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
+                "E3 06/03/2024 07:00-15:00 07:30-00:00 00:30 00:00 00:00 00:00 - Misc" }, new SDailyMissingPunchesReport().Get(Wed).Data.Select(Row));
+        }
+
+        [Fact]
+        public void PerformanceReportCountsTheOfficeOutAsWorkedAndRemarksIt()
+        {
+            var expected = new[] {
+                "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 Casual Leave Leave",
+                "E2 05/03/2024 07:00-15:00 07:00-15:00 00:00 00:00 00:00 00:00 [OO] Bank visit [OO] Bank visit",
+                "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 - Present" };
+            Assert.Equal(expected, new SDailyEmployeePerformanceReport().Get(Tue).Data.Select(Row));
+            var withShifts = new SDailyEmployeePerformanceReport().Get(Tue, new DalvovanDBContext().Shift.ToList()).Data;
+            Assert.Equal(3, withShifts.Count);
+            Assert.Equal(expected.Take(2), withShifts.Take(2).Select(Row));
+        }
+
+        [Fact]
+        public void DepartmentReportMarksEachDayOfTheRange()
+        {
+            var rows = new SDepartmentWiseReport().Get(Mon, Thu).Data;
+            Assert.Equal(new[] {
+                "E1 04/03/2024 09:00-17:00 09:12-16:45 00:12 00:00 00:15 00:00 Pre Present",
+                "E2 04/03/2024 07:00-15:00 06:50-15:20 00:00 00:10 00:00 00:20 Pre Present",
+                "E3 04/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Weekend",
+                "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 CL Leave",
+                "E2 05/03/2024 07:00-15:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Absent",
+                "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 Pre Present",
+                "E1 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Holi Holiday",
+                "E2 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Absent",
+                "E3 06/03/2024 07:00-15:00 07:30-00:00 00:30 00:00 00:00 00:00 Mis Misc",
+                "E1 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Weekend",
+                "E2 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Weekend",
+                "E3 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Weekend" }, rows.Select(Row));
+            Assert.Equal("ADM Admin", rows[0].DepartmentCode + " " + rows[0].DepartmentName);
+        }
+
+        [Fact]
+        public void SectionReportMarksEachDayOfTheRange()
+        {
+            var rows = new SSectionWiseReport().Get(Mon, Thu).Data;
+            Assert.Equal(12, rows.Count);
+            Assert.Equal(new[] {
+                "E1 04/03/2024 09:00-17:00 09:12-16:45 00:12 00:00 00:15 00:00 - Present",
+                "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 CL Leave",
+                "E1 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Holi Holiday",
+                "E1 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend" }, rows.Where(r => r.EmployeeCode == "E1").Select(Row));
+            Assert.Equal("ACC Accounts", rows[0].SectionCode + " " + rows[0].SectionName);
+        }
+
+        [Fact]
+        public void RosterReportGivesThePlannedShiftOfEachDay()
+        {
+            var rows = new SEmployeeRosterReport().Get(Mon, Thu, Employees()).Data;
+            Assert.Equal(new[] {
+                "E1 04/03/2024 Monday GEN General Admin Accounts", "E2 04/03/2024 Monday MOR Morning  ", "E3 04/03/2024 Monday Weekend Weekend  ",
+                "E1 05/03/2024 Tuesday GEN General Admin Accounts", "E2 05/03/2024 Tuesday MOR Morning  ", "E3 05/03/2024 Tuesday GEN General  ",
+                "E1 06/03/2024 Wednesday GEN General Admin Accounts", "E2 06/03/2024 Wednesday Weekend Weekend  ", "E3 06/03/2024 Wednesday MOR Morning  ",
+                "E1 07/03/2024 Thursday GEN Weekend Admin Accounts", "E2 07/03/2024 Thursday Weekend Weekend  ", "E3 07/03/2024 Thursday Weekend Weekend  " },
+                rows.Select(r => string.Join(" ", r.EmployeeCode, r.WorkDate, r.DayName, r.ShiftCode, r.ShiftName, r.DepartmentName, r.SectionName)));
+        }
+
+        [Fact]
+        public void MonthlySummaryReportAllowsTheLateArrivalAndMarksEveryDay()
+        {
+            var rows = new SMonthlyEmployeeSummaryReport().Get(Mon, Thu, Employees()).Data;
+            Assert.Equal(12, rows.Count);
+            Assert.Equal(new[] {
+                "E1 04/03/2024 09:00-17:00 09:12-16:45 00:07 00:00 00:15 00:00 - Present",
+                "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 CL Leave",
+                "E2 05/03/2024 07:00-15:00 07:00-15:00 00:00 00:00 00:00 00:00 [OO] Bank visit [OO] Bank visit",
+                "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 - Present",
+                "E1 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Holi Holiday",
+                "E1 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend" }, rows.Where(r => r.EmployeeCode == "E1" || r.WorkDate == "05/03/2024").Select(Row));
+            Assert.Equal("ADM ACC", rows[0].DepartmentCode + " " + rows[0].SectionCode);
+        }
+
+        [Fact]
+        public void MonthlyWiseReportAllowsTheLateArrivalAndMarksEveryDay()
+        {
+            var rows = new SMonthlyWiseReport().Get(Mon, Thu, Employees()).Data;
+            Assert.Equal(12, rows.Count);
+            Assert.Equal(new[] {
+                "E1 04/03/2024 09:00-17:00 09:12-16:45 00:07 00:00 00:15 00:00 - Present",
+                "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 Casual Leave Leave",
+                "E2 05/03/2024 07:00-15:00 07:00-15:00 00:00 00:00 00:00 00:00 [OO] Bank visit [OO] Bank visit",
+                "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 - Present",
+                "E1 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Holi Holiday",
+                "E1 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend" }, rows.Where(r => r.EmployeeCode == "E1" || r.WorkDate == "05/03/2024").Select(Row));
+            Assert.Equal("ADM Admin", rows[0].DepartmentCode + " " + rows[0].DepartmentName);
+        }
+
+        [Fact]
+        public void MultiPunchReportListsTheKeptPunchesOfEachDay()
+        {
+            Assert.Equal(new[] {
+                "E1 04/03/2024 ,09:12,16:45", "E2 04/03/2024 ,06:50,15:20", "E3 04/03/2024 ",
+                "E1 05/03/2024 ", "E2 05/03/2024 ", "E3 05/03/2024 ,08:50,17:05" },
+                new SMonthlyWiseReport().GetMultiPunch(Mon, Tue, Employees()).Data.Select(r => r.EmployeeCode + " " + r.WorkDate + " " + r.PunchTime));
+        }
+
+        [Fact]
+        public void DynamicShiftReportPairsThePunchesAndRemarksOfficeOutAndLeave()
+        {
+            Assert.Equal(new[] {
+                "E1 04/03/2024 08:00 09:12-16:45 07:33 00:00 00:27 Present",
+                "E2 04/03/2024 08:00 06:50-15:20 08:30 00:30 00:00 Present",
+                "E3 04/03/2024 00:00 - 00:00 00:00 00:00 Absent",
+                "E1 05/03/2024 08:00 - 00:00 00:00 08:00 CL - (Casual Leave)",
+                "E2 05/03/2024 08:00 - 00:00 00:00 08:00 [OO] Bank visit",
+                "E3 05/03/2024 08:00 08:50-17:05 08:15 00:15 00:00 Present" },
+                new SMonthlyWiseReport().GetDynamicShiftReport(Mon, Tue, Employees()).Data.Select(r => string.Join(" ", r.EmployeeCode, r.WorkDate, r.PlannedHours, r.In1 + "-" + r.Out1, r.TotalHours, r.OT, r.ST, r.Remarks)));
+        }
+
+        /// <summary>SReportCommon is internal and nothing calls it yet: reached by reflection.</summary>
+        [Fact]
+        public void ReportCommonMarksLeaveHolidayAndWeeklyOff()
+        {
+            int e1 = new DalvovanDBContext().Employee.Single(e => e.Code == "E1").Id;
+            var common = typeof(SDailyEarlyInReport).Assembly.GetType("Pelvavio.HumanResource.Management.Report.SReportCommon");
+            Func<AttendanceReportDetailViewModel, DateTime, string> mark = (row, day) =>
+            {
+                row.EmployeeId = e1;
+                row.EmployeeDeviceCode = 101;
+                row.TwoPunch = true;
+                row.PlannedTimeIn = "09:00";
+                row.PlannedTimeOut = "17:00";
+                row.WorkDate = day.ToString("dd/MM/yyyy");
+                using (var db = new DalvovanDBContext())
+                    common.GetMethod("calculateRemaining", new[] { row.GetType(), typeof(DateTime), typeof(DalvovanDBContext) }).Invoke(null, new object[] { row, day, db });
+                return Row(row);
+            };
+            Assert.Equal(new[] {
+                " 04/03/2024 09:00-17:00 09:12-16:45 00:12 00:00 00:15 00:00 Pre Present",
+                " 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 CL Leave",
+                " 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Holi Holiday",
+                " 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 W/O Weekend" }, new[] { Mon, Tue, Wed, Thu }.Select(d => mark(new AttendanceReportDetailViewModel(), d)));
+            Assert.Equal(Enumerable.Repeat(" 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 H/O Holiday", 4),
+                new AttendanceReportDetailViewModel[] { new MonthlyWiseReport(), new DepartmentWiseReport(), new SectionWiseReport(), new MonthlyEmployeeSummaryReport() }.Select(r => mark(r, Wed)));
+        }
+
+        static string Row(AttendanceReportDetailViewModel r)
+        {
+            return string.Join(" ", r.EmployeeCode, r.WorkDate, r.PlannedTimeIn + "-" + r.PlannedTimeOut, r.ActualTimeIn + "-" + r.ActualTimeOut, r.LateIn, r.EarlyIn, r.EarlyOut, r.LateOut, r.LeaveName ?? "-", r.Remark);
+        }
+
+        static List<EEmployee> Employees()
+        {
+            return new DalvovanDBContext().Employee.OrderBy(e => e.Id).ToList();
+        }
+    }
+}
