@@ -71,6 +71,7 @@ namespace Pelvavio.Tests
                 "E2 05/03/2024 07:00-15:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 - Present" };
             Assert.Equal(expected, new SDailyEarlyInReport().Get(Tue).Data.Select(Row));
+            // WorkDate is written with the culture's date separator (de-DE: 05.03.2024) and read back with it.
             CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             Assert.Equal(expected.Select(r => r.Replace('/', '.')), new SDailyEarlyInReport().Get(Tue).Data.Select(Row));
         }
