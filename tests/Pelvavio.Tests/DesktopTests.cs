@@ -157,7 +157,7 @@ namespace Pelvavio.Tests
         [Fact]
         public void StartBringsTheDatabaseUpAndOpensTheMainWindowWhoseTileOpensTheEmployeeScreen()
         {
-            TestDatabase.NewDirectory();
+            TestDatabase.NewDirectory(); // empty: the start itself makes and seeds Pelvavio.db
             var seen = new List<string>();
             EventHandler idle = null;
             idle = (s, e) =>
@@ -179,7 +179,14 @@ namespace Pelvavio.Tests
                 main.Close();
             };
             Application.Idle += idle;
-            typeof(MainForm).Assembly.EntryPoint.Invoke(null, null);
+            try
+            {
+                typeof(MainForm).Assembly.EntryPoint.Invoke(null, null);
+            }
+            finally
+            {
+                Application.Idle -= idle;
+            }
 
             Assert.Equal(new[] { "True Employee", "False True", "True True" }, seen);
             Assert.Equal(OperationDate.BS, GlobalParam.OperationDate);
