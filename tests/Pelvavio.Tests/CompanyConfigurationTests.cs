@@ -11,18 +11,6 @@ namespace Pelvavio.Tests
 {
     public class CompanyConfigurationTests : DatabaseTest
     {
-        static void Save(params object[] rows)
-        {
-            using (var db = new DalvovanDBContext())
-            {
-                foreach (var row in rows)
-                {
-                    db.Set(row.GetType()).Add(row);
-                }
-                db.SaveChanges();
-            }
-        }
-
         static void AssertResult<T>(ServiceResult<T> result, ResultStatus status, string message)
         {
             Assert.Equal(status, result.Status);

@@ -113,18 +113,6 @@ namespace Pelvavio.Tests
             grid.CurrentCell = grid.Rows[index].Cells[2];
         }
 
-        static void Save(params object[] rows)
-        {
-            using (var db = new DalvovanDBContext())
-            {
-                foreach (var row in rows)
-                {
-                    db.Set(row.GetType()).Add(row);
-                }
-                db.SaveChanges();
-            }
-        }
-
         static EGradeGroup Grade(string name)
         {
             return new EGradeGroup { Code = "G" + name, Name = name, Section = new ESection { Code = "S" + name, Name = name, Department = new EDepartment { Code = "D" + name, Name = name, Company = new ECompany { Name = name } } } };
@@ -133,7 +121,7 @@ namespace Pelvavio.Tests
         static int[] Shifts(params string[] names)
         {
             var shifts = names.Select(n => new EShift { Code = n.Substring(0, 1), Name = n }).ToArray();
-            Save(shifts);
+            Save((object[])shifts);
             return shifts.Select(s => s.Id).ToArray();
         }
 

@@ -14,21 +14,6 @@ namespace Pelvavio.Tests
     {
         static readonly DateTime At = new DateTime(2024, 1, 5, 9, 0, 0);
 
-        static T Save<T>(T entity) where T : class
-        {
-            using (var db = new DalvovanDBContext())
-            {
-                db.Set<T>().Add(entity);
-                db.SaveChanges();
-                return entity;
-            }
-        }
-
-        static EEmployee Emp(int deviceCode)
-        {
-            return Save(new EEmployee { Code = "E" + deviceCode, Name = "Emp" + deviceCode, DeviceCode = deviceCode });
-        }
-
         static EGradeGroup GradeGroup(string code)
         {
             var company = Save(new ECompany { Name = "Co" });

@@ -16,21 +16,6 @@ namespace Pelvavio.Tests
             return new DateTime(2024, 1, day);
         }
 
-        static T Save<T>(T entity) where T : class
-        {
-            using (var db = new DalvovanDBContext())
-            {
-                db.Set<T>().Add(entity);
-                db.SaveChanges();
-                return entity;
-            }
-        }
-
-        static EEmployee Emp(int deviceCode)
-        {
-            return Save(new EEmployee { Code = "E" + deviceCode, Name = "Emp" + deviceCode, DeviceCode = deviceCode });
-        }
-
         static List<string> Links()
         {
             using (var db = new DalvovanDBContext())

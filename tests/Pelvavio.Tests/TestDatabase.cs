@@ -1,5 +1,6 @@
 using Pelvavio.AttendanceManagement.Dekstop.Migrations;
 using Pelvavio.DB;
+using Pelvavio.HumanResource.Entity;
 using System;
 using System.Data.Entity.Migrations;
 using System.IO;
@@ -49,6 +50,31 @@ namespace Pelvavio.Tests
         protected DatabaseTest()
         {
             TestDatabase.Fresh();
+        }
+
+        /// <summary>Stores the rows through one context.</summary>
+        protected static void Save(params object[] rows)
+        {
+            using (var db = new DalvovanDBContext())
+            {
+                foreach (var row in rows)
+                {
+                    db.Set(row.GetType()).Add(row);
+                }
+                db.SaveChanges();
+            }
+        }
+
+        /// <summary>Stores one entity and returns it with its key.</summary>
+        protected static T Save<T>(T entity) where T : class
+        {
+            Save(new object[] { entity });
+            return entity;
+        }
+
+        protected static EEmployee Emp(int deviceCode)
+        {
+            return Save(new EEmployee { Code = "E" + deviceCode, Name = "Emp" + deviceCode, DeviceCode = deviceCode });
         }
     }
 }
