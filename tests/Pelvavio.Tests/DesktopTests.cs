@@ -60,6 +60,12 @@ namespace Pelvavio.Tests
         List<string> Click(string name, string fileName = null)
         {
             var shown = new List<string>();
+            if (fileName != null)
+            {
+                // Mono's file dialog opens in the folder it remembers (~/.mono/mwf_config) and hangs when
+                // that folder is gone, e.g. a deleted earlier test folder: point it at this test's folder.
+                System.Type.GetType("System.Windows.Forms.MWFConfig, System.Windows.Forms").GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetDirectoryName(fileName) });
+            }
             using (var timer = new Timer { Interval = 20 })
             {
                 timer.Tick += (s, e) =>
