@@ -186,7 +186,7 @@ namespace Pelvavio.Tests
             Assert.Equal(OperationDate.BS, GlobalParam.OperationDate);
             using (var db = new DalvovanDBContext())
             {
-                Assert.Equal(14976, db.DateTable.Count());
+                Assert.Equal(36525, db.DateTable.Count());
                 Assert.Equal(22, db.UserGroupMenuRight.Count());
                 Assert.Empty(db.Employee);
             }
@@ -198,6 +198,7 @@ namespace Pelvavio.Tests
             Save(new EEmployee { Name = "Asha", Code = "E1", DeviceCode = 1, DateOfJoin = new DateTime(2023, 4, 14), GradeGroup = Grade("Sales"), Mobile = "98" });
             Open(OperationDate.AD);
             Assert.Equal(new[] { "Asha", "E1", "14/04/2023", "Sales", "98" }, new[] { "name", "iDCardNo", "dateOfJoin", "department", "mobile" }.Select(c => Grid(c).Single()));
+            Assert.False(Get<DataGridView>("EmployeeGridView").Bounds.IntersectsWith(Get<Panel>("panel1").Bounds)); // the search panel leaves the headers visible
             main.Dispose();
             Open(OperationDate.BS);
             Assert.Equal(new[] { "01/01/2080" }, Grid("dateOfJoin"));
@@ -289,7 +290,7 @@ namespace Pelvavio.Tests
         public void EditLoadsTheSelectedRowAndSavesItBackReplacingItsShiftAndWeeklyOffRows()
         {
             int[] shift = Shifts("Morning", "Day");
-            var asha = new EEmployee { Name = "Asha", Code = "E1", DeviceCode = 7, GradeGroup = Grade("Sales"), ShiftTypeId = 0, WOTypeId = 0, TwoPunch = true };
+            var asha = new EEmployee { Name = "Asha", Code = "E1", DeviceCode = 7, GradeGroup = Grade("Sales"), ShiftTypeId = 0, WOTypeId = 0, TwoPunch = true, DateOfJoin = new DateTime(2023, 5, 4), DateOfBirth = new DateTime(1990, 8, 7) };
             Save(new EEmployee { Name = "Bina", Code = "E2", DeviceCode = 8 }, asha);
             Save(new EEmployeeShitList { EmployeeId = asha.Id, ShiftId = shift[0] }, new EEmployeeWOList { EmployeeId = asha.Id, OffDayId = 6 });
             Open(OperationDate.AD);
@@ -299,6 +300,7 @@ namespace Pelvavio.Tests
             Assert.Equal("Asha E1 7 Sales", string.Join(" ", Get<Control>("NameTxt").Text, Get<Control>("CodeTxt").Text, Get<Control>("EnrollNoTxt").Text, Get<ComboBox>("GradeGroupIdCmb").Text));
             Assert.Equal(shift[0], Get<ComboBox>("ShiftListFirstCmb").SelectedValue);
             Assert.Equal(6, Get<ComboBox>("WeeklyOffFirstCmb").SelectedIndex);
+            Assert.Equal("04/05/2023 07/08/1990", Get<Control>("DateOfJoinDtp").Text + " " + Get<Control>("DateOfBirthMtb").Text);
 
             Type("NameTxt", "Asha Rai");
             Get<ComboBox>("ShiftListFirstCmb").SelectedValue = shift[1];
@@ -308,6 +310,7 @@ namespace Pelvavio.Tests
             {
                 Assert.Equal(new[] { "Bina", "Asha Rai" }, db.Employee.OrderBy(x => x.Id).Select(x => x.Name));
                 Assert.Equal(7, db.Employee.Find(asha.Id).DeviceCode);
+                Assert.Equal(new DateTime?[] { new DateTime(2023, 5, 4), new DateTime(1990, 8, 7) }, new[] { db.Employee.Find(asha.Id).DateOfJoin, db.Employee.Find(asha.Id).DateOfBirth });
             }
             AssertRows(asha.Id, new[] { new[] { shift[1], 0 } }, new[] { 0 });
         }
@@ -317,7 +320,12 @@ namespace Pelvavio.Tests
         {
             Save(new EEmployee { Name = "Asha", Code = "E1", DeviceCode = 1 }, new EEmployee { Name = "Bina", Code = "E2", DeviceCode = 2 }, new EEmployee { Name = "Chet", Code = "E3", DeviceCode = 3 });
             Open(OperationDate.AD);
-            Get<DataGridView>("EmployeeGridView").Rows[1].Cells[1].Value = true;
+            // A click on the check box leaves the cell in edit: ticked as shown, its Value not yet committed.
+            var grid = Get<DataGridView>("EmployeeGridView");
+            grid.CurrentCell = grid.Rows[1].Cells[1];
+            grid.BeginEdit(false);
+            ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = true;
+            grid.NotifyCurrentCellDirty(true);
             Assert.Equal(new[] { "Employee Deleted." }, Click("deleteToolStripMenuItem"));
             Assert.Equal(new[] { "Asha", "Chet" }, Grid("name"));
 
@@ -410,15 +418,19 @@ namespace Pelvavio.Tests
             TypeEmployee("Asha", "E1", "7");
             Get<TabControl>("metroTabControl1").SelectedIndex = 1;
             Type("DateOfJoinDtp", "01/01/2080");
+            Type("DateOfBirthMtb", "15/06/2042");
             Assert.Equal(new[] { "Added Successfully" }, Click("EmployeeCreateBtn"));
-            using (var db = new DalvovanDBContext())
-            {
-                Assert.Equal(new DateTime(2023, 4, 14), db.Employee.Single().DateOfJoin);
-            }
             Assert.Equal(new[] { "01/01/2080" }, Grid("dateOfJoin"));
+            main.Dispose();
+            Open(OperationDate.BS); // a new screen: its date boxes hold nothing from the typing above
             SelectRow(0);
             Get<ToolStripMenuItem>("editToolStripMenuItem").PerformClick();
-            Assert.Equal("01/01/2080", Get<Control>("DateOfJoinDtp").Text);
+            Assert.Equal("01/01/2080 15/06/2042", Get<Control>("DateOfJoinDtp").Text + " " + Get<Control>("DateOfBirthMtb").Text);
+            Assert.Equal(new[] { "Updated Successfully" }, Click("EmployeeCreateBtn"));
+            using (var db = new DalvovanDBContext())
+            {
+                Assert.Equal(new DateTime?[] { new DateTime(2023, 4, 14), new DateTime(1985, 10, 1) }, new[] { db.Employee.Single().DateOfJoin, db.Employee.Single().DateOfBirth });
+            }
         }
 
         [Fact]

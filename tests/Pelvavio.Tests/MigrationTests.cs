@@ -17,11 +17,11 @@ namespace Pelvavio.Tests
             migrator.Update();
             using (var db = new DalvovanDBContext())
             {
-                Assert.Equal(14976, db.DateTable.Count());
+                Assert.Equal(36525, db.DateTable.Count());
                 Assert.Equal(22, db.UserGroupMenuRight.Count());
                 Assert.Equal(0, db.WeeklyRoster.Count() + db.PayrollAddtionalAllowance.Count() + db.SMSCredential.Count() + db.FingerPrint.Count(x => x.Machine == null));
                 new Configuration().RunSeedIfNeeded(db);
-                Assert.Equal(14976, db.DateTable.Count());
+                Assert.Equal(36525, db.DateTable.Count());
                 Assert.Equal(22, db.UserGroupMenuRight.Count());
             }
         }

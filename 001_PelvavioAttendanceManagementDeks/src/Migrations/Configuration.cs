@@ -122,7 +122,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Migrations
                 var dt = new DataTable().GenerateFromExcel(excelPath);
                 log("Rows read from excel: " + dt.Rows.Count + " columns=" + string.Join(",", dt.Columns.Cast<DataColumn>().Select(c => c.ColumnName)));
 
-                int inserted = 0;
+                var rows = new System.Collections.Generic.List<EDateTable>();
                 foreach (DataRow row in dt.Rows)
                 {
                     // A sheet without these column names throws here and ends in the catch below.
@@ -141,16 +141,17 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Migrations
                     else if (!DateTime.TryParse(engVal, out engDate))
                         continue;
 
-                    context.DateTable.Add(new EDateTable
+                    rows.Add(new EDateTable
                     {
                         EngDate = engDate,
                         NepDate = nepVal
                     });
-                    inserted++;
                 }
 
+                // One AddRange: Add would look for changes among all the rows added before it.
+                context.DateTable.AddRange(rows);
                 context.SaveChanges();
-                log("Inserted rows: " + inserted);
+                log("Inserted rows: " + rows.Count);
             }
             catch (Exception ex)
             {

@@ -270,14 +270,15 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
             switch (GlobalParam.OperationDate)
             {
                 case OperationDate.AD:
-                    DateOfJoinDtp.Text = employeeData.DateOfJoin.ToString();
-                    DateOfBirthMtb.Text = employeeData.DateOfBirth.ToString();
+                    DateOfJoinDtp.Text = string.Format("{0:dd/MM/yyyy}", employeeData.DateOfJoin);
+                    DateOfBirthMtb.Text = string.Format("{0:dd/MM/yyyy}", employeeData.DateOfBirth);
                     break;
                 case OperationDate.BS:
                     SDateTable objDate = new SDateTable();
-                    // In BS mode only the join date is set, and only when present. The birth date
-                    // box keeps its previous text.
+                    // In BS mode the join date is set only when present; the birth date box is
+                    // emptied when the employee has none.
                     if (employeeData.DateOfJoin != null) DateOfJoinDtp.Text = objDate.ConvertToNepDate(DateTime.Parse(employeeData.DateOfJoin.ToString()), "dd/MM/yyyy");
+                    DateOfBirthMtb.Text = employeeData.DateOfBirth == null ? "" : objDate.ConvertToNepDate(employeeData.DateOfBirth.Value, "dd/MM/yyyy");
                     break;
                 default:
                     break;
@@ -333,6 +334,8 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
             else
             {
                 int count = 0;
+                // A tick still in edit counts as the user sees it.
+                EmployeeGridView.EndEdit();
 
                 foreach (DataGridViewRow row in EmployeeGridView.Rows)
                 {

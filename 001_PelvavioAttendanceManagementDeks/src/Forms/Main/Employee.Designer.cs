@@ -1201,8 +1201,8 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
             // 
             // GridPanel
             // 
-            this.GridPanel.Controls.Add(this.panel1);
             this.GridPanel.Controls.Add(this.EmployeeGridView);
+            this.GridPanel.Controls.Add(this.panel1);
             this.GridPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.GridPanel.Name = "GridPanel";
             // 
