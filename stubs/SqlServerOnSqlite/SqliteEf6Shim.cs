@@ -1,7 +1,5 @@
 // Stand-in for SQL Server (stubs/): SQL Server can't be had here, so the program's EF6 model runs on SQLite.
 // Registered from App.config (<entityFramework codeConfigurationType="SqliteShimConfiguration, SqlServerOnSqlite">).
-// SqliteEf6Shim.cs - lets an EF6 code-first model written for SQL Server run on System.Data.SQLite.
-// EF takes SqliteShimConfiguration from the codeConfigurationType in App.config.
 // It adds: TimeSpan columns ("time"), DbFunctions.TruncateTime, isnull() in raw SQL,
 // and a MigrationSqlGenerator so DbMigrator.Update() can create and change the schema.
 using System;

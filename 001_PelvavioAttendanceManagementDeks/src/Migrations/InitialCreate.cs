@@ -18,7 +18,8 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Migrations
         
         /// <summary>
         /// Creates the initial schema: the tables of this model, then the attendance, multi-company and
-        /// shift-setup tables with their procedures.
+        /// shift-setup tables with their procedures. The migrator runs this when the database has not
+        /// yet recorded this migration.
         /// </summary>
         public override void Up()
         {
@@ -395,7 +396,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Migrations
                 .Index(t => t.HolidayId)
                 .Index(t => t.DepartmentId);
 
-            // Each table gets an identity primary key, so the database assigns ID values.
+            // Each of these four tables gets an identity primary key, so the database assigns ID values.
             // Only PayrollId, DeviceAttendanceId and the non-nullable columns must be supplied on
             // insert. The time(7) columns hold a time of day without a date, to 100 ns. The
             // decimal(18,2) column rounds to two places, so 7.333 is stored as 7.33.
@@ -484,8 +485,6 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Migrations
                 .PrimaryKey(t => t.ID);
             
 
-            // The migrator runs this when the database has not yet recorded this migration. It creates
-            // every table from an empty schema.
             // Year is an identity column here, so the database assigns it on insert and callers
             // cannot set it; that generated value is part of the key together with CmpID and
             // EmpID.
@@ -1028,9 +1027,10 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Migrations
         }
         
         /// <summary>
-        /// Undoes the initial schema and deletes every row in these tables. Foreign keys must go
-        /// first, because SQL Server refuses to drop a table that a constraint still references.
-        /// Once the links are gone, the order of the table drops no longer matters.
+        /// Undoes the initial schema and deletes every row in these tables, so running Down erases all
+        /// stored attendance and lookup data. Foreign keys must go first, because SQL Server refuses to
+        /// drop a table that a constraint still references. Once the links are gone, the order of the
+        /// table drops no longer matters.
         /// </summary>
         public override void Down()
         {
@@ -1103,17 +1103,14 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Migrations
             DropTable("dbo.EEmployees");
             DropTable("dbo.EAccruals");
 
-            // Dropping the tables also deletes every row in them, so running Down erases all stored
-            // attendance and lookup data.
-            // Tables are dropped in the reverse order of Up. No foreign keys are declared, so no
-            // constraint forces this order.
+            // These four tables are dropped in the reverse order of Up. They declare no foreign keys,
+            // so no constraint forces this order.
             DropTable("dbo.DayTypeTran");
             DropTable("dbo.Department");
             DropTable("dbo.DayType");
             DropTable("dbo.DailyAttendance");
 
-            // Reverses Up completely, leaving none of these tables and discarding all their data.
-            // No foreign keys are created in Up, so these drops do not depend on one another; they
+            // These tables declare no foreign keys, so these drops do not depend on one another; they
             // run in reverse order of creation, and any order would succeed.
             DropTable("dbo.UserMaster");
             DropTable("dbo.EmployeeMaster");

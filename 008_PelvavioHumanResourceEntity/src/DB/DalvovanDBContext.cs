@@ -6,17 +6,11 @@ namespace Pelvavio.DB
 {
     /// <summary>
     /// The application's database. Lazy loading stays on: the services walk navigation properties
-    /// after ToList() without Include.
+    /// after ToList() without Include. It uses the connection string named "DalvovanDBContext" in the
+    /// configuration file.
     /// </summary>
     public class DalvovanDBContext : DbContext
     {
-        /// <summary>
-        /// Uses the connection string named "DalvovanDBContext" in the configuration file.
-        /// </summary>
-        public DalvovanDBContext()
-        {
-        }
-
         public DbSet<EAccrual> Accrual { get; set; }
         public DbSet<EBank> Bank { get; set; }
         public DbSet<EBranch> Branch { get; set; }

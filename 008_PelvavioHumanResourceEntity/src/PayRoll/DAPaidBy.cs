@@ -1,7 +1,7 @@
 namespace Pelvavio.HumanResource.Entity.PayRoll
 {
     /// <summary>
-    /// Who pays the DA; no code names a member yet.
+    /// Who pays the DA; no code names a member.
     /// </summary>
     public enum DAPaidBy
     {

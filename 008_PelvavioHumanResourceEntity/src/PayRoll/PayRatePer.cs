@@ -1,7 +1,7 @@
 namespace Pelvavio.HumanResource.Entity.PayRoll
 {
     /// <summary>
-    /// Period an allowance rate applies to; no code names a member yet.
+    /// Period an allowance rate applies to; no code names a member.
     /// </summary>
     public enum PayRatePer
     {

@@ -1,7 +1,7 @@
 namespace Pelvavio.HumanResource.Entity.PayRoll
 {
     /// <summary>
-    /// Who pays the TDS; no code names a member yet.
+    /// Who pays the TDS; no code names a member.
     /// </summary>
     public enum TdsPaidBy
     {
