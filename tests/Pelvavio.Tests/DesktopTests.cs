@@ -316,6 +316,8 @@ namespace Pelvavio.Tests
         public void DeleteRemovesTheCheckedRowsAndSelectAllChecksEveryRow()
         {
             Save(new EEmployee { Name = "Asha", Code = "E1", DeviceCode = 1 }, new EEmployee { Name = "Bina", Code = "E2", DeviceCode = 2 }, new EEmployee { Name = "Chet", Code = "E3", DeviceCode = 3 });
+            int[] shift = Shifts("Morning");
+            Save(new EEmployeeShitList { EmployeeId = 2, ShiftId = shift[0] }, new EEmployeeWOList { EmployeeId = 2, OffDayId = 6 }, new EEmployeeShitList { EmployeeId = 3, ShiftId = shift[0] }, new EEmployeeWOList { EmployeeId = 3, OffDayId = 6 });
             Open(OperationDate.AD);
             Get<DataGridView>("EmployeeGridView").Rows[1].Cells[1].Value = true;
             Assert.Equal(new[] { "Employee Deleted." }, Click("deleteToolStripMenuItem"));
@@ -327,6 +329,8 @@ namespace Pelvavio.Tests
             using (var db = new DalvovanDBContext())
             {
                 Assert.Empty(db.Employee);
+                Assert.Empty(db.EmployeeShitList);
+                Assert.Empty(db.EmployeeWOList);
             }
         }
 
