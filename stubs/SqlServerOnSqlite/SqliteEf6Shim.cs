@@ -166,6 +166,17 @@ public class TimeConstants : DefaultExpressionVisitor
             ? DbExpressionBuilder.Constant(SqliteShimServices.TimeText((TimeSpan)expression.Value)).CastTo(expression.ResultType)
             : (DbExpression)expression;
 
+    // StartsWith(p) arrives as IndexOf(p, s) = 1, i.e. CHARINDEX, which is 0 for p = ""; SQL Server's
+    // LIKE 'p%' matches every row then. Test SUBSTR(s, 1, LENGTH(p)) = p instead (still case-sensitive).
+    public override DbExpression Visit(DbComparisonExpression expression)
+    {
+        var indexOf = expression.Left as DbFunctionExpression;
+        if (expression.ExpressionKind != DbExpressionKind.Equals || indexOf?.Function.FullName != "Edm.IndexOf" || !1.Equals((expression.Right as DbConstantExpression)?.Value))
+            return base.Visit(expression);
+        var pattern = indexOf.Arguments[0].Accept(this);
+        return indexOf.Arguments[1].Accept(this).Left(pattern.Length()).Equal(pattern);
+    }
+
     public static DbCommandTree Rewrite(DbCommandTree tree)
     {
         var v = new TimeConstants();

@@ -346,6 +346,9 @@ namespace Pelvavio.Tests
             search.Text = "As";
             screen.Searchtxt_KeyUp(search, new KeyEventArgs(Keys.S));
             Assert.Equal(new[] { "Asha" }, Grid("name"));
+            search.Text = "";
+            screen.Searchtxt_KeyUp(search, new KeyEventArgs(Keys.Back));
+            Assert.Equal(new[] { "Asha", "Anil", "Bina" }, Grid("name"));
         }
 
         [Fact]
