@@ -78,11 +78,11 @@ namespace Pelvavio.Tests
         public void UpdateNameRenamesOrCreatesWithTheFirstShiftGradeCategoryAndBranch()
         {
             var grade = GradeGroup("G1");
-            var existing = Save(new EEmployee { Code = "E7", Name = "Emp7", DeviceCode = 7, GradeGroupId = GradeGroup("G2").Id });
             var shift = Save(new EShift { ShiftPosition = "", Code = "S1", Name = "Day" });
             Save(new EShift { ShiftPosition = "", Code = "S2", Name = "Night" });
             var category = Save(new ECategory { Code = "C1" });
             var branch = Save(new EBranch { Code = "B1" });
+            Save(new EEmployee { Code = "E7", Name = "Emp7", DeviceCode = 7, GradeGroupId = grade.Id, CategoryId = category.Id, BranchId = branch.Id });
             new SEmployee().UpdateName(7, "Renamed");
             new SEmployee().UpdateName(42, "New");
             var all = new SEmployee().List().Data.OrderBy(x => x.Id).ToList();
@@ -90,7 +90,7 @@ namespace Pelvavio.Tests
             var created = all[1];
             Assert.Equal(new int?[] { grade.Id, category.Id, branch.Id, shift.Id }, new[] { created.GradeGroupId, created.CategoryId, created.BranchId, created.ShiftTypeId });
             Assert.True(created.TwoPunch);
-            Assert.Equal(existing.GradeGroupId, all[0].GradeGroupId);
+            Assert.Equal(new int?[] { grade.Id, category.Id, branch.Id }, new[] { all[0].GradeGroupId, all[0].CategoryId, all[0].BranchId });
             Assert.Equal(DateTime.Today, created.DateOfJoin.Value.Date);
         }
 

@@ -134,9 +134,6 @@ namespace Pelvavio.HumanResource.Management.Entries
             if (employee != null)
             {
                 employee.Name = username;
-                employee.GradeGroup = null;
-                employee.Category = null;
-                employee.Branch = null;
 
                 db.Entry(employee).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
