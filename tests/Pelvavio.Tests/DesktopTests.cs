@@ -319,6 +319,8 @@ namespace Pelvavio.Tests
         public void DeleteRemovesTheCheckedRowsAndSelectAllChecksEveryRow()
         {
             Save(new EEmployee { Name = "Asha", Code = "E1", DeviceCode = 1 }, new EEmployee { Name = "Bina", Code = "E2", DeviceCode = 2 }, new EEmployee { Name = "Chet", Code = "E3", DeviceCode = 3 });
+            int[] shift = Shifts("Morning");
+            Save(new EEmployeeShitList { EmployeeId = 2, ShiftId = shift[0] }, new EEmployeeWOList { EmployeeId = 2, OffDayId = 6 }, new EEmployeeShitList { EmployeeId = 3, ShiftId = shift[0] }, new EEmployeeWOList { EmployeeId = 3, OffDayId = 6 });
             Open(OperationDate.AD);
             // A click on the check box leaves the cell in edit: ticked as shown, its Value not yet committed.
             var grid = Get<DataGridView>("EmployeeGridView");
@@ -335,6 +337,8 @@ namespace Pelvavio.Tests
             using (var db = new DalvovanDBContext())
             {
                 Assert.Empty(db.Employee);
+                Assert.Empty(db.EmployeeShitList);
+                Assert.Empty(db.EmployeeWOList);
             }
         }
 
@@ -350,6 +354,9 @@ namespace Pelvavio.Tests
             search.Text = "As";
             screen.Searchtxt_KeyUp(search, new KeyEventArgs(Keys.S));
             Assert.Equal(new[] { "Asha" }, Grid("name"));
+            search.Text = "";
+            screen.Searchtxt_KeyUp(search, new KeyEventArgs(Keys.Back));
+            Assert.Equal(new[] { "Asha", "Anil", "Bina" }, Grid("name"));
         }
 
         [Fact]
