@@ -1,6 +1,6 @@
 // Stand-in for SQL Server (stubs/): SQL Server can't be had here, so the program's EF6 model runs on SQLite.
 // Registered from App.config (<entityFramework codeConfigurationType="SqliteShimConfiguration, SqlServerOnSqlite">).
-// It adds: TimeSpan columns ("time"), DbFunctions.TruncateTime, isnull() in raw SQL,
+// It adds: TimeSpan columns ("time"), DbFunctions.TruncateTime, StartsWith("") matching every row, isnull() in raw SQL,
 // and a MigrationSqlGenerator so DbMigrator.Update() can create and change the schema.
 using System;
 using System.Collections.Generic;
