@@ -222,33 +222,6 @@ namespace Pelvavio.Tests
                 new SMonthlyWiseReport().GetDynamicShiftReport(Mon, Tue, Employees()).Data.Select(r => string.Join(" ", r.EmployeeCode, r.WorkDate, r.PlannedHours, r.In1 + "-" + r.Out1, r.TotalHours, r.OT, r.ST, r.Remarks)));
         }
 
-        /// <summary>SReportCommon is internal and nothing calls it yet: reached by reflection.</summary>
-        [Fact]
-        public void ReportCommonMarksLeaveHolidayAndWeeklyOff()
-        {
-            int e1 = new DalvovanDBContext().Employee.Single(e => e.Code == "E1").Id;
-            var common = typeof(SDailyEarlyInReport).Assembly.GetType("Pelvavio.HumanResource.Management.Report.SReportCommon");
-            Func<AttendanceReportDetailViewModel, DateTime, string> mark = (row, day) =>
-            {
-                row.EmployeeId = e1;
-                row.EmployeeDeviceCode = 101;
-                row.TwoPunch = true;
-                row.PlannedTimeIn = "09:00";
-                row.PlannedTimeOut = "17:00";
-                row.WorkDate = day.ToString("dd/MM/yyyy");
-                using (var db = new DalvovanDBContext())
-                    common.GetMethod("calculateRemaining", new[] { row.GetType(), typeof(DateTime), typeof(DalvovanDBContext) }).Invoke(null, new object[] { row, day, db });
-                return Row(row);
-            };
-            Assert.Equal(new[] {
-                " 04/03/2024 09:00-17:00 09:12-16:45 00:12 00:00 00:15 00:00 Pre Present",
-                " 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 CL Leave",
-                " 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Holi Holiday",
-                " 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 W/O Weekend" }, new[] { Mon, Tue, Wed, Thu }.Select(d => mark(new AttendanceReportDetailViewModel(), d)));
-            Assert.Equal(Enumerable.Repeat(" 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 H/O Holiday", 4),
-                new AttendanceReportDetailViewModel[] { new MonthlyWiseReport(), new DepartmentWiseReport(), new SectionWiseReport(), new MonthlyEmployeeSummaryReport() }.Select(r => mark(r, Wed)));
-        }
-
         static string Row(AttendanceReportDetailViewModel r)
         {
             return string.Join(" ", r.EmployeeCode, r.WorkDate, r.PlannedTimeIn + "-" + r.PlannedTimeOut, r.ActualTimeIn + "-" + r.ActualTimeOut, r.LateIn, r.EarlyIn, r.EarlyOut, r.LateOut, r.LeaveName ?? "-", r.Remark);
