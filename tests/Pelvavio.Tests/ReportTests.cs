@@ -17,6 +17,7 @@ namespace Pelvavio.Tests
     /// E2 (1)    roster MOR 06:50 06:53      roster MOR, office-out       no roster                no roster
     ///           15:20
     /// E3 (2)    no weekly roster            weekly GEN 08:50 17:05       weekly MOR 07:30         no weekly roster
+    /// E4 (0)    no shift-list row (in ADM/ACC), no punches
     /// GEN is 09:00-17:00 (8 h), MOR 07:00-15:00 (8 h). E1 is in department ADM, section ACC and may come 5 minutes late.
     /// A row reads: code, date, planned in-out, actual in-out, late in, early in, early out, late out, leave name, remark.
     /// </summary>
@@ -43,7 +44,8 @@ namespace Pelvavio.Tests
                 var e1 = new EEmployee { Code = "E1", DeviceCode = 101, ShiftTypeId = 0, TwoPunch = true, AllowedLateArrival = t(0, 5), GradeGroup = grade };
                 var e2 = new EEmployee { Code = "E2", DeviceCode = 102, ShiftTypeId = 1, TwoPunch = true };
                 var e3 = new EEmployee { Code = "E3", DeviceCode = 103, ShiftTypeId = 2, TwoPunch = true };
-                db.Employee.AddRange(new[] { e1, e2, e3 });
+                var e4 = new EEmployee { Code = "E4", DeviceCode = 104, ShiftTypeId = 0, TwoPunch = true, GradeGroup = grade };
+                db.Employee.AddRange(new[] { e1, e2, e3, e4 });
                 db.SaveChanges();
                 db.EmployeeShitList.Add(new EEmployeeShitList { EmployeeId = e1.Id, Shift = gen });
                 db.EmployeeWOList.Add(new EEmployeeWOList { EmployeeId = e1.Id, OffDayId = (int)DayOfWeek.Thursday });
@@ -68,6 +70,7 @@ namespace Pelvavio.Tests
         {
             var expected = new[] {
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 - Leave",
+                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E2 05/03/2024 07:00-15:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 - Present" };
             Assert.Equal(expected, new SDailyEarlyInReport().Get(Tue).Data.Select(Row));
@@ -81,6 +84,7 @@ namespace Pelvavio.Tests
         {
             Assert.Equal(new[] {
                 "E1 04/03/2024 09:00-17:00 09:12-16:45 00:12 00:00 00:15 00:00 - Present",
+                "E4 04/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E2 04/03/2024 07:00-15:00 06:50-15:20 00:00 00:10 00:00 00:20 - Present",
                 "E3 04/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend" }, new SDailyEarlyOutReport().Get(Mon).Data.Select(Row));
         }
@@ -90,6 +94,7 @@ namespace Pelvavio.Tests
         {
             Assert.Equal(new[] {
                 "E1 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Holiday",
+                "E4 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E2 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E3 06/03/2024 07:00-15:00 07:30-00:00 00:30 00:00 00:00 00:00 - Misc" }, new SDailyEmployeeAbsentReport().Get(Wed).Data.Select(Row));
         }
@@ -99,6 +104,7 @@ namespace Pelvavio.Tests
         {
             Assert.Equal(new[] {
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 CL Leave",
+                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E2 05/03/2024 07:00-15:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 - Present" }, new SDailyLateOutReport().Get(Tue).Data.Select(Row));
         }
@@ -108,6 +114,7 @@ namespace Pelvavio.Tests
         {
             Assert.Equal(new[] {
                 "E1 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Holiday",
+                "E4 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E2 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E3 06/03/2024 07:00-15:00 07:30-00:00 00:30 00:00 00:00 00:00 - Misc" }, new SDailyMissingPunchesReport().Get(Wed).Data.Select(Row));
         }
@@ -117,12 +124,13 @@ namespace Pelvavio.Tests
         {
             var expected = new[] {
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 Casual Leave Leave",
+                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E2 05/03/2024 07:00-15:00 07:00-15:00 00:00 00:00 00:00 00:00 [OO] Bank visit [OO] Bank visit",
                 "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 - Present" };
             Assert.Equal(expected, new SDailyEmployeePerformanceReport().Get(Tue).Data.Select(Row));
             var withShifts = new SDailyEmployeePerformanceReport().Get(Tue, new DalvovanDBContext().Shift.ToList()).Data;
-            Assert.Equal(3, withShifts.Count);
-            Assert.Equal(expected.Take(2), withShifts.Take(2).Select(Row));
+            Assert.Equal(4, withShifts.Count);
+            Assert.Equal(expected.Take(3), withShifts.Take(3).Select(Row));
         }
 
         [Fact]
@@ -131,15 +139,19 @@ namespace Pelvavio.Tests
             var rows = new SDepartmentWiseReport().Get(Mon, Thu).Data;
             Assert.Equal(new[] {
                 "E1 04/03/2024 09:00-17:00 09:12-16:45 00:12 00:00 00:15 00:00 Pre Present",
+                "E4 04/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Absent",
                 "E2 04/03/2024 07:00-15:00 06:50-15:20 00:00 00:10 00:00 00:20 Pre Present",
                 "E3 04/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Weekend",
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 CL Leave",
+                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Absent",
                 "E2 05/03/2024 07:00-15:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Absent",
                 "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 Pre Present",
                 "E1 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Holi Holiday",
+                "E4 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Absent",
                 "E2 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Absent",
                 "E3 06/03/2024 07:00-15:00 07:30-00:00 00:30 00:00 00:00 00:00 Mis Misc",
                 "E1 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Weekend",
+                "E4 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Absent",
                 "E2 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Weekend",
                 "E3 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Weekend" }, rows.Select(Row));
             Assert.Equal("ADM Admin", rows[0].DepartmentCode + " " + rows[0].DepartmentName);
@@ -149,7 +161,7 @@ namespace Pelvavio.Tests
         public void SectionReportMarksEachDayOfTheRange()
         {
             var rows = new SSectionWiseReport().Get(Mon, Thu).Data;
-            Assert.Equal(12, rows.Count);
+            Assert.Equal(16, rows.Count);
             Assert.Equal(new[] {
                 "E1 04/03/2024 09:00-17:00 09:12-16:45 00:12 00:00 00:15 00:00 - Present",
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 CL Leave",
@@ -163,10 +175,10 @@ namespace Pelvavio.Tests
         {
             var rows = new SEmployeeRosterReport().Get(Mon, Thu, Employees()).Data;
             Assert.Equal(new[] {
-                "E1 04/03/2024 Monday GEN General Admin Accounts", "E2 04/03/2024 Monday MOR Morning  ", "E3 04/03/2024 Monday Weekend Weekend  ",
-                "E1 05/03/2024 Tuesday GEN General Admin Accounts", "E2 05/03/2024 Tuesday MOR Morning  ", "E3 05/03/2024 Tuesday GEN General  ",
-                "E1 06/03/2024 Wednesday GEN General Admin Accounts", "E2 06/03/2024 Wednesday Weekend Weekend  ", "E3 06/03/2024 Wednesday MOR Morning  ",
-                "E1 07/03/2024 Thursday GEN Weekend Admin Accounts", "E2 07/03/2024 Thursday Weekend Weekend  ", "E3 07/03/2024 Thursday Weekend Weekend  " },
+                "E1 04/03/2024 Monday GEN General Admin Accounts", "E4 04/03/2024 Monday   Admin Accounts", "E2 04/03/2024 Monday MOR Morning  ", "E3 04/03/2024 Monday Weekend Weekend  ",
+                "E1 05/03/2024 Tuesday GEN General Admin Accounts", "E4 05/03/2024 Tuesday   Admin Accounts", "E2 05/03/2024 Tuesday MOR Morning  ", "E3 05/03/2024 Tuesday GEN General  ",
+                "E1 06/03/2024 Wednesday GEN General Admin Accounts", "E4 06/03/2024 Wednesday   Admin Accounts", "E2 06/03/2024 Wednesday Weekend Weekend  ", "E3 06/03/2024 Wednesday MOR Morning  ",
+                "E1 07/03/2024 Thursday GEN Weekend Admin Accounts", "E4 07/03/2024 Thursday   Admin Accounts", "E2 07/03/2024 Thursday Weekend Weekend  ", "E3 07/03/2024 Thursday Weekend Weekend  " },
                 rows.Select(r => string.Join(" ", r.EmployeeCode, r.WorkDate, r.DayName, r.ShiftCode, r.ShiftName, r.DepartmentName, r.SectionName)));
         }
 
@@ -174,10 +186,11 @@ namespace Pelvavio.Tests
         public void MonthlySummaryReportAllowsTheLateArrivalAndMarksEveryDay()
         {
             var rows = new SMonthlyEmployeeSummaryReport().Get(Mon, Thu, Employees()).Data;
-            Assert.Equal(12, rows.Count);
+            Assert.Equal(16, rows.Count);
             Assert.Equal(new[] {
                 "E1 04/03/2024 09:00-17:00 09:12-16:45 00:07 00:00 00:15 00:00 - Present",
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 CL Leave",
+                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E2 05/03/2024 07:00-15:00 07:00-15:00 00:00 00:00 00:00 00:00 [OO] Bank visit [OO] Bank visit",
                 "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 - Present",
                 "E1 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Holi Holiday",
@@ -189,10 +202,11 @@ namespace Pelvavio.Tests
         public void MonthlyWiseReportAllowsTheLateArrivalAndMarksEveryDay()
         {
             var rows = new SMonthlyWiseReport().Get(Mon, Thu, Employees()).Data;
-            Assert.Equal(12, rows.Count);
+            Assert.Equal(16, rows.Count);
             Assert.Equal(new[] {
                 "E1 04/03/2024 09:00-17:00 09:12-16:45 00:07 00:00 00:15 00:00 - Present",
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 Casual Leave Leave",
+                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E2 05/03/2024 07:00-15:00 07:00-15:00 00:00 00:00 00:00 00:00 [OO] Bank visit [OO] Bank visit",
                 "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 - Present",
                 "E1 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Holi Holiday",
@@ -204,8 +218,8 @@ namespace Pelvavio.Tests
         public void MultiPunchReportListsTheKeptPunchesOfEachDay()
         {
             Assert.Equal(new[] {
-                "E1 04/03/2024 ,09:12,16:45", "E2 04/03/2024 ,06:50,15:20", "E3 04/03/2024 ",
-                "E1 05/03/2024 ", "E2 05/03/2024 ", "E3 05/03/2024 ,08:50,17:05" },
+                "E1 04/03/2024 ,09:12,16:45", "E4 04/03/2024 ", "E2 04/03/2024 ,06:50,15:20", "E3 04/03/2024 ",
+                "E1 05/03/2024 ", "E4 05/03/2024 ", "E2 05/03/2024 ", "E3 05/03/2024 ,08:50,17:05" },
                 new SMonthlyWiseReport().GetMultiPunch(Mon, Tue, Employees()).Data.Select(r => r.EmployeeCode + " " + r.WorkDate + " " + r.PunchTime));
         }
 
@@ -214,9 +228,11 @@ namespace Pelvavio.Tests
         {
             Assert.Equal(new[] {
                 "E1 04/03/2024 08:00 09:12-16:45 07:33 00:00 00:27 Present",
+                "E4 04/03/2024 00:00 - 00:00 00:00 00:00 Absent",
                 "E2 04/03/2024 08:00 06:50-15:20 08:30 00:30 00:00 Present",
                 "E3 04/03/2024 00:00 - 00:00 00:00 00:00 Absent",
                 "E1 05/03/2024 08:00 - 00:00 00:00 08:00 CL - (Casual Leave)",
+                "E4 05/03/2024 00:00 - 00:00 00:00 00:00 Absent",
                 "E2 05/03/2024 08:00 - 00:00 00:00 08:00 [OO] Bank visit",
                 "E3 05/03/2024 08:00 08:50-17:05 08:15 00:15 00:00 Present" },
                 new SMonthlyWiseReport().GetDynamicShiftReport(Mon, Tue, Employees()).Data.Select(r => string.Join(" ", r.EmployeeCode, r.WorkDate, r.PlannedHours, r.In1 + "-" + r.Out1, r.TotalHours, r.OT, r.ST, r.Remarks)));

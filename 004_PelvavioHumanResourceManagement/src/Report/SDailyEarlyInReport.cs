@@ -51,8 +51,8 @@ namespace Pelvavio.HumanResource.Management.Report
                                        FourPunch = c.fourPunch,
                                        DepartmentCode = c.GradeGroup == null ? "" : c.GradeGroup.Section.Department.Code,
                                        DepartmentName = c.GradeGroup == null ? "" : c.GradeGroup.Section.Department.Name,
-                                       PlannedTimeIn = j.Shift.StartTime.ToString("hh\\:mm"),
-                                       PlannedTimeOut = j.Shift.EndTime.ToString("hh\\:mm"),
+                                       PlannedTimeIn = j.Shift == null ? "00:00" : j.Shift.StartTime.ToString("hh\\:mm"),
+                                       PlannedTimeOut = j.Shift == null ? "00:00" : j.Shift.EndTime.ToString("hh\\:mm"),
                                        EnableFixedOvertimeOnHoliday = c.EnableFixedOvertimeOnHoliday,
                                        FixedOverTimeLength = c.FixedOverTimeLength,
                                    }).ToList();

@@ -43,8 +43,8 @@ namespace Pelvavio.HumanResource.Management.Report
                                       TwoPunch=c.TwoPunch,
                                       MultiplePunch=c.MultiplePunch,
                                       FourPunch=c.fourPunch,
-                                      PlannedTimeIn = j.Shift.StartTime.ToString("hh\\:mm"),
-                                      PlannedTimeOut = j.Shift.EndTime.ToString("hh\\:mm")
+                                      PlannedTimeIn = j.Shift == null ? "00:00" : j.Shift.StartTime.ToString("hh\\:mm"),
+                                      PlannedTimeOut = j.Shift == null ? "00:00" : j.Shift.EndTime.ToString("hh\\:mm")
                                   }).ToList();
 
 

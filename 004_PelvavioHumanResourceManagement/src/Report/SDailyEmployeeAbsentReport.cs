@@ -56,8 +56,8 @@ namespace Pelvavio.HumanResource.Management.Report
                             FourPunch = eah.fourPunch,
                             DepartmentCode = (eah.GradeGroup == null) ? "" : eah.GradeGroup.Section.Department.Code,
                             DepartmentName = (eah.GradeGroup == null) ? "" : eah.GradeGroup.Section.Department.Name,
-                            PlannedTimeIn = j.Shift.StartTime.ToString(@"hh\:mm"),
-                            PlannedTimeOut = j.Shift.EndTime.ToString(@"hh\:mm"),
+                            PlannedTimeIn = j.Shift == null ? "00:00" : j.Shift.StartTime.ToString(@"hh\:mm"),
+                            PlannedTimeOut = j.Shift == null ? "00:00" : j.Shift.EndTime.ToString(@"hh\:mm"),
                         }).ToList();
 
             foreach (var log in logs)

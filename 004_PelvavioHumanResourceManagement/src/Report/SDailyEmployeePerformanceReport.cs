@@ -212,8 +212,8 @@ namespace Pelvavio.HumanResource.Management.Report
                     TwoPunch = c.c.TwoPunch,
                     MultiplePunch = c.c.MultiplePunch,
                     FourPunch = c.c.fourPunch,
-                    PlannedTimeIn = j.Shift.StartTime.ToString("hh\\:mm"),
-                    PlannedTimeOut = j.Shift.EndTime.ToString("hh\\:mm"),
+                    PlannedTimeIn = (j.Shift ?? new EShift()).StartTime.ToString("hh\\:mm"),
+                    PlannedTimeOut = (j.Shift ?? new EShift()).EndTime.ToString("hh\\:mm"),
                     ShiftId = j.ShiftId
                 }
               ).ToList();

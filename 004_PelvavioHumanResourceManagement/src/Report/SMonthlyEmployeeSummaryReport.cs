@@ -44,8 +44,8 @@ namespace Pelvavio.HumanResource.Management.Report
                 DepartmentName = c.c.GradeGroup == null ? "" : c.c.GradeGroup.Section.Department.Name,
                 SectionCode = c.c.GradeGroup == null ? "" : c.c.GradeGroup.Section.Code,
                 SectionName = c.c.GradeGroup == null ? "" : c.c.GradeGroup.Section.Name,
-                PlannedTimeIn = j.Shift.StartTime.ToString(@"hh\:mm"),
-                PlannedTimeOut = j.Shift.EndTime.ToString(@"hh\:mm"),
+                PlannedTimeIn = j.Shift == null ? "00:00" : j.Shift.StartTime.ToString(@"hh\:mm"),
+                PlannedTimeOut = j.Shift == null ? "00:00" : j.Shift.EndTime.ToString(@"hh\:mm"),
 
                 NoPunch = c.c.NoPunch,
                 SinglePunch = c.c.singelPunch,
