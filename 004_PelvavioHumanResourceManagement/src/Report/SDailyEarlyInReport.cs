@@ -55,6 +55,10 @@ namespace Pelvavio.HumanResource.Management.Report
                                        PlannedTimeOut = j.Shift == null ? "00:00" : j.Shift.EndTime.ToString("hh\\:mm"),
                                        EnableFixedOvertimeOnHoliday = c.EnableFixedOvertimeOnHoliday,
                                        FixedOverTimeLength = c.FixedOverTimeLength,
+                                       AllowedLateArrival = c.AllowedLateArrival ?? TimeSpan.FromMinutes(0),
+                                       AllowedEarlyDeparture = c.AllowedEarlyDeparture ?? TimeSpan.FromMinutes(0),
+                                       MaximumAllowedOverTime = c.MaximumAllowedOverTime,
+                                       AllowOverTime = c.AllowOverTime,
                                    }).ToList();
 
             foreach (var each in genEmployeeList)
@@ -77,6 +81,10 @@ namespace Pelvavio.HumanResource.Management.Report
                     FourPunch = each.FourPunch,
                     EnableFixedOvertimeOnHoliday = each.EnableFixedOvertimeOnHoliday,
                     FixedOverTimeLength = each.FixedOverTimeLength,
+                    AllowedLateArrival = each.AllowedLateArrival,
+                    AllowedEarlyDeparture = each.AllowedEarlyDeparture,
+                    MaximumAllowedOverTime = each.MaximumAllowedOverTime,
+                    AllowOverTime = each.AllowOverTime,
                 };
                 calculateRemaining(eachRow, FromDate);
                 reportData.Add(eachRow);
@@ -106,6 +114,10 @@ namespace Pelvavio.HumanResource.Management.Report
                     FourPunch = item.fourPunch,
                     EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday,
                     FixedOverTimeLength = item.FixedOverTimeLength,
+                    AllowedLateArrival = item.AllowedLateArrival ?? TimeSpan.FromMinutes(0),
+                    AllowedEarlyDeparture = item.AllowedEarlyDeparture ?? TimeSpan.FromMinutes(0),
+                    MaximumAllowedOverTime = item.MaximumAllowedOverTime,
+                    AllowOverTime = item.AllowOverTime,
                 };
                 calculateRemaining(eachRow, FromDate);
                 reportData.Add(eachRow);

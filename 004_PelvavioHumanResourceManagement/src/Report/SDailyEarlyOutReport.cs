@@ -43,6 +43,12 @@ namespace Pelvavio.HumanResource.Management.Report
                                       TwoPunch=c.TwoPunch,
                                       MultiplePunch=c.MultiplePunch,
                                       FourPunch=c.fourPunch,
+                                      EnableFixedOvertimeOnHoliday = c.EnableFixedOvertimeOnHoliday,
+                                      FixedOverTimeLength = c.FixedOverTimeLength,
+                                      AllowedLateArrival = c.AllowedLateArrival ?? new TimeSpan(0),
+                                      AllowedEarlyDeparture = c.AllowedEarlyDeparture ?? new TimeSpan(0),
+                                      MaximumAllowedOverTime = c.MaximumAllowedOverTime,
+                                      AllowOverTime = c.AllowOverTime,
                                       PlannedTimeIn = j.Shift == null ? "00:00" : j.Shift.StartTime.ToString("hh\\:mm"),
                                       PlannedTimeOut = j.Shift == null ? "00:00" : j.Shift.EndTime.ToString("hh\\:mm")
                                   }).ToList();
@@ -67,6 +73,12 @@ namespace Pelvavio.HumanResource.Management.Report
                     TwoPunch=item.TwoPunch,
                     MultiplePunch=item.MultiplePunch,
                     FourPunch=item.FourPunch,
+                    EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = item.FixedOverTimeLength,
+                    AllowedLateArrival = item.AllowedLateArrival,
+                    AllowedEarlyDeparture = item.AllowedEarlyDeparture,
+                    MaximumAllowedOverTime = item.MaximumAllowedOverTime,
+                    AllowOverTime = item.AllowOverTime,
                 };
 
                 calculateRemaining(shiftlist, FromDate);
@@ -95,6 +107,12 @@ namespace Pelvavio.HumanResource.Management.Report
                     TwoPunch = item.TwoPunch,
                     MultiplePunch = item.MultiplePunch,
                     FourPunch = item.fourPunch,
+                    EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = item.FixedOverTimeLength,
+                    AllowedLateArrival = item.AllowedLateArrival ?? new TimeSpan(0),
+                    AllowedEarlyDeparture = item.AllowedEarlyDeparture ?? new TimeSpan(0),
+                    MaximumAllowedOverTime = item.MaximumAllowedOverTime,
+                    AllowOverTime = item.AllowOverTime,
                 };
 
                 calculateRemaining(weeklyrecord, FromDate);

@@ -54,6 +54,12 @@ namespace Pelvavio.HumanResource.Management.Report
                             TwoPunch = eah.TwoPunch,
                             MultiplePunch = eah.MultiplePunch,
                             FourPunch = eah.fourPunch,
+                            EnableFixedOvertimeOnHoliday = eah.EnableFixedOvertimeOnHoliday,
+                            FixedOverTimeLength = eah.FixedOverTimeLength,
+                            AllowedLateArrival = eah.AllowedLateArrival ?? new TimeSpan(0, 0, 0),
+                            AllowedEarlyDeparture = eah.AllowedEarlyDeparture ?? new TimeSpan(0, 0, 0),
+                            MaximumAllowedOverTime = eah.MaximumAllowedOverTime,
+                            AllowOverTime = eah.AllowOverTime,
                             DepartmentCode = (eah.GradeGroup == null) ? "" : eah.GradeGroup.Section.Department.Code,
                             DepartmentName = (eah.GradeGroup == null) ? "" : eah.GradeGroup.Section.Department.Name,
                             PlannedTimeIn = j.Shift == null ? "00:00" : j.Shift.StartTime.ToString(@"hh\:mm"),
@@ -80,6 +86,12 @@ namespace Pelvavio.HumanResource.Management.Report
                     TwoPunch = log.TwoPunch,
                     MultiplePunch = log.MultiplePunch,
                     FourPunch = log.FourPunch,
+                    EnableFixedOvertimeOnHoliday = log.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = log.FixedOverTimeLength,
+                    AllowedLateArrival = log.AllowedLateArrival,
+                    AllowedEarlyDeparture = log.AllowedEarlyDeparture,
+                    MaximumAllowedOverTime = log.MaximumAllowedOverTime,
+                    AllowOverTime = log.AllowOverTime,
                 };
 
 
@@ -110,6 +122,12 @@ namespace Pelvavio.HumanResource.Management.Report
                         TwoPunch = item.TwoPunch,
                         MultiplePunch = item.MultiplePunch,
                         FourPunch = item.fourPunch,
+                        EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday,
+                        FixedOverTimeLength = item.FixedOverTimeLength,
+                        AllowedLateArrival = item.AllowedLateArrival ?? new TimeSpan(0, 0, 0),
+                        AllowedEarlyDeparture = item.AllowedEarlyDeparture ?? new TimeSpan(0, 0, 0),
+                        MaximumAllowedOverTime = item.MaximumAllowedOverTime,
+                        AllowOverTime = item.AllowOverTime
                     };
                     calculateRemaining(tmp, FromDate);
                     result.Add(tmp);

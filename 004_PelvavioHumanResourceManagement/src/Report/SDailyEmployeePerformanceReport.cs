@@ -65,6 +65,11 @@ namespace Pelvavio.HumanResource.Management.Report
                     PlannedBreakOut = (j.Shift ?? new EShift()).LunchStartTime.ToString("hh\\:mm"),
                     PlannedBreakHour = j.Shift == null ? "00:00" : j.Shift.LunchDuration.ToString("hh\\:mm"),
                     ShiftId = j.Shift == null ? 0 : j.ShiftId,
+                    EnableFixedOvertimeOnHoliday = c.c.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = c.c.FixedOverTimeLength,
+                    AllowedLateArrival = c.c.AllowedLateArrival ?? new TimeSpan(),
+                    AllowedEarlyDeparture = c.c.AllowedEarlyDeparture ?? new TimeSpan(),
+                    MaximumAllowedOverTime = c.c.MaximumAllowedOverTime,
                     AllowOverTime = c.c.AllowOverTime
                 }
               ).ToList();
@@ -92,6 +97,11 @@ namespace Pelvavio.HumanResource.Management.Report
                     FourPunch = eachRow.FourPunch,
                     PlannedBreakOut = eachRow.PlannedBreakOut,
                     PlannedBreakHour = eachRow.PlannedBreakHour,
+                    EnableFixedOvertimeOnHoliday = eachRow.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = eachRow.FixedOverTimeLength,
+                    AllowedLateArrival = eachRow.AllowedLateArrival,
+                    AllowedEarlyDeparture = eachRow.AllowedEarlyDeparture,
+                    MaximumAllowedOverTime = eachRow.MaximumAllowedOverTime,
                     AllowOverTime = eachRow.AllowOverTime
                 };
                 // Must run after the planned fields are copied, because break detection parses
@@ -129,6 +139,11 @@ namespace Pelvavio.HumanResource.Management.Report
                     FourPunch = item.fourPunch,
                     PlannedBreakOut = roster == null ? "00:00" : roster.Shift.LunchStartTime.ToString("hh\\:mm"),
                     PlannedBreakHour = roster == null ? "00:00" : roster.Shift.LunchDuration.ToString("hh\\:mm"),
+                    EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = item.FixedOverTimeLength,
+                    AllowedLateArrival = item.AllowedLateArrival ?? new TimeSpan(),
+                    AllowedEarlyDeparture = item.AllowedEarlyDeparture ?? new TimeSpan(),
+                    MaximumAllowedOverTime = item.MaximumAllowedOverTime,
                     AllowOverTime = item.AllowOverTime
                 };
                 calculateRemaining(emp, FromDate);
@@ -214,7 +229,13 @@ namespace Pelvavio.HumanResource.Management.Report
                     FourPunch = c.c.fourPunch,
                     PlannedTimeIn = (j.Shift ?? new EShift()).StartTime.ToString("hh\\:mm"),
                     PlannedTimeOut = (j.Shift ?? new EShift()).EndTime.ToString("hh\\:mm"),
-                    ShiftId = j.ShiftId
+                    ShiftId = j.ShiftId,
+                    EnableFixedOvertimeOnHoliday = c.c.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = c.c.FixedOverTimeLength,
+                    AllowedLateArrival = c.c.AllowedLateArrival ?? new TimeSpan(),
+                    AllowedEarlyDeparture = c.c.AllowedEarlyDeparture ?? new TimeSpan(),
+                    MaximumAllowedOverTime = c.c.MaximumAllowedOverTime,
+                    AllowOverTime = c.c.AllowOverTime
                 }
               ).ToList();
             foreach (var eachRow in joinRosterless)
@@ -235,6 +256,12 @@ namespace Pelvavio.HumanResource.Management.Report
                     TwoPunch = eachRow.TwoPunch,
                     MultiplePunch = eachRow.MultiplePunch,
                     FourPunch = eachRow.FourPunch,
+                    EnableFixedOvertimeOnHoliday = eachRow.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = eachRow.FixedOverTimeLength,
+                    AllowedLateArrival = eachRow.AllowedLateArrival,
+                    AllowedEarlyDeparture = eachRow.AllowedEarlyDeparture,
+                    MaximumAllowedOverTime = eachRow.MaximumAllowedOverTime,
+                    AllowOverTime = eachRow.AllowOverTime,
                 };
                 calculateRemaining(shiftEmp, FromDate);
                 rlist.Add(shiftEmp);
@@ -258,7 +285,13 @@ namespace Pelvavio.HumanResource.Management.Report
                     SinglePunch = item.singelPunch,
                     TwoPunch = item.TwoPunch,
                     MultiplePunch = item.MultiplePunch,
-                    FourPunch = item.fourPunch
+                    FourPunch = item.fourPunch,
+                    EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = item.FixedOverTimeLength,
+                    AllowedLateArrival = item.AllowedLateArrival ?? new TimeSpan(),
+                    AllowedEarlyDeparture = item.AllowedEarlyDeparture ?? new TimeSpan(),
+                    MaximumAllowedOverTime = item.MaximumAllowedOverTime,
+                    AllowOverTime = item.AllowOverTime
                 };
                 calculateRemaining(emp, FromDate);
                 rlist.Add(emp);

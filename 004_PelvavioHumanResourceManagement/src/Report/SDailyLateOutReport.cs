@@ -60,6 +60,12 @@ namespace Pelvavio.HumanResource.Management.Report
                      TwoPunch = e.TwoPunch,
                      MultiplePunch = e.MultiplePunch,
                      FourPunch = e.fourPunch,
+                     EnableFixedOvertimeOnHoliday = e.EnableFixedOvertimeOnHoliday,
+                     FixedOverTimeLength = e.FixedOverTimeLength,
+                     AllowedLateArrival = e.AllowedLateArrival ?? TimeSpan.Zero,
+                     AllowedEarlyDeparture = e.AllowedEarlyDeparture ?? TimeSpan.Zero,
+                     MaximumAllowedOverTime = e.MaximumAllowedOverTime,
+                     AllowOverTime = e.AllowOverTime,
 
                      PlannedTimeIn = j.Shift == null ? "00:00" : j.Shift.StartTime.ToString(@"hh\:mm"),
                      PlannedTimeOut = j.Shift == null ? "00:00" : j.Shift.EndTime.ToString(@"hh\:mm")
@@ -85,6 +91,12 @@ namespace Pelvavio.HumanResource.Management.Report
                     MultiplePunch = eachRow.MultiplePunch,
                     FourPunch = eachRow.FourPunch
                 };
+                fly.EnableFixedOvertimeOnHoliday = eachRow.EnableFixedOvertimeOnHoliday;
+                fly.FixedOverTimeLength = eachRow.FixedOverTimeLength;
+                fly.AllowedLateArrival = eachRow.AllowedLateArrival;
+                fly.AllowedEarlyDeparture = eachRow.AllowedEarlyDeparture;
+                fly.MaximumAllowedOverTime = eachRow.MaximumAllowedOverTime;
+                fly.AllowOverTime = eachRow.AllowOverTime;
                 calculateRemaining(fly, FromDate);
                 report.Add(fly);
             }
@@ -112,6 +124,12 @@ namespace Pelvavio.HumanResource.Management.Report
                     MultiplePunch = item.MultiplePunch,
                     FourPunch = item.fourPunch
                 };
+                fly.EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday;
+                fly.FixedOverTimeLength = item.FixedOverTimeLength;
+                fly.AllowedLateArrival = item.AllowedLateArrival ?? TimeSpan.Zero;
+                fly.AllowedEarlyDeparture = item.AllowedEarlyDeparture ?? TimeSpan.Zero;
+                fly.MaximumAllowedOverTime = item.MaximumAllowedOverTime;
+                fly.AllowOverTime = item.AllowOverTime;
                 calculateRemaining(fly, FromDate);
                 report.Add(fly);
             }

@@ -55,6 +55,12 @@ namespace Pelvavio.HumanResource.Management.Report
                                          TwoPunch = c.c.TwoPunch,
                                          MultiplePunch = c.c.MultiplePunch,
                                          FourPunch = c.c.fourPunch,
+                                         EnableFixedOvertimeOnHoliday = c.c.EnableFixedOvertimeOnHoliday,
+                                         FixedOverTimeLength = c.c.FixedOverTimeLength,
+                                         AllowedLateArrival = c.c.AllowedLateArrival ?? new TimeSpan(0),
+                                         AllowedEarlyDeparture = c.c.AllowedEarlyDeparture ?? new TimeSpan(0),
+                                         MaximumAllowedOverTime = c.c.MaximumAllowedOverTime,
+                                         AllowOverTime = c.c.AllowOverTime,
                                          PlannedTimeIn = j.Shift == null ? "00:00" : j.Shift.StartTime.ToString(@"hh\:mm"),
                                          PlannedTimeOut = j.Shift == null ? "00:00" : j.Shift.EndTime.ToString(@"hh\:mm"),
                                      }).ToList();
@@ -76,6 +82,12 @@ namespace Pelvavio.HumanResource.Management.Report
                     TwoPunch = eachRow.TwoPunch,
                     MultiplePunch = eachRow.MultiplePunch,
                     FourPunch = eachRow.FourPunch,
+                    EnableFixedOvertimeOnHoliday = eachRow.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = eachRow.FixedOverTimeLength,
+                    AllowedLateArrival = eachRow.AllowedLateArrival,
+                    AllowedEarlyDeparture = eachRow.AllowedEarlyDeparture,
+                    MaximumAllowedOverTime = eachRow.MaximumAllowedOverTime,
+                    AllowOverTime = eachRow.AllowOverTime,
                 };
 
                 calculateRemaining(reportrow, FromDate);
@@ -101,7 +113,13 @@ namespace Pelvavio.HumanResource.Management.Report
                     SinglePunch = item.singelPunch,
                     TwoPunch = item.TwoPunch,
                     MultiplePunch = item.MultiplePunch,
-                    FourPunch = item.fourPunch
+                    FourPunch = item.fourPunch,
+                    EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = item.FixedOverTimeLength,
+                    AllowedLateArrival = item.AllowedLateArrival ?? new TimeSpan(0),
+                    AllowedEarlyDeparture = item.AllowedEarlyDeparture ?? new TimeSpan(0),
+                    MaximumAllowedOverTime = item.MaximumAllowedOverTime,
+                    AllowOverTime = item.AllowOverTime
                 };
 
                 calculateRemaining(row, FromDate);

@@ -50,7 +50,11 @@ namespace Pelvavio.HumanResource.Management.Report
                                PlannedTimeIn = j.Shift == null ? "00:00" : j.Shift.StartTime.ToString("hh\\:mm"),
                                PlannedTimeOut = j.Shift == null ? "00:00" : j.Shift.EndTime.ToString("hh\\:mm"),
                                EnableFixedOvertimeOnHoliday = c.EnableFixedOvertimeOnHoliday,
-                               FixedOverTimeLength = c.FixedOverTimeLength
+                               FixedOverTimeLength = c.FixedOverTimeLength,
+                               AllowedLateArrival = c.AllowedLateArrival ?? new TimeSpan(),
+                               AllowedEarlyDeparture = c.AllowedEarlyDeparture ?? new TimeSpan(),
+                               MaximumAllowedOverTime = c.MaximumAllowedOverTime,
+                               AllowOverTime = c.AllowOverTime
                            }).ToList();
             // FromDate is the loop counter and moves one day at a time up to ToDate included; if
             // FromDate is later than ToDate the list comes back empty.
@@ -77,7 +81,11 @@ namespace Pelvavio.HumanResource.Management.Report
                         MultiplePunch = eachEmployee.MultiplePunch,
                         FourPunch = eachEmployee.FourPunch,
                         EnableFixedOvertimeOnHoliday = eachEmployee.EnableFixedOvertimeOnHoliday,
-                        FixedOverTimeLength = eachEmployee.FixedOverTimeLength
+                        FixedOverTimeLength = eachEmployee.FixedOverTimeLength,
+                        AllowedLateArrival = eachEmployee.AllowedLateArrival,
+                        AllowedEarlyDeparture = eachEmployee.AllowedEarlyDeparture,
+                        MaximumAllowedOverTime = eachEmployee.MaximumAllowedOverTime,
+                        AllowOverTime = eachEmployee.AllowOverTime
                     };
                     // Each of the three loops passes the same FromDate to calculateRemaining, so
                     // punches, leave and holidays are always looked up for the day being reported.
@@ -109,7 +117,11 @@ namespace Pelvavio.HumanResource.Management.Report
                         MultiplePunch = emp.MultiplePunch,
                         FourPunch = emp.fourPunch,
                         EnableFixedOvertimeOnHoliday = emp.EnableFixedOvertimeOnHoliday,
-                        FixedOverTimeLength = emp.FixedOverTimeLength
+                        FixedOverTimeLength = emp.FixedOverTimeLength,
+                        AllowedLateArrival = emp.AllowedLateArrival ?? new TimeSpan(),
+                        AllowedEarlyDeparture = emp.AllowedEarlyDeparture ?? new TimeSpan(),
+                        MaximumAllowedOverTime = emp.MaximumAllowedOverTime,
+                        AllowOverTime = emp.AllowOverTime
                     };
                     calculateRemaining(EachRow, FromDate);
                     List.Add(EachRow);

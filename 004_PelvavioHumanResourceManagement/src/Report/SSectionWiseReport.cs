@@ -47,6 +47,12 @@ namespace Pelvavio.HumanResource.Management.Report
                     TwoPunch=c.c.TwoPunch,
                     MultiplePunch=c.c.MultiplePunch,
                     FourPunch=c.c.fourPunch,
+                    EnableFixedOvertimeOnHoliday=c.c.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = c.c.FixedOverTimeLength,
+                    AllowedLateArrival=c.c.AllowedLateArrival??new TimeSpan(0),
+                    AllowedEarlyDeparture=c.c.AllowedEarlyDeparture ?? new TimeSpan(0),
+                    MaximumAllowedOverTime=c.c.MaximumAllowedOverTime,
+                    AllowOverTime=c.c.AllowOverTime,
                     DepartmentCode = c.c.GradeGroup == null ? "" : c.c.GradeGroup.Section.Department.Code,
                     DepartmentName = c.c.GradeGroup == null ? "" : c.c.GradeGroup.Section.Department.Name,
                     SectionCode = c.c.GradeGroup == null ? "" : c.c.GradeGroup.Section.Code,
@@ -82,7 +88,13 @@ namespace Pelvavio.HumanResource.Management.Report
                         SinglePunch=eachRow.SinglePunch,
                         TwoPunch=eachRow.TwoPunch,
                         MultiplePunch=eachRow.MultiplePunch,
-                        FourPunch=eachRow.FourPunch
+                        FourPunch=eachRow.FourPunch,
+                        EnableFixedOvertimeOnHoliday=eachRow.EnableFixedOvertimeOnHoliday,
+                        FixedOverTimeLength = eachRow.FixedOverTimeLength,
+                        AllowedLateArrival=eachRow.AllowedLateArrival,
+                        AllowedEarlyDeparture=eachRow.AllowedEarlyDeparture,
+                        MaximumAllowedOverTime=eachRow.MaximumAllowedOverTime,
+                        AllowOverTime=eachRow.AllowOverTime
                     };
                     calculateRemaining(row, FromDate);
                     Report.Add(row);
@@ -114,6 +126,12 @@ namespace Pelvavio.HumanResource.Management.Report
                         TwoPunch=item.TwoPunch,
                         MultiplePunch=item.MultiplePunch,
                         FourPunch=item.fourPunch,
+                        EnableFixedOvertimeOnHoliday=item.EnableFixedOvertimeOnHoliday,
+                        FixedOverTimeLength = item.FixedOverTimeLength,
+                        AllowedLateArrival=item.AllowedLateArrival??new TimeSpan(0),
+                        AllowedEarlyDeparture=item.AllowedEarlyDeparture ?? new TimeSpan(0),
+                        MaximumAllowedOverTime=item.MaximumAllowedOverTime,
+                        AllowOverTime=item.AllowOverTime
                     };
                     calculateRemaining(row, FromDate);
                    
