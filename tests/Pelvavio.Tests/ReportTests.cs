@@ -12,13 +12,14 @@ namespace Pelvavio.Tests
     /// <summary>
     /// The report jobs over one week, Mon 4 to Thu 7 March 2024, on a month-first culture (en-US):
     ///           Mon 4                       Tue 5                        Wed 6                    Thu 7
-    /// E1 (0)    GEN 09:12 [12:00 deleted]   leave CL                     holiday, given to E1     weekly off (Thursday)
+    /// E1 (0)    GEN [08:40 deleted] 09:12   leave CL                     holiday, given to E1     weekly off (Thursday)
     ///           16:45
     /// E2 (1)    roster MOR 06:50 06:53      roster MOR, office-out       no roster                no roster
     ///           15:20
     /// E3 (2)    no weekly roster            weekly GEN 08:50 17:05       weekly MOR 07:30         no weekly roster
     /// E4 (0)    no shift-list row (in ADM/ACC), no punches
-    /// E6 (0)    GEN, no punches             09:25 17:30                  09:25 17:05              no punches
+    /// E6 (0)    GEN, no punches             [08:40 deleted] 09:25        [08:40 deleted] 09:25    no punches
+    ///                                       17:30                        17:05
     /// GEN is 09:00-17:00 (8 h), MOR 07:00-15:00 (8 h). E1 is in department ADM, section ACC and may come 5 minutes late and leave 10 minutes early;
     /// E6 is in department PRD, section PKG and may come 10 minutes late.
     /// A row reads: code, date, planned in-out, actual in-out, late in, early in, early out, late out, leave name, remark.
@@ -58,9 +59,9 @@ namespace Pelvavio.Tests
                 db.LeaveApplication.Add(new ELeaveApplication { EmployeeId = e1.Id, From = Tue, To = Tue, LeaveMaster = new ELeaveMaster { Code = "CL", Name = "Casual Leave" } });
                 db.HolidayEmployee.Add(new EHolidayEmployee { EmployeeId = e1.Id, Holiday = new EHoliday { Name = "Holi", BeginDate = Wed, EndDate = Wed } });
                 db.OfficeInOut.Add(new EOfficeOut { EmployeeId = e2.Id, From = Tue, To = Tue, Remark = "Bank visit" });
-                db.GLogData.AddRange(new[] { log(101, Mon, 9, 12, false), log(101, Mon, 12, 0, true), log(101, Mon, 16, 45, false), log(102, Mon, 6, 50, false), log(102, Mon, 6, 53, false),
+                db.GLogData.AddRange(new[] { log(101, Mon, 9, 12, false), log(101, Mon, 8, 40, true), log(101, Mon, 16, 45, false), log(102, Mon, 6, 50, false), log(102, Mon, 6, 53, false),
                     log(102, Mon, 15, 20, false), log(103, Tue, 8, 50, false), log(103, Tue, 17, 5, false), log(103, Wed, 7, 30, false),
-                    log(106, Tue, 9, 25, false), log(106, Tue, 17, 30, false), log(106, Wed, 9, 25, false), log(106, Wed, 17, 5, false) });
+                    log(106, Tue, 8, 40, true), log(106, Tue, 9, 25, false), log(106, Tue, 17, 30, false), log(106, Wed, 8, 40, true), log(106, Wed, 9, 25, false), log(106, Wed, 17, 5, false) });
                 db.SaveChanges();
             }
         }

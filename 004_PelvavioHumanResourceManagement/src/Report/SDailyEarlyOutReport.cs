@@ -172,7 +172,7 @@ namespace Pelvavio.HumanResource.Management.Report
 
             if (!eachRow.NoPunch)
             {
-                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
 
                 if (logdata != null && logdata.Count() > 0)
                 {

@@ -186,7 +186,7 @@ namespace Pelvavio.HumanResource.Management.Report
             if (!eachRow.NoPunch)
             {
                 // Punches are matched on the device code, not the employee Id.
-                var timeTrack = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                var timeTrack = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 if (timeTrack != null && timeTrack.Count() > 0)
                 {
                     // Punches are DateTime values, so "HH" gives a 24-hour clock; the TimeSpan

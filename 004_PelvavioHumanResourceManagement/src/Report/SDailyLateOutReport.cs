@@ -197,7 +197,7 @@ namespace Pelvavio.HumanResource.Management.Report
             {
                 // Logs are matched on device code and calendar day, so punches after midnight fall
                 // on the next day's report.
-                List<EGLogData> EmployeeLog = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                List<EGLogData> EmployeeLog = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
 
                 if (EmployeeLog != null && EmployeeLog.Count() > 0)
                 {

@@ -190,7 +190,7 @@ namespace Pelvavio.HumanResource.Management.Report
             {
                 List<EGLogData> gLogData =
                 db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode &&
-                    DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                    DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 if (gLogData != null)
                 {
                     if (gLogData.Count() > 0)
