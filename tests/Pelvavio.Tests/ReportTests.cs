@@ -21,7 +21,7 @@ namespace Pelvavio.Tests
     /// E6 (0)    GEN, no punches             [08:40 deleted] 09:25        [08:40 deleted] 09:25    no punches
     ///                                       17:30                        17:05
     /// GEN is 09:00-17:00 (8 h), MOR 07:00-15:00 (8 h). E1 is in department ADM, section ACC and may come 5 minutes late and leave 10 minutes early;
-    /// E6 is in department PRD, section PKG and may come 10 minutes late.
+    /// E3 and E6 are in department PRD, section PKG; E6 may come 10 minutes late.
     /// A row reads: code, date, planned in-out, actual in-out, late in, early in, early out, late out, leave name, remark.
     /// </summary>
     public class ReportTests : DatabaseTest, IDisposable
@@ -46,9 +46,9 @@ namespace Pelvavio.Tests
                 var grade = new EGradeGroup { Code = "G1", Section = new ESection { Code = "ACC", Name = "Accounts", Department = new EDepartment { Code = "ADM", Name = "Admin", Company = new ECompany { Name = "Acme" } } } };
                 var e1 = new EEmployee { Code = "E1", DeviceCode = 101, ShiftTypeId = 0, TwoPunch = true, AllowedLateArrival = t(0, 5), AllowedEarlyDeparture = t(0, 10), GradeGroup = grade };
                 var e2 = new EEmployee { Code = "E2", DeviceCode = 102, ShiftTypeId = 1, TwoPunch = true };
-                var e3 = new EEmployee { Code = "E3", DeviceCode = 103, ShiftTypeId = 2, TwoPunch = true };
                 var e4 = new EEmployee { Code = "E4", DeviceCode = 104, ShiftTypeId = 0, TwoPunch = true, GradeGroup = grade };
                 var grade2 = new EGradeGroup { Code = "G2", Section = new ESection { Code = "PKG", Name = "Packing", Department = new EDepartment { Code = "PRD", Name = "Production", Company = grade.Section.Department.Company } } };
+                var e3 = new EEmployee { Code = "E3", DeviceCode = 103, ShiftTypeId = 2, TwoPunch = true, GradeGroup = grade2 };
                 var e6 = new EEmployee { Code = "E6", DeviceCode = 106, ShiftTypeId = 0, TwoPunch = true, AllowedLateArrival = t(0, 10), GradeGroup = grade2 };
                 db.Employee.AddRange(new[] { e1, e2, e3, e4, e6 });
                 db.SaveChanges();
@@ -184,6 +184,7 @@ namespace Pelvavio.Tests
                 "E1 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Holi Holiday",
                 "E1 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend" }, rows.Where(r => r.EmployeeCode == "E1").Select(Row));
             Assert.Equal("ACC Accounts", rows[0].SectionCode + " " + rows[0].SectionName);
+            Assert.Equal(Enumerable.Repeat("PKG Packing", 4), rows.Where(r => r.EmployeeCode == "E3").Select(r => r.SectionCode + " " + r.SectionName));
         }
 
         [Fact]
@@ -192,13 +193,13 @@ namespace Pelvavio.Tests
             var rows = new SEmployeeRosterReport().Get(Mon, Thu, Employees()).Data;
             Assert.Equal(new[] {
                 "E1 04/03/2024 Monday GEN General Admin Accounts", "E4 04/03/2024 Monday   Admin Accounts", "E6 04/03/2024 Monday GEN General Production Packing",
-                "E2 04/03/2024 Monday MOR Morning  ", "E3 04/03/2024 Monday Weekend Weekend  ",
+                "E2 04/03/2024 Monday MOR Morning  ", "E3 04/03/2024 Monday Weekend Weekend Production Packing",
                 "E1 05/03/2024 Tuesday GEN General Admin Accounts", "E4 05/03/2024 Tuesday   Admin Accounts", "E6 05/03/2024 Tuesday GEN General Production Packing",
-                "E2 05/03/2024 Tuesday MOR Morning  ", "E3 05/03/2024 Tuesday GEN General  ",
+                "E2 05/03/2024 Tuesday MOR Morning  ", "E3 05/03/2024 Tuesday GEN General Production Packing",
                 "E1 06/03/2024 Wednesday GEN General Admin Accounts", "E4 06/03/2024 Wednesday   Admin Accounts", "E6 06/03/2024 Wednesday GEN General Production Packing",
-                "E2 06/03/2024 Wednesday Weekend Weekend  ", "E3 06/03/2024 Wednesday MOR Morning  ",
+                "E2 06/03/2024 Wednesday Weekend Weekend  ", "E3 06/03/2024 Wednesday MOR Morning Production Packing",
                 "E1 07/03/2024 Thursday GEN Weekend Admin Accounts", "E4 07/03/2024 Thursday   Admin Accounts", "E6 07/03/2024 Thursday GEN General Production Packing",
-                "E2 07/03/2024 Thursday Weekend Weekend  ", "E3 07/03/2024 Thursday Weekend Weekend  " },
+                "E2 07/03/2024 Thursday Weekend Weekend  ", "E3 07/03/2024 Thursday Weekend Weekend Production Packing" },
                 rows.Select(r => string.Join(" ", r.EmployeeCode, r.WorkDate, r.DayName, r.ShiftCode, r.ShiftName, r.DepartmentName, r.SectionName)));
         }
 
@@ -217,6 +218,7 @@ namespace Pelvavio.Tests
                 "E1 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Holi Holiday",
                 "E1 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend" }, rows.Where(r => r.EmployeeCode == "E1" || r.WorkDate == "05/03/2024").Select(Row));
             Assert.Equal("ADM ACC", rows[0].DepartmentCode + " " + rows[0].SectionCode);
+            Assert.Equal(Enumerable.Repeat("PRD PKG", 4), rows.Where(r => r.EmployeeCode == "E3").Select(r => r.DepartmentCode + " " + r.SectionCode));
         }
 
         [Fact]

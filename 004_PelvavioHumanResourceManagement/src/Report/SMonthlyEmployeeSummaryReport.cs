@@ -150,6 +150,8 @@ namespace Pelvavio.HumanResource.Management.Report
                         EmployeeDeviceCode = item.DeviceCode,
                         DepartmentCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Code,
                         DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
+                        SectionCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Code,
+                        SectionName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Name,
                         ShiftTypeId = item.ShiftTypeId ?? 2,
                         PlannedTimeIn = emplWeeklyRoster == null ? "00:00" : emplWeeklyRoster.Shift.StartTime.ToString(@"hh\:mm"),
                         PlannedTimeOut = emplWeeklyRoster == null ? "00:00" : emplWeeklyRoster.Shift.EndTime.ToString(@"hh\:mm"),

@@ -153,6 +153,8 @@ namespace Pelvavio.HumanResource.Management.Report
                         EmployeeDeviceCode=item.DeviceCode,
                         DepartmentCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Code,
                         DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
+                        SectionCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Code,
+                        SectionName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Name,
                         ShiftTypeId=item.ShiftTypeId??2,
                         PlannedTimeIn = planned == null ? "00:00" : planned.Shift.StartTime.ToString("hh\\:mm"),
                         PlannedTimeOut = planned == null ? "00:00" : planned.Shift.EndTime.ToString("hh\\:mm"),
