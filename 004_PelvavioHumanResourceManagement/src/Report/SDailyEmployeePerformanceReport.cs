@@ -325,6 +325,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 TimeSpan total = TimeSpan.Parse(eachRow.PlannedBreakOut ?? "00:00");
                 if (punches != null && punches.Count() > 0)
                 {
+                    string standard = eachRow.Standard;
                     if (eachRow.RoundTheClock)
                     {
                         // Sorting on a bool puts afternoon punches first and keeps the query order

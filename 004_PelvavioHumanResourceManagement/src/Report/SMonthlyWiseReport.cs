@@ -19,11 +19,10 @@ namespace Pelvavio.HumanResource.Management.Report
         private DalvovanDBContext db;
 
         /// <summary>
-        /// Carries state from one row to the next. The rows are processed day-major (all employees
-        /// for a day, then the next day), so the previous row is usually a different employee, not
-        /// the previous day of the same one.
+        /// The employees whose previous day was handled as round-the-clock. The rows are processed
+        /// day-major (all employees for a day, then the next day), so it is kept per employee.
         /// </summary>
-        private bool isLastDayNightShift = false;
+        private HashSet<int> isLastDayNightShift = new HashSet<int>();
 
         public SMonthlyWiseReport()
         {
@@ -241,6 +240,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 TimeSpan breakHour = TimeSpan.Parse(eachRow.PlannedBreakOut);
                 if (punchList != null && punchList.Count() > 0)
                 {
+                    string standard = eachRow.Standard;
                     // The ordering key is a bool, so punches after noon sort first. The earliest
                     // such punch is not guaranteed, only the first in the list's order among them.
                     // If there are no afternoon punches, the first punch of any time is taken.
@@ -265,11 +265,11 @@ namespace Pelvavio.HumanResource.Management.Report
                             eachRow.ActualTimeOut = endDate.Min(x => x.DateTime).ToString("HH\\:mm");
                             eachRow.IsManualPunch = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).First().Remark == "Manual";
                         }
-                        if (isLastDayNightShift)
+                        if (isLastDayNightShift.Contains(eachRow.EmployeeId))
                         {
-                            // If the previous row was handled as round-the-clock, a morning
-                            // clock-in is treated as the tail of that night shift and cleared to
-                            // "00:00".
+                            // If the employee's previous day was handled as round-the-clock, a
+                            // morning clock-in is treated as the tail of that night shift and
+                            // cleared to "00:00".
                             if (TimeSpan.Parse(eachRow.ActualTimeIn) < new TimeSpan(12, 0, 0))
                             {
                                 eachRow.ActualTimeIn = "00:00";
@@ -277,7 +277,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         }
                         // Set after every round-the-clock row and cleared after every normal row
                         // that has punches. Rows with no punches leave it unchanged.
-                        isLastDayNightShift = true;
+                        isLastDayNightShift.Add(eachRow.EmployeeId);
                     }
                     else
                     {
@@ -286,7 +286,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         // is not single-punch.
                         eachRow.ActualTimeIn = punchList.OrderBy(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         eachRow.IsManualPunch = punchList.OrderBy(x => x.DateTime).First().Remark == "Manual";
-                        if (isLastDayNightShift)
+                        if (isLastDayNightShift.Contains(eachRow.EmployeeId))
                         {
                             if (TimeSpan.Parse(eachRow.ActualTimeIn) < new TimeSpan(12, 0, 0))
                             {
@@ -298,7 +298,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             eachRow.ActualTimeOut = punchList.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                             eachRow.IsManualPunch = punchList.OrderBy(x => x.DateTime).First().Remark == "Manual";
                         }
-                        isLastDayNightShift = false;
+                        isLastDayNightShift.Remove(eachRow.EmployeeId);
 
                     }
                 }

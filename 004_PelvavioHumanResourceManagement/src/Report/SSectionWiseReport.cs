@@ -209,6 +209,7 @@ namespace Pelvavio.HumanResource.Management.Report
 
                 if (logs != null && logs.Count() > 0)
                 {
+                    string standard = eachRow.Standard;
                     if (eachRow.RoundTheClock)
                     {
                         var arvLogs = logs.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ToList();
