@@ -20,7 +20,7 @@ namespace Pelvavio.Tests
     /// E4 (0)    no shift-list row (in ADM/ACC), no punches
     /// E5 (0)    NGT 22:05                   06:02 22:10                  06:00 22:00              06:00 22:00, Fri 06:00
     /// E6 (0)    GEN, no punches             [08:40 deleted] 09:25        [08:40 deleted] 09:25    no punches
-    ///                                       17:30                        17:05
+    ///                                       17:30 (manual)               17:05
     /// GEN is 09:00-17:00 (8 h), MOR 07:00-15:00 (8 h), NGT 22:00-06:00 (8 h). E1 is in department ADM, section ACC and may come 5 minutes late and leave 10 minutes early;
     /// E3, E5 and E6 are in department PRD, section PKG; E6 may come 10 minutes late.
     /// A row reads: code, date, planned in-out, actual in-out, late in, early in, early out, late out, leave name, remark.
@@ -67,7 +67,8 @@ namespace Pelvavio.Tests
                     log(102, Mon, 15, 20, false), log(103, Tue, 8, 50, false), log(103, Tue, 17, 5, false), log(103, Wed, 7, 30, false),
                     log(105, Mon, 22, 5, false), log(105, Tue, 6, 2, false), log(105, Tue, 22, 10, false), log(105, Wed, 6, 0, false), log(105, Wed, 22, 0, false),
                     log(105, Thu, 6, 0, false), log(105, Thu, 22, 0, false), log(105, Thu.AddDays(1), 6, 0, false),
-                    log(106, Tue, 8, 40, true), log(106, Tue, 9, 25, false), log(106, Tue, 17, 30, false), log(106, Wed, 8, 40, true), log(106, Wed, 9, 25, false), log(106, Wed, 17, 5, false) });
+                    log(106, Tue, 8, 40, true), log(106, Tue, 9, 25, false), new EGLogData { EnrollId = 106, DateTime = Tue.AddHours(17).AddMinutes(30), Remark = "Manual" },
+                    log(106, Wed, 8, 40, true), log(106, Wed, 9, 25, false), log(106, Wed, 17, 5, false) });
                 db.SaveChanges();
             }
         }
@@ -256,7 +257,7 @@ namespace Pelvavio.Tests
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 Casual Leave Leave",
                 "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E5 05/03/2024 22:00-06:00 22:10-06:00 00:10 00:00 00:00 00:00 - Present",
-                "E6 05/03/2024 09:00-17:00 09:25-17:30 00:15 00:00 00:00 00:30 - Present",
+                "E6 05/03/2024 09:00-17:00 09:25-17:30 00:15 00:00 00:00 00:30 - Manual",
                 "E2 05/03/2024 07:00-15:00 07:00-15:00 00:00 00:00 00:00 00:00 [OO] Bank visit [OO] Bank visit",
                 "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 - Present",
                 "E1 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Holi Holiday",

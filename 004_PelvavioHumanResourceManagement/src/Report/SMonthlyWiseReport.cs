@@ -296,7 +296,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         if (!eachRow.NoPunch && !eachRow.SinglePunch && punchList.Count() > 1)
                         {
                             eachRow.ActualTimeOut = punchList.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
-                            eachRow.IsManualPunch = punchList.OrderBy(x => x.DateTime).First().Remark == "Manual";
+                            eachRow.IsManualPunch |= punchList.OrderByDescending(x => x.DateTime).First().Remark == "Manual";
                         }
                         isLastDayNightShift.Remove(eachRow.EmployeeId);
 
