@@ -17,12 +17,12 @@ namespace Pelvavio.Tests
     /// E2 (1)    roster MOR 06:50 06:53      roster MOR, office-out       no roster                no roster
     ///           15:20
     /// E3 (2)    no weekly roster            weekly GEN 08:50 17:05       weekly MOR 07:30         no weekly roster
-    /// E4 (0)    no shift-list row (in ADM/ACC), no punches
+    /// E4 (0)    no shift-list row, no punches
     /// E5 (0)    NGT 22:05                   06:02 22:10                  06:00 22:00              06:00 22:00, Fri 06:00
     /// E6 (0)    GEN, no punches             [08:40 deleted] 09:25        [08:40 deleted] 09:25    no punches
     ///                                       17:30 (manual)               17:05
-    /// GEN is 09:00-17:00 (8 h), MOR 07:00-15:00 (8 h), NGT 22:00-06:00 (8 h). E1 is in department ADM, section ACC and may come 5 minutes late and leave 10 minutes early;
-    /// E3, E5 and E6 are in department PRD, section PKG; E6 may come 10 minutes late.
+    /// GEN is 09:00-17:00 (8 h), MOR 07:00-15:00 (8 h), NGT 22:00-06:00 (8 h). E1 and E4 are in department ADM, section ACC,
+    /// E3, E5 and E6 in department PRD, section PKG. E1 may come 5 minutes late and leave 10 minutes early, E6 may come 10 minutes late.
     /// A row reads: code, date, planned in-out, actual in-out, late in, early in, early out, late out, leave name, remark.
     /// </summary>
     public class ReportTests : DatabaseTest, IDisposable
@@ -63,7 +63,7 @@ namespace Pelvavio.Tests
                 db.LeaveApplication.Add(new ELeaveApplication { EmployeeId = e1.Id, From = Tue, To = Tue, LeaveMaster = new ELeaveMaster { Code = "CL", Name = "Casual Leave" } });
                 db.HolidayEmployee.Add(new EHolidayEmployee { EmployeeId = e1.Id, Holiday = new EHoliday { Name = "Holi", BeginDate = Wed, EndDate = Wed } });
                 db.OfficeInOut.Add(new EOfficeOut { EmployeeId = e2.Id, From = Tue, To = Tue, Remark = "Bank visit" });
-                db.GLogData.AddRange(new[] { log(101, Mon, 9, 12, false), log(101, Mon, 8, 40, true), log(101, Mon, 16, 45, false), log(102, Mon, 6, 50, false), log(102, Mon, 6, 53, false),
+                db.GLogData.AddRange(new[] { log(101, Mon, 8, 40, true), log(101, Mon, 9, 12, false), log(101, Mon, 16, 45, false), log(102, Mon, 6, 50, false), log(102, Mon, 6, 53, false),
                     log(102, Mon, 15, 20, false), log(103, Tue, 8, 50, false), log(103, Tue, 17, 5, false), log(103, Wed, 7, 30, false),
                     log(105, Mon, 22, 5, false), log(105, Tue, 6, 2, false), log(105, Tue, 22, 10, false), log(105, Wed, 6, 0, false), log(105, Wed, 22, 0, false),
                     log(105, Thu, 6, 0, false), log(105, Thu, 22, 0, false), log(105, Thu.AddDays(1), 6, 0, false),
@@ -214,17 +214,13 @@ namespace Pelvavio.Tests
             var rows = new SEmployeeRosterReport().Get(Mon, Thu, Employees()).Data;
             Assert.Equal(new[] {
                 "E1 04/03/2024 Monday GEN General Admin Accounts", "E4 04/03/2024 Monday   Admin Accounts", "E5 04/03/2024 Monday NGT Night Production Packing",
-                "E6 04/03/2024 Monday GEN General Production Packing",
-                "E2 04/03/2024 Monday MOR Morning  ", "E3 04/03/2024 Monday Weekend Weekend Production Packing",
+                "E6 04/03/2024 Monday GEN General Production Packing", "E2 04/03/2024 Monday MOR Morning  ", "E3 04/03/2024 Monday Weekend Weekend Production Packing",
                 "E1 05/03/2024 Tuesday GEN General Admin Accounts", "E4 05/03/2024 Tuesday   Admin Accounts", "E5 05/03/2024 Tuesday NGT Night Production Packing",
-                "E6 05/03/2024 Tuesday GEN General Production Packing",
-                "E2 05/03/2024 Tuesday MOR Morning  ", "E3 05/03/2024 Tuesday GEN General Production Packing",
+                "E6 05/03/2024 Tuesday GEN General Production Packing", "E2 05/03/2024 Tuesday MOR Morning  ", "E3 05/03/2024 Tuesday GEN General Production Packing",
                 "E1 06/03/2024 Wednesday GEN General Admin Accounts", "E4 06/03/2024 Wednesday   Admin Accounts", "E5 06/03/2024 Wednesday NGT Night Production Packing",
-                "E6 06/03/2024 Wednesday GEN General Production Packing",
-                "E2 06/03/2024 Wednesday Weekend Weekend  ", "E3 06/03/2024 Wednesday MOR Morning Production Packing",
+                "E6 06/03/2024 Wednesday GEN General Production Packing", "E2 06/03/2024 Wednesday Weekend Weekend  ", "E3 06/03/2024 Wednesday MOR Morning Production Packing",
                 "E1 07/03/2024 Thursday GEN Weekend Admin Accounts", "E4 07/03/2024 Thursday   Admin Accounts", "E5 07/03/2024 Thursday NGT Night Production Packing",
-                "E6 07/03/2024 Thursday GEN General Production Packing",
-                "E2 07/03/2024 Thursday Weekend Weekend  ", "E3 07/03/2024 Thursday Weekend Weekend Production Packing" },
+                "E6 07/03/2024 Thursday GEN General Production Packing", "E2 07/03/2024 Thursday Weekend Weekend  ", "E3 07/03/2024 Thursday Weekend Weekend Production Packing" },
                 rows.Select(r => string.Join(" ", r.EmployeeCode, r.WorkDate, r.DayName, r.ShiftCode, r.ShiftName, r.DepartmentName, r.SectionName)));
         }
 
