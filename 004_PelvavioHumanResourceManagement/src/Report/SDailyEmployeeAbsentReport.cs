@@ -54,10 +54,16 @@ namespace Pelvavio.HumanResource.Management.Report
                             TwoPunch = eah.TwoPunch,
                             MultiplePunch = eah.MultiplePunch,
                             FourPunch = eah.fourPunch,
+                            EnableFixedOvertimeOnHoliday = eah.EnableFixedOvertimeOnHoliday,
+                            FixedOverTimeLength = eah.FixedOverTimeLength,
+                            AllowedLateArrival = eah.AllowedLateArrival ?? new TimeSpan(0, 0, 0),
+                            AllowedEarlyDeparture = eah.AllowedEarlyDeparture ?? new TimeSpan(0, 0, 0),
+                            MaximumAllowedOverTime = eah.MaximumAllowedOverTime,
+                            AllowOverTime = eah.AllowOverTime,
                             DepartmentCode = (eah.GradeGroup == null) ? "" : eah.GradeGroup.Section.Department.Code,
                             DepartmentName = (eah.GradeGroup == null) ? "" : eah.GradeGroup.Section.Department.Name,
-                            PlannedTimeIn = j.Shift.StartTime.ToString(@"hh\:mm"),
-                            PlannedTimeOut = j.Shift.EndTime.ToString(@"hh\:mm"),
+                            PlannedTimeIn = j.Shift == null ? "00:00" : j.Shift.StartTime.ToString(@"hh\:mm"),
+                            PlannedTimeOut = j.Shift == null ? "00:00" : j.Shift.EndTime.ToString(@"hh\:mm"),
                         }).ToList();
 
             foreach (var log in logs)
@@ -80,6 +86,12 @@ namespace Pelvavio.HumanResource.Management.Report
                     TwoPunch = log.TwoPunch,
                     MultiplePunch = log.MultiplePunch,
                     FourPunch = log.FourPunch,
+                    EnableFixedOvertimeOnHoliday = log.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = log.FixedOverTimeLength,
+                    AllowedLateArrival = log.AllowedLateArrival,
+                    AllowedEarlyDeparture = log.AllowedEarlyDeparture,
+                    MaximumAllowedOverTime = log.MaximumAllowedOverTime,
+                    AllowOverTime = log.AllowOverTime,
                 };
 
 
@@ -110,6 +122,12 @@ namespace Pelvavio.HumanResource.Management.Report
                         TwoPunch = item.TwoPunch,
                         MultiplePunch = item.MultiplePunch,
                         FourPunch = item.fourPunch,
+                        EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday,
+                        FixedOverTimeLength = item.FixedOverTimeLength,
+                        AllowedLateArrival = item.AllowedLateArrival ?? new TimeSpan(0, 0, 0),
+                        AllowedEarlyDeparture = item.AllowedEarlyDeparture ?? new TimeSpan(0, 0, 0),
+                        MaximumAllowedOverTime = item.MaximumAllowedOverTime,
+                        AllowOverTime = item.AllowOverTime
                     };
                     calculateRemaining(tmp, FromDate);
                     result.Add(tmp);
@@ -168,7 +186,7 @@ namespace Pelvavio.HumanResource.Management.Report
             if (!eachRow.NoPunch)
             {
                 // Punches are matched on the device code, not the employee Id.
-                var timeTrack = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                var timeTrack = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 if (timeTrack != null && timeTrack.Count() > 0)
                 {
                     // Punches are DateTime values, so "HH" gives a 24-hour clock; the TimeSpan

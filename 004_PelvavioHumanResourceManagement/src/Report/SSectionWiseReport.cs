@@ -47,12 +47,18 @@ namespace Pelvavio.HumanResource.Management.Report
                     TwoPunch=c.c.TwoPunch,
                     MultiplePunch=c.c.MultiplePunch,
                     FourPunch=c.c.fourPunch,
+                    EnableFixedOvertimeOnHoliday=c.c.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = c.c.FixedOverTimeLength,
+                    AllowedLateArrival=c.c.AllowedLateArrival??new TimeSpan(0),
+                    AllowedEarlyDeparture=c.c.AllowedEarlyDeparture ?? new TimeSpan(0),
+                    MaximumAllowedOverTime=c.c.MaximumAllowedOverTime,
+                    AllowOverTime=c.c.AllowOverTime,
                     DepartmentCode = c.c.GradeGroup == null ? "" : c.c.GradeGroup.Section.Department.Code,
                     DepartmentName = c.c.GradeGroup == null ? "" : c.c.GradeGroup.Section.Department.Name,
                     SectionCode = c.c.GradeGroup == null ? "" : c.c.GradeGroup.Section.Code,
                     SectionName = c.c.GradeGroup == null ? "" : c.c.GradeGroup.Section.Name,
-                    PlannedTimeIn = j.Shift.StartTime.ToString("hh\\:mm"),
-                    PlannedTimeOut = j.Shift.EndTime.ToString("hh\\:mm"),
+                    PlannedTimeIn = j.Shift == null ? "00:00" : j.Shift.StartTime.ToString("hh\\:mm"),
+                    PlannedTimeOut = j.Shift == null ? "00:00" : j.Shift.EndTime.ToString("hh\\:mm"),
                  
                 }).ToList();
             // FromDate is advanced in place. If it is already after ToDate, the report comes back
@@ -82,7 +88,13 @@ namespace Pelvavio.HumanResource.Management.Report
                         SinglePunch=eachRow.SinglePunch,
                         TwoPunch=eachRow.TwoPunch,
                         MultiplePunch=eachRow.MultiplePunch,
-                        FourPunch=eachRow.FourPunch
+                        FourPunch=eachRow.FourPunch,
+                        EnableFixedOvertimeOnHoliday=eachRow.EnableFixedOvertimeOnHoliday,
+                        FixedOverTimeLength = eachRow.FixedOverTimeLength,
+                        AllowedLateArrival=eachRow.AllowedLateArrival,
+                        AllowedEarlyDeparture=eachRow.AllowedEarlyDeparture,
+                        MaximumAllowedOverTime=eachRow.MaximumAllowedOverTime,
+                        AllowOverTime=eachRow.AllowOverTime
                     };
                     calculateRemaining(row, FromDate);
                     Report.Add(row);
@@ -114,6 +126,12 @@ namespace Pelvavio.HumanResource.Management.Report
                         TwoPunch=item.TwoPunch,
                         MultiplePunch=item.MultiplePunch,
                         FourPunch=item.fourPunch,
+                        EnableFixedOvertimeOnHoliday=item.EnableFixedOvertimeOnHoliday,
+                        FixedOverTimeLength = item.FixedOverTimeLength,
+                        AllowedLateArrival=item.AllowedLateArrival??new TimeSpan(0),
+                        AllowedEarlyDeparture=item.AllowedEarlyDeparture ?? new TimeSpan(0),
+                        MaximumAllowedOverTime=item.MaximumAllowedOverTime,
+                        AllowOverTime=item.AllowOverTime
                     };
                     calculateRemaining(row, FromDate);
                    
@@ -135,6 +153,8 @@ namespace Pelvavio.HumanResource.Management.Report
                         EmployeeDeviceCode=item.DeviceCode,
                         DepartmentCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Code,
                         DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
+                        SectionCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Code,
+                        SectionName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Name,
                         ShiftTypeId=item.ShiftTypeId??2,
                         PlannedTimeIn = planned == null ? "00:00" : planned.Shift.StartTime.ToString("hh\\:mm"),
                         PlannedTimeOut = planned == null ? "00:00" : planned.Shift.EndTime.ToString("hh\\:mm"),
@@ -189,6 +209,7 @@ namespace Pelvavio.HumanResource.Management.Report
 
                 if (logs != null && logs.Count() > 0)
                 {
+                    string standard = eachRow.Standard;
                     if (eachRow.RoundTheClock)
                     {
                         var arvLogs = logs.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ToList();
