@@ -119,11 +119,6 @@ namespace Pelvavio.Tests
             grid.CurrentCell = grid.Rows[index].Cells[2];
         }
 
-        static EGradeGroup Grade(string name)
-        {
-            return new EGradeGroup { Code = "G" + name, Name = name, Section = new ESection { Code = "S" + name, Name = name, Department = new EDepartment { Code = "D" + name, Name = name, Company = new ECompany { Name = name } } } };
-        }
-
         static int[] Shifts(params string[] names)
         {
             var shifts = names.Select(n => new EShift { Code = n.Substring(0, 1), Name = n }).ToArray();

@@ -18,14 +18,6 @@ namespace Pelvavio.Tests
             return new EGLogData { EnrollId = enroll, DateTime = time, VerifyMode = mode };
         }
 
-        static List<EGLogData> Logs()
-        {
-            using (var db = new DalvovanDBContext())
-            {
-                return db.GLogData.OrderBy(x => x.Id).ToList();
-            }
-        }
-
         static void AddLogs(params EGLogData[] rows)
         {
             using (var db = new DalvovanDBContext())

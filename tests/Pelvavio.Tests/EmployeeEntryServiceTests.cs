@@ -14,20 +14,9 @@ namespace Pelvavio.Tests
     {
         static readonly DateTime At = new DateTime(2024, 1, 5, 9, 0, 0);
 
-        static EGradeGroup GradeGroup(string code)
+        static List<string> LogLines()
         {
-            var company = Save(new ECompany { Name = "Co" });
-            var department = Save(new EDepartment { Code = "D", Name = "Dept", CompanyId = company.Id });
-            var section = Save(new ESection { Code = "S", Name = "Sec", DepartmentId = department.Id });
-            return Save(new EGradeGroup { Code = code, Name = "Grade " + code, SectionId = section.Id });
-        }
-
-        static List<string> Logs()
-        {
-            using (var db = new DalvovanDBContext())
-            {
-                return db.GLogData.OrderBy(x => x.Id).ToList().Select(x => x.EnrollId + " " + x.DateTime.ToString("HH:mm") + " " + x.Remark).ToList();
-            }
+            return Logs().Select(x => x.EnrollId + " " + x.DateTime.ToString("HH:mm") + " " + x.Remark).ToList();
         }
 
         [Fact]
@@ -54,7 +43,7 @@ namespace Pelvavio.Tests
         [Fact]
         public void GetEmployeeToSaveJoinsGradeGroupInnerAndCategoryBranchLeft()
         {
-            var grade = GradeGroup("G1");
+            var grade = Save(Grade("1"));
             var category = Save(new ECategory { Code = "C1", Name = "Cat" });
             var branch = Save(new EBranch { Code = "B1", Name = "Branch" });
             var rows = new List<EmployeExcellFormat>
@@ -77,7 +66,7 @@ namespace Pelvavio.Tests
         [Fact]
         public void UpdateNameRenamesOrCreatesWithTheFirstShiftGradeCategoryAndBranch()
         {
-            var grade = GradeGroup("G1");
+            var grade = Save(Grade("1"));
             var shift = Save(new EShift { ShiftPosition = "", Code = "S1", Name = "Day" });
             Save(new EShift { ShiftPosition = "", Code = "S2", Name = "Night" });
             var category = Save(new ECategory { Code = "C1" });
@@ -123,14 +112,14 @@ namespace Pelvavio.Tests
             var emp = Emp(9);
             var service = new SManualPunch();
             var punch = service.Add(new EManualPunch { EmployeeId = emp.Id, DateTime = At, Remark = "forgot" }).Data;
-            Assert.Equal(new[] { "9 09:00 Manual" }, Logs());
+            Assert.Equal(new[] { "9 09:00 Manual" }, LogLines());
             punch.DateTime = At.AddMinutes(30);
             punch.Remark = "late card";
             Assert.Equal(ResultStatus.Success, service.Update(punch, At).Status);
-            Assert.Equal(new[] { "9 09:30 late card" }, Logs());
+            Assert.Equal(new[] { "9 09:30 late card" }, LogLines());
             Assert.Equal(ResultStatus.Success, service.Remove(punch, At.AddMinutes(30)).Status);
             Assert.Empty(new SManualPunch().List().Data);
-            Assert.Empty(Logs());
+            Assert.Empty(LogLines());
         }
 
         [Fact]
@@ -141,10 +130,10 @@ namespace Pelvavio.Tests
             new SManualPunch().Update(new EManualPunch { Id = punch.Id, EmployeeId = emp.Id, DateTime = At.AddHours(1), Remark = "r2" });
             Assert.Equal("r2", new SManualPunch().List().Data.Single().Remark);
             new SManualPunch().Update(new EManualPunch { Id = punch.Id, EmployeeId = emp.Id, DateTime = At.AddHours(2), Remark = "r3" }, At.AddHours(1));
-            Assert.Equal(new[] { "9 09:00 Manual", "9 11:00 Manual" }, Logs());
+            Assert.Equal(new[] { "9 09:00 Manual", "9 11:00 Manual" }, LogLines());
             new SManualPunch().Remove(new EManualPunch { Id = punch.Id });
             Assert.Empty(new SManualPunch().List().Data);
-            Assert.Equal(2, Logs().Count);
+            Assert.Equal(2, LogLines().Count);
         }
 
         [Fact]

@@ -2,8 +2,10 @@ using Pelvavio.AttendanceManagement.Dekstop.Migrations;
 using Pelvavio.DB;
 using Pelvavio.HumanResource.Entity;
 using System;
+using System.Collections.Generic;
 using System.Data.Entity.Migrations;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -75,6 +77,24 @@ namespace Pelvavio.Tests
         protected static EEmployee Emp(int deviceCode)
         {
             return Save(new EEmployee { Code = "E" + deviceCode, Name = "Emp" + deviceCode, DeviceCode = deviceCode });
+        }
+
+        /// <summary>
+        /// A grade group in a new section, department and company, all named name; the codes are "G", "S"
+        /// and "D" followed by name. Not stored.
+        /// </summary>
+        protected static EGradeGroup Grade(string name)
+        {
+            return new EGradeGroup { Code = "G" + name, Name = name, Section = new ESection { Code = "S" + name, Name = name, Department = new EDepartment { Code = "D" + name, Name = name, Company = new ECompany { Name = name } } } };
+        }
+
+        /// <summary>The punch logs in the order they were stored.</summary>
+        protected static List<EGLogData> Logs()
+        {
+            using (var db = new DalvovanDBContext())
+            {
+                return db.GLogData.OrderBy(x => x.Id).ToList();
+            }
         }
     }
 }

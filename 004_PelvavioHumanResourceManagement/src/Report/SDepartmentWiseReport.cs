@@ -249,7 +249,6 @@ namespace Pelvavio.HumanResource.Management.Report
                         if (holidayEmp != null)
                         {
                             eachRow.Holiday = "Yes";
-                            // LeaveName takes the holiday's name.
                             eachRow.LeaveName = holidayEmp.Holiday.Name;
                             // Only fixed-shift rows have their planned times cleared on a holiday,
                             // because roster rows already show "00:00" when there is no shift that
