@@ -61,22 +61,7 @@ namespace Pelvavio.Company.Configuration.Entries
         /// </summary>
         public OperationDate GetOprDate()
         {
-            try
-            {
-                // First throws on an empty table, so the fallback here is never reached and the
-                // catch handles that case.
-                return (db.Configuration.First() ?? new EConfiguratioin()).OperationDate;
-            }
-            catch
-            {
-                // The row is only added to the context; nothing here saves it, so a later
-                // SaveChanges on this instance would insert it.
-                db.Configuration.Add(new EConfiguratioin
-                {
-                    OperationDate = OperationDate.Nepali
-                });
-                return OperationDate.Nepali;
-            }
+            return (db.Configuration.FirstOrDefault() ?? new EConfiguratioin { OperationDate = OperationDate.Nepali }).OperationDate;
         }
 
 

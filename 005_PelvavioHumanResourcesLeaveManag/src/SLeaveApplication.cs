@@ -28,8 +28,8 @@ namespace Pelvavio.HumanResources.Leave.Management.Entries
             model = db.LeaveApplication.Add(model);
             db.SaveChanges();
             // Counts both end days: From 3rd to 5th gives 2 + 1 = 3 days. Weekly offs and holidays
-            // are not subtracted, and only the time of day is ignored if it crosses midnight.
-            db.leaveApplicationLog.Add(new EleaveApplicationLog() { Id = 0, LeaveApplicationId = model.Id, LeaveCount = model.To.Subtract(model.From).Days + 1, UserId = 0 });
+            // are not subtracted, and the time of day is ignored.
+            db.leaveApplicationLog.Add(new EleaveApplicationLog() { Id = 0, LeaveApplicationId = model.Id, LeaveCount = model.To.Date.Subtract(model.From.Date).Days + 1, UserId = 0 });
             db.SaveChanges();
             return new ServiceResult<ELeaveApplication>() { Data = model, Message = "Added Successfully", Status = ResultStatus.Successful };
         }

@@ -66,12 +66,12 @@ namespace Pelvavio.Tests
             Save(new EAccrual { EmployeeId = ram.Id, LeaveMasterId = sick.Id, OpeningBalance = 2.5m });
             Save(new EAccrual { EmployeeId = ram.Id, LeaveMasterId = home.Id, OpeningBalance = 7m });
             var application = new SLeaveApplication().Add(new ELeaveApplication { EmployeeId = ram.Id, LeaveMasterId = sick.Id, From = Jan(3), To = Jan(5).AddHours(12) }).Data;
-            new SLeaveApplication().Add(new ELeaveApplication { EmployeeId = ram.Id, LeaveMasterId = home.Id, From = Jan(8), To = Jan(8) });
+            new SLeaveApplication().Add(new ELeaveApplication { EmployeeId = ram.Id, LeaveMasterId = home.Id, From = Jan(8).AddHours(14), To = Jan(10).AddHours(10) });
             Assert.Equal(new[] { 3 }, new SleaveApplitaionLog().List().Data.Where(x => x.LeaveApplicationId == application.Id).Select(x => x.LeaveCount));
             Assert.Equal(9.5m, new SLeaveApplication().GetRemainingLeave(ram.Id, sick.Id).Data);
             new SLeaveApplication().Update(new ELeaveApplication { Id = application.Id, EmployeeId = ram.Id, LeaveMasterId = sick.Id, From = Jan(3), To = Jan(3) });
             Assert.Equal(9.5m, new SLeaveApplication().GetRemainingLeave(ram.Id, sick.Id).Data);
-            Assert.Equal(6m, new SLeaveApplication().GetRemainingLeave(ram.Id, home.Id).Data);
+            Assert.Equal(4m, new SLeaveApplication().GetRemainingLeave(ram.Id, home.Id).Data);
             new SLeaveApplication().Remove(new ELeaveApplication { Id = application.Id });
             Assert.Equal(1, new SLeaveApplication().List().Data.Count());
         }
