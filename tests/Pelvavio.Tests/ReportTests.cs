@@ -12,17 +12,18 @@ namespace Pelvavio.Tests
     /// <summary>
     /// The report jobs over one week, Mon 4 to Thu 7 March 2024, on a month-first culture (en-US):
     ///           Mon 4                       Tue 5                        Wed 6                    Thu 7
-    /// E1 (0)    GEN [08:40 deleted] 09:12   leave CL                     holiday, given to E1     weekly off (Thursday)
+    /// E1 (0)    GEN [08:40 deleted] 09:12   leave CL                     Holi, given to E1        weekly off (Thursday)
     ///           16:45
     /// E2 (1)    roster MOR 06:50 06:53      roster MOR, office-out       no roster                no roster
     ///           15:20
     /// E3 (2)    no weekly roster            weekly GEN 08:50 17:05       weekly MOR 07:30         no weekly roster
-    /// E4 (0)    no shift-list row, no punches
+    /// E4 (0)    no shift-list row, no punches, weekly off on Tuesday
     /// E5 (0)    NGT 22:05                   06:02 22:10                  06:00 22:00              06:00 22:00, Fri 06:00
     /// E6 (0)    GEN, no punches             [08:40 deleted] 09:25        [08:40 deleted] 09:25    no punches
     ///                                       17:30 (manual)               17:05
     /// GEN is 09:00-17:00 (8 h), MOR 07:00-15:00 (8 h), NGT 22:00-06:00 (8 h). E1 and E4 are in department ADM, section ACC,
     /// E3, E5 and E6 in department PRD, section PKG. E1 may come 5 minutes late and leave 10 minutes early, E6 may come 10 minutes late.
+    /// The holiday Founders (Mon-Thu, stored before Holi) is given to no one here.
     /// A row reads: code, date, planned in-out, actual in-out, late in, early in, early out, late out, leave name, remark.
     /// </summary>
     public class ReportTests : DatabaseTest, IDisposable
@@ -54,10 +55,11 @@ namespace Pelvavio.Tests
                 var e5 = new EEmployee { Code = "E5", DeviceCode = 105, ShiftTypeId = 0, TwoPunch = true, GradeGroup = grade2 };
                 var e6 = new EEmployee { Code = "E6", DeviceCode = 106, ShiftTypeId = 0, TwoPunch = true, AllowedLateArrival = t(0, 10), GradeGroup = grade2 };
                 db.Employee.AddRange(new[] { e1, e2, e3, e4, e5, e6 });
+                db.Holiday.Add(new EHoliday { Name = "Founders", BeginDate = Mon, EndDate = Thu });
                 db.SaveChanges();
                 db.EmployeeShitList.AddRange(new[] { new EEmployeeShitList { EmployeeId = e1.Id, Shift = gen }, new EEmployeeShitList { EmployeeId = e5.Id, Shift = ngt },
                     new EEmployeeShitList { EmployeeId = e6.Id, Shift = gen } });
-                db.EmployeeWOList.Add(new EEmployeeWOList { EmployeeId = e1.Id, OffDayId = (int)DayOfWeek.Thursday });
+                db.EmployeeWOList.AddRange(new[] { new EEmployeeWOList { EmployeeId = e1.Id, OffDayId = (int)DayOfWeek.Thursday }, new EEmployeeWOList { EmployeeId = e4.Id, OffDayId = (int)DayOfWeek.Tuesday } });
                 db.Roster.AddRange(new[] { new ERoster { EmployeeId = e2.Id, Date = Mon, Shift = mor }, new ERoster { EmployeeId = e2.Id, Date = Tue, Shift = mor } });
                 db.WeeklyRoster.AddRange(new[] { new EWeeklyRoster { EmployeeId = e3.Id, Day = Day.Tuesday, Shift = gen }, new EWeeklyRoster { EmployeeId = e3.Id, Day = Day.Wednesday, Shift = mor } });
                 db.LeaveApplication.Add(new ELeaveApplication { EmployeeId = e1.Id, From = Tue, To = Tue, LeaveMaster = new ELeaveMaster { Code = "CL", Name = "Casual Leave" } });
@@ -83,7 +85,7 @@ namespace Pelvavio.Tests
         {
             var expected = new[] {
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 - Leave",
-                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
+                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend",
                 "E5 05/03/2024 22:00-06:00 06:02-22:10 00:00 15:58 00:00 16:10 - Present",
                 "E6 05/03/2024 09:00-17:00 09:25-17:30 00:15 00:00 00:00 00:30 - Present",
                 "E2 05/03/2024 07:00-15:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
@@ -114,7 +116,7 @@ namespace Pelvavio.Tests
                 "E4 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E5 06/03/2024 22:00-06:00 06:00-22:00 00:00 16:00 00:00 16:00 - Present",
                 "E6 06/03/2024 09:00-17:00 09:25-17:05 00:15 00:00 00:00 00:05 - Present",
-                "E2 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
+                "E2 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend",
                 "E3 06/03/2024 07:00-15:00 07:30-00:00 00:30 00:00 00:00 00:00 - Misc" }, new SDailyEmployeeAbsentReport().Get(Wed).Data.Select(Row));
         }
 
@@ -123,7 +125,7 @@ namespace Pelvavio.Tests
         {
             Assert.Equal(new[] {
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 CL Leave",
-                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
+                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend",
                 "E5 05/03/2024 22:00-06:00 06:02-22:10 00:00 15:58 00:00 16:10 - Present",
                 "E6 05/03/2024 09:00-17:00 09:25-17:30 00:15 00:00 00:00 00:30 - Present",
                 "E2 05/03/2024 07:00-15:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
@@ -138,7 +140,7 @@ namespace Pelvavio.Tests
                 "E4 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E5 06/03/2024 22:00-06:00 06:00-22:00 00:00 16:00 00:00 16:00 - Present",
                 "E6 06/03/2024 09:00-17:00 09:25-17:05 00:15 00:00 00:00 00:05 - Present",
-                "E2 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
+                "E2 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend",
                 "E3 06/03/2024 07:00-15:00 07:30-00:00 00:30 00:00 00:00 00:00 - Misc" }, new SDailyMissingPunchesReport().Get(Wed).Data.Select(Row));
         }
 
@@ -147,7 +149,7 @@ namespace Pelvavio.Tests
         {
             var expected = new[] {
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 Casual Leave Leave",
-                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
+                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend",
                 "E5 05/03/2024 22:00-06:00 22:10-06:00 00:10 00:00 00:00 00:00 - Present",
                 "E6 05/03/2024 09:00-17:00 09:25-17:30 00:15 00:00 00:00 00:30 - Present",
                 "E2 05/03/2024 07:00-15:00 07:00-15:00 00:00 00:00 00:00 00:00 [OO] Bank visit [OO] Bank visit",
@@ -170,7 +172,7 @@ namespace Pelvavio.Tests
                 "E2 04/03/2024 07:00-15:00 06:50-15:20 00:00 00:10 00:00 00:20 Pre Present",
                 "E3 04/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Weekend",
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 CL Leave",
-                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Absent",
+                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Weekend",
                 "E5 05/03/2024 22:00-06:00 22:10-06:00 00:10 00:00 00:00 00:00 Pre Present",
                 "E6 05/03/2024 09:00-17:00 09:25-17:30 00:15 00:00 00:00 00:30 Pre Present",
                 "E2 05/03/2024 07:00-15:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Absent",
@@ -179,7 +181,7 @@ namespace Pelvavio.Tests
                 "E4 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Absent",
                 "E5 06/03/2024 22:00-06:00 22:00-06:00 00:00 00:00 00:00 00:00 Pre Present",
                 "E6 06/03/2024 09:00-17:00 09:25-17:05 00:15 00:00 00:00 00:05 Pre Present",
-                "E2 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Absent",
+                "E2 06/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Weekend",
                 "E3 06/03/2024 07:00-15:00 07:30-00:00 00:30 00:00 00:00 00:00 Mis Misc",
                 "E1 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Weekend",
                 "E4 07/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 Abs Absent",
@@ -215,7 +217,7 @@ namespace Pelvavio.Tests
             Assert.Equal(new[] {
                 "E1 04/03/2024 Monday GEN General Admin Accounts", "E4 04/03/2024 Monday   Admin Accounts", "E5 04/03/2024 Monday NGT Night Production Packing",
                 "E6 04/03/2024 Monday GEN General Production Packing", "E2 04/03/2024 Monday MOR Morning  ", "E3 04/03/2024 Monday Weekend Weekend Production Packing",
-                "E1 05/03/2024 Tuesday GEN General Admin Accounts", "E4 05/03/2024 Tuesday   Admin Accounts", "E5 05/03/2024 Tuesday NGT Night Production Packing",
+                "E1 05/03/2024 Tuesday GEN General Admin Accounts", "E4 05/03/2024 Tuesday  Weekend Admin Accounts", "E5 05/03/2024 Tuesday NGT Night Production Packing",
                 "E6 05/03/2024 Tuesday GEN General Production Packing", "E2 05/03/2024 Tuesday MOR Morning  ", "E3 05/03/2024 Tuesday GEN General Production Packing",
                 "E1 06/03/2024 Wednesday GEN General Admin Accounts", "E4 06/03/2024 Wednesday   Admin Accounts", "E5 06/03/2024 Wednesday NGT Night Production Packing",
                 "E6 06/03/2024 Wednesday GEN General Production Packing", "E2 06/03/2024 Wednesday Weekend Weekend  ", "E3 06/03/2024 Wednesday MOR Morning Production Packing",
@@ -232,7 +234,7 @@ namespace Pelvavio.Tests
             Assert.Equal(new[] {
                 "E1 04/03/2024 09:00-17:00 09:12-16:45 00:07 00:00 00:05 00:00 - Present",
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 CL Leave",
-                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
+                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend",
                 "E5 05/03/2024 22:00-06:00 22:10-06:00 00:10 00:00 00:00 00:00 - Present",
                 "E6 05/03/2024 09:00-17:00 09:25-17:30 00:15 00:00 00:00 00:30 - Present",
                 "E2 05/03/2024 07:00-15:00 07:00-15:00 00:00 00:00 00:00 00:00 [OO] Bank visit [OO] Bank visit",
@@ -251,7 +253,7 @@ namespace Pelvavio.Tests
             Assert.Equal(new[] {
                 "E1 04/03/2024 09:00-17:00 09:12-16:45 00:07 00:00 00:05 00:00 - Present",
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 Casual Leave Leave",
-                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
+                "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend",
                 "E5 05/03/2024 22:00-06:00 22:10-06:00 00:10 00:00 00:00 00:00 - Present",
                 "E6 05/03/2024 09:00-17:00 09:25-17:30 00:15 00:00 00:00 00:30 - Manual",
                 "E2 05/03/2024 07:00-15:00 07:00-15:00 00:00 00:00 00:00 00:00 [OO] Bank visit [OO] Bank visit",
@@ -281,7 +283,7 @@ namespace Pelvavio.Tests
                 "E2 04/03/2024 08:00 06:50-15:20 08:30 00:30 00:00 Present",
                 "E3 04/03/2024 00:00 - 00:00 00:00 00:00 Absent",
                 "E1 05/03/2024 08:00 - 00:00 00:00 08:00 CL - (Casual Leave)",
-                "E4 05/03/2024 00:00 - 00:00 00:00 00:00 Absent",
+                "E4 05/03/2024 00:00 - 00:00 00:00 00:00 Weekend",
                 "E5 05/03/2024 08:00 06:02-22:10 16:08 08:08 00:00 Present",
                 "E6 05/03/2024 08:00 09:25-17:30 08:05 00:05 00:00 Present",
                 "E2 05/03/2024 08:00 - 00:00 00:00 08:00 [OO] Bank visit",

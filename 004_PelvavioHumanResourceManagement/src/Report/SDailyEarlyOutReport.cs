@@ -200,9 +200,9 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    // Only the first holiday covering the date is checked. If one exists but the
-                    // employee is not linked to it, no weekly off check runs.
-                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                    // Only a holiday covering the date that the employee is linked to counts.
+                    // Without one, the weekly off check runs.
+                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holiday != null)
                     {
                         var IsHoliday = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();

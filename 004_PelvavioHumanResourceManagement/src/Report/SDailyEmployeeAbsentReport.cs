@@ -215,9 +215,9 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    // When any holiday covers the date, the weekly-off check is skipped, even if
-                    // this employee is not assigned to that holiday.
-                    EHoliday holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                    // Only a holiday covering the date that this employee is assigned to counts;
+                    // without one, the weekly-off check runs.
+                    EHoliday holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holiday != null)
                     {
                         EHolidayEmployee empholiday = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();

@@ -432,10 +432,10 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    // Only the first holiday covering the date is checked. An employee not linked
-                    // to that holiday gets no flag and no weekly-off check.
+                    // Only a holiday covering the date that the employee is linked to counts. An
+                    // employee linked to none gets the weekly-off check.
                     var holidays = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && DbFunctions.TruncateTime(x.EndDate) >=
-                    DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                    DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holidays != null)
                     {
                         var ishere = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holidays.Id).FirstOrDefault();

@@ -247,9 +247,9 @@ namespace Pelvavio.HumanResource.Management.Report
             }
             else
             {
-                // Only the first holiday covering the date is considered. The employee is marked
-                // only if linked to that holiday.
-                EHoliday holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                // Only a holiday covering the date that the employee is linked to is considered;
+                // without one, the weekly off is checked.
+                EHoliday holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                 if (holiday != null)
                 {
                     EHolidayEmployee holidayEmp = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();

@@ -227,11 +227,11 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    // Only the first holiday that spans this day is looked at, and it counts only
-                    // if this employee is linked to it.
+                    // Only a holiday that spans this day and that this employee is linked to
+                    // counts; without one, the weekly off is checked.
                     EHoliday holiday = db.Holiday.Where(x =>
                     DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) &&
-                        x.EndDate >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                        x.EndDate >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holiday != null)
                     {
                         EHolidayEmployee hec = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();

@@ -268,10 +268,10 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    // Only the first holiday covering the date is checked. If the employee is not
-                    // linked to it, the day is neither a holiday nor checked for a weekend.
+                    // Only a holiday covering the date that the employee is linked to counts. If
+                    // there is none, the day is checked for a weekend.
                     var todaysDayHoliday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate)
-                        && x.EndDate >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                        && x.EndDate >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (todaysDayHoliday != null)
                     {
                         var empHoli = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == todaysDayHoliday.Id).FirstOrDefault();

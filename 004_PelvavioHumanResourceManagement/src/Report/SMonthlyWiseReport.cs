@@ -367,7 +367,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 eachRow.ActualTimeIn = eachRow.PlannedTimeIn;
                 eachRow.ActualTimeOut = eachRow.PlannedTimeOut;
                 var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) &&
-                DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                 if (holiday != null)
                 {
                     var holidayEmployee = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();
@@ -419,11 +419,10 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    // The first holiday covering the date is checked. The day counts as a holiday
-                    // only if this employee is linked to it. A covering holiday without that link
-                    // suppresses the weekend check entirely.
+                    // The day counts as a holiday only if a holiday covering the date is linked to
+                    // this employee. Without one, the weekend is checked.
                     var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) &&
-                DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holiday != null)
                     {
                         var holidayEmployee = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();
@@ -798,7 +797,7 @@ namespace Pelvavio.HumanResource.Management.Report
             else
             {
                 var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) &&
-             DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+             DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                 if (holiday != null)
                 {
                     var holidayEmployee = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();

@@ -234,7 +234,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
             }
             // Leave takes precedence. Holiday is checked only without leave, and weekly off only
-            // when no holiday covers the date.
+            // when no holiday of the employee covers the date.
             if (eachRow.Absent == "Yes")
             {
                 DateTime curdate = FromDate;
@@ -250,9 +250,9 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    // Only the first holiday covering the date is considered. If the employee is
-                    // not linked to it, the row gets neither a holiday nor a weekend mark.
-                    var curHoliday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                    // Only a holiday covering the date that the employee is linked to counts. If
+                    // there is none, the row is checked for a weekend.
+                    var curHoliday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (curHoliday != null)
                     {
                         var empHoliday = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == curHoliday.Id).FirstOrDefault();
