@@ -340,7 +340,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         var tomorowDate = FromDate.AddDays(1);
                         var outlist = db.GLogData
                                   .Where(x => x.EnrollId == eachRow.EmployeeDeviceCode
-                                  && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
+                                  && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         outlist = outlist.Where(x => x.DateTime.TimeOfDay < new TimeSpan(12, 0, 0)).ToList();
                         if (eachRow.TwoPunch && outlist.Count > 0)
                             eachRow.ActualTimeOut = outlist.Min(x => x.DateTime).ToString("HH\\:mm");

@@ -200,7 +200,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         DateTime tomorowDate = FromDate.AddDays(1);
                         // Punches before noon on the following day are read as this shift's time
                         // out, so a night shift reports an out time of the next morning.
-                        var glogsTomorrow = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
+                        var glogsTomorrow = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         glogsTomorrow = glogsTomorrow.Where(x => x.DateTime.TimeOfDay < new TimeSpan(12, 0, 0)).ToList();
                         // The next-day out time is only taken for two-punch employees; other
                         // round-the-clock rows keep "00:00" as their time out.

@@ -211,7 +211,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         var nxtDayLogDatas = db.GLogData.Where(x =>
                             x.EnrollId == eachRow.EmployeeDeviceCode &&
                             DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)
-                            ).ToList();
+                            && x.IsDelete == false).ToList();
                         // Only next-day punches before 12:00 count as the clock-out, and the
                         // earliest one is taken. For next-day punches at 06:30 and 07:10 the
                         // out-time is 06:30.

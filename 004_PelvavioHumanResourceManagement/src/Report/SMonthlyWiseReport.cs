@@ -231,8 +231,8 @@ namespace Pelvavio.HumanResource.Management.Report
 
             if (!eachRow.NoPunch)
             {
-                // Soft-deleted punches are excluded here, but the next-day query for
-                // round-the-clock rows does not filter on IsDelete.
+                // Soft-deleted punches are excluded here and in the next-day query for
+                // round-the-clock rows.
                 var punchList = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 // Parses the planned break-out ("hh:mm") as an offset from midnight. The
                 // four-punch branch adds it to FromDate to get the earliest time a break punch may
@@ -258,7 +258,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         // before noon count toward its clock-out, and the earliest of them is
                         // used.
                         DateTime tomorowDate = FromDate.AddDays(1);
-                        var endDate = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
+                        var endDate = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         endDate = endDate.Where(x => x.DateTime.TimeOfDay < new TimeSpan(12, 0, 0)).ToList();
                         if (eachRow.TwoPunch && endDate.Count > 0)
                         {

@@ -29,10 +29,10 @@ namespace Pelvavio.HumanResource.Management.Report
             // labelling below still runs either way.
             if (!eachRow.NoPunch)
             {
-                // Punches are matched on device code and calendar date only, using TruncateTime on
-                // both sides so the time of day does not matter. Each round-the-clock row runs a
+                // Undeleted punches are matched on device code and calendar date, using TruncateTime
+                // on both sides so the time of day does not matter. Each round-the-clock row runs a
                 // second query for the next day.
-                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 if (logdata != null && logdata.Count() > 0)
                 {
                     // Round-the-clock rows set the in time from the latest punch of the day, since
@@ -41,7 +41,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     {
                         eachRow.ActualTimeIn = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
-                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
+                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         // The out time is written only when the next day has more than one punch.
                         // The value itself is the earliest punch of FromDate.
                         if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
@@ -149,7 +149,7 @@ namespace Pelvavio.HumanResource.Management.Report
 
             if (!eachRow.NoPunch)
             {
-                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 if (logdata != null && logdata.Count() > 0)
                 {
                     // Round-the-clock rows take the in time from the latest punch of the day, and
@@ -158,7 +158,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     {
                         eachRow.ActualTimeIn = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
-                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
+                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
 
 
@@ -249,14 +249,14 @@ namespace Pelvavio.HumanResource.Management.Report
 
             if (!eachRow.NoPunch)
             {
-                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 if (logdata != null && logdata.Count() > 0)
                 {
                     if (eachRow.RoundTheClock == true)
                     {
                         eachRow.ActualTimeIn = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
-                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
+                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
 
 
@@ -346,14 +346,14 @@ namespace Pelvavio.HumanResource.Management.Report
 
             if (!eachRow.NoPunch)
             {
-                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 if (logdata != null && logdata.Count() > 0)
                 {
                     if (eachRow.RoundTheClock == true)
                     {
                         eachRow.ActualTimeIn = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
-                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
+                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
 
 
@@ -443,14 +443,14 @@ namespace Pelvavio.HumanResource.Management.Report
 
             if (!eachRow.NoPunch)
             {
-                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 if (logdata != null && logdata.Count() > 0)
                 {
                     if (eachRow.RoundTheClock == true)
                     {
                         eachRow.ActualTimeIn = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
-                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
+                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
 
 

@@ -218,7 +218,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         // before 12:00, and it is only set when TwoPunch is on.
                         var tomorowDate = FromDate.AddDays(1);
                         var longTimeOut = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode &&
-                        DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
+                        DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         longTimeOut = longTimeOut.Where(x => x.DateTime.TimeOfDay < new TimeSpan(12, 0, 0)).ToList();
                         if (eachRow.TwoPunch&& longTimeOut.Count > 0) eachRow.ActualTimeOut = longTimeOut.Min(x => x.DateTime).ToString("HH\\:mm");
                     }
