@@ -18,8 +18,8 @@ namespace Pelvavio.Tests
     ///           15:20
     /// E3 (2)    no weekly roster            weekly GEN 08:50 17:05       weekly MOR 07:30         no weekly roster
     /// E4 (0)    no shift-list row, no punches, weekly off on Tuesday
-    /// E5 (0)    NGT 22:05                   06:02 22:10                  [05:50 deleted] 06:00    06:00 22:00, Fri 06:00
-    ///                                                                    22:00
+    /// E5 (0)    NGT 22:05                   06:02 22:10 22:13            [05:50 deleted] 06:00    06:00 22:00, Fri 06:00
+    ///                                       (22:13 stored first)         22:00
     /// E6 (0)    GEN, no punches             [08:40 deleted] 09:25        [08:40 deleted] 09:25    no punches
     ///                                       17:30 (manual)               17:05
     /// GEN is 09:00-17:00 (8 h), MOR 07:00-15:00 (8 h), NGT 22:00-06:00 (8 h). E1 and E4 are in department ADM, section ACC,
@@ -68,7 +68,7 @@ namespace Pelvavio.Tests
                 db.OfficeInOut.Add(new EOfficeOut { EmployeeId = e2.Id, From = Tue, To = Tue, Remark = "Bank visit" });
                 db.GLogData.AddRange(new[] { log(101, Mon, 8, 40, true), log(101, Mon, 9, 12, false), log(101, Mon, 16, 45, false), log(102, Mon, 6, 50, false), log(102, Mon, 6, 53, false),
                     log(102, Mon, 15, 20, false), log(103, Tue, 8, 50, false), log(103, Tue, 17, 5, false), log(103, Wed, 7, 30, false),
-                    log(105, Mon, 22, 5, false), log(105, Tue, 6, 2, false), log(105, Tue, 22, 10, false), log(105, Wed, 5, 50, true), log(105, Wed, 6, 0, false), log(105, Wed, 22, 0, false),
+                    log(105, Mon, 22, 5, false), log(105, Tue, 6, 2, false), log(105, Tue, 22, 13, false), log(105, Tue, 22, 10, false), log(105, Wed, 5, 50, true), log(105, Wed, 6, 0, false), log(105, Wed, 22, 0, false),
                     log(105, Thu, 6, 0, false), log(105, Thu, 22, 0, false), log(105, Thu.AddDays(1), 6, 0, false),
                     log(106, Tue, 8, 40, true), log(106, Tue, 9, 25, false), new EGLogData { EnrollId = 106, DateTime = Tue.AddHours(17).AddMinutes(30), Remark = "Manual" },
                     log(106, Wed, 8, 40, true), log(106, Wed, 9, 25, false), log(106, Wed, 17, 5, false) });
@@ -87,7 +87,7 @@ namespace Pelvavio.Tests
             var expected = new[] {
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 - Leave",
                 "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend",
-                "E5 05/03/2024 22:00-06:00 06:02-22:10 00:00 15:58 00:00 16:10 - Present",
+                "E5 05/03/2024 22:00-06:00 06:02-22:13 00:00 15:58 00:00 16:13 - Present",
                 "E6 05/03/2024 09:00-17:00 09:25-17:30 00:15 00:00 00:00 00:30 - Present",
                 "E2 05/03/2024 07:00-15:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 - Present" };
@@ -127,7 +127,7 @@ namespace Pelvavio.Tests
             Assert.Equal(new[] {
                 "E1 05/03/2024 09:00-17:00 00:00-00:00 00:00 00:00 00:00 00:00 CL Leave",
                 "E4 05/03/2024 00:00-00:00 00:00-00:00 00:00 00:00 00:00 00:00 - Weekend",
-                "E5 05/03/2024 22:00-06:00 06:02-22:10 00:00 15:58 00:00 16:10 - Present",
+                "E5 05/03/2024 22:00-06:00 06:02-22:13 00:00 15:58 00:00 16:13 - Present",
                 "E6 05/03/2024 09:00-17:00 09:25-17:30 00:15 00:00 00:00 00:30 - Present",
                 "E2 05/03/2024 07:00-15:00 00:00-00:00 00:00 00:00 00:00 00:00 - Absent",
                 "E3 05/03/2024 09:00-17:00 08:50-17:05 00:00 00:10 00:00 00:05 - Present" }, new SDailyLateOutReport().Get(Tue).Data.Select(Row));

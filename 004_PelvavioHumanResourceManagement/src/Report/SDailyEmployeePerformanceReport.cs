@@ -328,10 +328,10 @@ namespace Pelvavio.HumanResource.Management.Report
                     string standard = eachRow.Standard;
                     if (eachRow.RoundTheClock)
                     {
-                        // Sorting on a bool puts afternoon punches first and keeps the query order
-                        // inside each group. With punches at 08:00 and 21:30, the 21:30 punch
-                        // becomes time-in for a shift that runs past midnight.
-                        var InList = punches.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ToList();
+                        // Afternoon punches sort first, each group by time. With punches at 08:00
+                        // and 21:30, the 21:30 punch becomes time-in for a shift that runs past
+                        // midnight.
+                        var InList = punches.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).ToList();
 
                         if (InList.Count > 0)
                             eachRow.ActualTimeIn = InList.First().DateTime.ToString("HH\\:mm");

@@ -191,10 +191,10 @@ namespace Pelvavio.HumanResource.Management.Report
                     string RosterType = eachRow.Standard;
                     if (eachRow.RoundTheClock == true)
                     {
-                        // The ordering key is a bool, so punches after noon sort first; the first
-                        // of those becomes the time in, or the earliest log of the day if none are
-                        // after noon.
-                        var timeIn = glogs.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ToList();
+                        // Punches after noon sort first, each group by time; the first of those
+                        // becomes the time in, or the earliest log of the day if none are after
+                        // noon.
+                        var timeIn = glogs.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).ToList();
                         if (timeIn.Count > 0)
                             eachRow.ActualTimeIn = timeIn.First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);

@@ -201,10 +201,10 @@ namespace Pelvavio.HumanResource.Management.Report
                     string standard = eachRow.Standard;
                     if (eachRow.RoundTheClock == true)
                     {
-                        // This sorts on whether a punch is after 12:00, not on its time. Afternoon
-                        // punches come first, and each group keeps the order the query returned.
-                        // For punches at 08:05 and 20:10 the in-time is 20:10.
-                        List<EGLogData> inTimeDatas = logDatas.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ToList();
+                        // Punches after 12:00 come first, then each group by time, so the earliest
+                        // afternoon punch is the in-time. For punches at 08:05 and 20:10 the
+                        // in-time is 20:10.
+                        List<EGLogData> inTimeDatas = logDatas.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).ToList();
                         if (inTimeDatas.Count > 0) eachRow.ActualTimeIn = inTimeDatas.First().DateTime.ToString(@"HH\:mm");
 
                         var tomorowDate = FromDate.AddDays(1);

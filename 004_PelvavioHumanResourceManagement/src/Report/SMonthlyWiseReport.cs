@@ -241,17 +241,17 @@ namespace Pelvavio.HumanResource.Management.Report
                 if (punchList != null && punchList.Count() > 0)
                 {
                     string standard = eachRow.Standard;
-                    // The ordering key is a bool, so punches after noon sort first. The earliest
-                    // such punch is not guaranteed, only the first in the list's order among them.
-                    // If there are no afternoon punches, the first punch of any time is taken.
+                    // Punches after noon sort first, each group by time, so the earliest afternoon
+                    // punch is the clock-in. If there are no afternoon punches, the earliest punch
+                    // of the day is taken.
                     if (eachRow.RoundTheClock)
                     {
 
-                        var startDate = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ToList();
+                        var startDate = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).ToList();
                         if (startDate.Count > 0)
                         {
-                            eachRow.ActualTimeIn = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).First().DateTime.ToString("HH\\:mm");
-                            eachRow.IsManualPunch = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).First().Remark == "Manual";
+                            eachRow.ActualTimeIn = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
+                            eachRow.IsManualPunch = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).First().Remark == "Manual";
                         }
 
                         // An overnight shift ends on the next calendar day. Only next-day punches
@@ -538,12 +538,11 @@ namespace Pelvavio.HumanResource.Management.Report
         }
 
         /// <summary>
-        /// Punches are taken in database order with no explicit sort. The five-minute gap rule
-        /// assumes they arrive in time order.
+        /// Punches are taken in time order, which the five-minute gap rule relies on.
         /// </summary>
         private void calculateRemaining(MultipunchReportViewModel eachRow, DateTime FromDate)
         {
-            var punchList = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
+            var punchList = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).OrderBy(x => x.DateTime).ToList();
 
 
             // The first pass drops punches in the same minute. The loop then drops any punch
@@ -684,7 +683,7 @@ namespace Pelvavio.HumanResource.Management.Report
 
         private void calculateRemainingforDynamic(DynamicShiftReportViewModel eachRow, DateTime FromDate)
         {
-            var punchList = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
+            var punchList = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).OrderBy(x => x.DateTime).ToList();
             eachRow.TotalHours = "00:00";
 
             punchList = punchList.DistinctBy(x => x.DateTime.ToString("yyyy/MM/dd HH:mm")).ToList();

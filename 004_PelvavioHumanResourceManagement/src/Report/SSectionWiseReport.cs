@@ -212,7 +212,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     string standard = eachRow.Standard;
                     if (eachRow.RoundTheClock)
                     {
-                        var arvLogs = logs.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ToList();
+                        var arvLogs = logs.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).ToList();
                         if (arvLogs.Count > 0) eachRow.ActualTimeIn = arvLogs.First().DateTime.ToString("HH\\:mm");
                         // For round-the-clock rows, the out time is the earliest next-day punch
                         // before 12:00, and it is only set when TwoPunch is on.
