@@ -263,7 +263,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         if (eachRow.TwoPunch && endDate.Count > 0)
                         {
                             eachRow.ActualTimeOut = endDate.Min(x => x.DateTime).ToString("HH\\:mm");
-                            eachRow.IsManualPunch = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).First().Remark == "Manual";
+                            eachRow.IsManualPunch |= endDate.OrderBy(x => x.DateTime).First().Remark == "Manual";
                         }
                         if (isLastDayNightShift.Contains(eachRow.EmployeeId))
                         {
