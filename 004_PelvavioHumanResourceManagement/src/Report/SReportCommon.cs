@@ -43,8 +43,8 @@ namespace Pelvavio.HumanResource.Management.Report
                         DateTime tomorowDate = FromDate.AddDays(1);
                         var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         // The out time is written only when the next day has more than one punch.
-                        // The value itself is the earliest punch of FromDate.
-                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
+                        // The value itself is the earliest punch of the next day.
+                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = tomorowlogdata.Min(x => x.DateTime).ToString("HH\\:mm");
 
 
                     }
@@ -159,7 +159,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         eachRow.ActualTimeIn = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
                         var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
-                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
+                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = tomorowlogdata.Min(x => x.DateTime).ToString("HH\\:mm");
 
 
                     }
@@ -257,7 +257,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         eachRow.ActualTimeIn = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
                         var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
-                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
+                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = tomorowlogdata.Min(x => x.DateTime).ToString("HH\\:mm");
 
 
                     }
@@ -354,7 +354,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         eachRow.ActualTimeIn = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
                         var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
-                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
+                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = tomorowlogdata.Min(x => x.DateTime).ToString("HH\\:mm");
 
 
                     }
@@ -451,7 +451,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         eachRow.ActualTimeIn = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
                         var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
-                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
+                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = tomorowlogdata.Min(x => x.DateTime).ToString("HH\\:mm");
 
 
                     }
