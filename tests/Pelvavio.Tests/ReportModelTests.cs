@@ -35,8 +35,8 @@ namespace Pelvavio.Tests
                 r.EnableBreakTime = enableBreakTime;
                 return r;
             };
-            var rows = new[] { row("14:30", true), row("13:45", true), row("14:30", false), row("00:00", false) };
-            Assert.Equal(new[] { "07:30 YES", "08:00 ", "06:30 YES", "08:00 " }, rows.Select(r => r.Actual + " " + r.ExceedBreakTime));
+            var rows = new[] { row("14:30", true), row("13:45", true), row("14:30", false), row("00:00", false), row(null, false) };
+            Assert.Equal(new[] { "07:30 YES", "08:00 ", "06:30 YES", "08:00 ", "08:00 " }, rows.Select(r => r.Actual + " " + r.ExceedBreakTime));
         }
 
         [Fact]

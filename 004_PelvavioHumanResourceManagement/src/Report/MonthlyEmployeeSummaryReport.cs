@@ -91,7 +91,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     var bin = BreakOut ?? "00:00";
                     var plannedBreakHour = PlannedBreakHour ?? "00:00";
                     var breakDiff = TimeSpan.Parse(bout) - TimeSpan.Parse(bin);
-                    if (BreakIn == "00:00" || BreakOut == "00:00")
+                    if (bout == "00:00" || bin == "00:00")
                     {
                         breakDiff = TimeSpan.Parse("00:00");
                     }
