@@ -269,7 +269,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     Holiday == "Yes" ? "Holiday" :
                     Weekend == "Yes" ? "Weekend" :
                     OnOfficeOut == "Yes" ? LeaveName :
-                    Actual.ToTimeSpan().Hours == 0 ? NoPunch == true ? "Present" : "Absent" : "Present";
+                    Absent == "Yes" ? NoPunch == true ? "Present" : "Absent" : "Present";
             }
         }
 
