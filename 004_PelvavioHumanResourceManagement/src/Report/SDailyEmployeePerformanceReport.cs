@@ -328,10 +328,10 @@ namespace Pelvavio.HumanResource.Management.Report
                     string standard = eachRow.Standard;
                     if (eachRow.RoundTheClock)
                     {
-                        // Sorting on a bool puts afternoon punches first and keeps the query order
-                        // inside each group. With punches at 08:00 and 21:30, the 21:30 punch
-                        // becomes time-in for a shift that runs past midnight.
-                        var InList = punches.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ToList();
+                        // Afternoon punches sort first, each group by time. With punches at 08:00
+                        // and 21:30, the 21:30 punch becomes time-in for a shift that runs past
+                        // midnight.
+                        var InList = punches.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).ToList();
 
                         if (InList.Count > 0)
                             eachRow.ActualTimeIn = InList.First().DateTime.ToString("HH\\:mm");
@@ -340,7 +340,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         var tomorowDate = FromDate.AddDays(1);
                         var outlist = db.GLogData
                                   .Where(x => x.EnrollId == eachRow.EmployeeDeviceCode
-                                  && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
+                                  && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         outlist = outlist.Where(x => x.DateTime.TimeOfDay < new TimeSpan(12, 0, 0)).ToList();
                         if (eachRow.TwoPunch && outlist.Count > 0)
                             eachRow.ActualTimeOut = outlist.Min(x => x.DateTime).ToString("HH\\:mm");
@@ -432,10 +432,10 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    // Only the first holiday covering the date is checked. An employee not linked
-                    // to that holiday gets no flag and no weekly-off check.
+                    // Only a holiday covering the date that the employee is linked to counts. An
+                    // employee linked to none gets the weekly-off check.
                     var holidays = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && DbFunctions.TruncateTime(x.EndDate) >=
-                    DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                    DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holidays != null)
                     {
                         var ishere = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holidays.Id).FirstOrDefault();

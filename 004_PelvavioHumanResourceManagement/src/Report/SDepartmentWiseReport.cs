@@ -191,16 +191,16 @@ namespace Pelvavio.HumanResource.Management.Report
                     string RosterType = eachRow.Standard;
                     if (eachRow.RoundTheClock == true)
                     {
-                        // The ordering key is a bool, so punches after noon sort first; the first
-                        // of those becomes the time in, or the earliest log of the day if none are
-                        // after noon.
-                        var timeIn = glogs.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ToList();
+                        // Punches after noon sort first, each group by time; the first of those
+                        // becomes the time in, or the earliest log of the day if none are after
+                        // noon.
+                        var timeIn = glogs.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).ToList();
                         if (timeIn.Count > 0)
                             eachRow.ActualTimeIn = timeIn.First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
                         // Punches before noon on the following day are read as this shift's time
                         // out, so a night shift reports an out time of the next morning.
-                        var glogsTomorrow = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
+                        var glogsTomorrow = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         glogsTomorrow = glogsTomorrow.Where(x => x.DateTime.TimeOfDay < new TimeSpan(12, 0, 0)).ToList();
                         // The next-day out time is only taken for two-punch employees; other
                         // round-the-clock rows keep "00:00" as their time out.
@@ -241,8 +241,8 @@ namespace Pelvavio.HumanResource.Management.Report
                 else
                 {
                     // A holiday only marks the row when this employee is listed in HolidayEmployee
-                    // for it; otherwise the day stays absent with no mark.
-                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                    // for it; otherwise the weekly off is checked.
+                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holiday != null)
                     {
                         var holidayEmp = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();

@@ -201,17 +201,17 @@ namespace Pelvavio.HumanResource.Management.Report
                     string standard = eachRow.Standard;
                     if (eachRow.RoundTheClock == true)
                     {
-                        // This sorts on whether a punch is after 12:00, not on its time. Afternoon
-                        // punches come first, and each group keeps the order the query returned.
-                        // For punches at 08:05 and 20:10 the in-time is 20:10.
-                        List<EGLogData> inTimeDatas = logDatas.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ToList();
+                        // Punches after 12:00 come first, then each group by time, so the earliest
+                        // afternoon punch is the in-time. For punches at 08:05 and 20:10 the
+                        // in-time is 20:10.
+                        List<EGLogData> inTimeDatas = logDatas.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).ToList();
                         if (inTimeDatas.Count > 0) eachRow.ActualTimeIn = inTimeDatas.First().DateTime.ToString(@"HH\:mm");
 
                         var tomorowDate = FromDate.AddDays(1);
                         var nxtDayLogDatas = db.GLogData.Where(x =>
                             x.EnrollId == eachRow.EmployeeDeviceCode &&
                             DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)
-                            ).ToList();
+                            && x.IsDelete == false).ToList();
                         // Only next-day punches before 12:00 count as the clock-out, and the
                         // earliest one is taken. For next-day punches at 06:30 and 07:10 the
                         // out-time is 06:30.
@@ -268,10 +268,10 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    // Only the first holiday covering the date is checked. If the employee is not
-                    // linked to it, the day is neither a holiday nor checked for a weekend.
+                    // Only a holiday covering the date that the employee is linked to counts. If
+                    // there is none, the day is checked for a weekend.
                     var todaysDayHoliday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate)
-                        && x.EndDate >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                        && x.EndDate >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (todaysDayHoliday != null)
                     {
                         var empHoli = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == todaysDayHoliday.Id).FirstOrDefault();

@@ -231,8 +231,8 @@ namespace Pelvavio.HumanResource.Management.Report
 
             if (!eachRow.NoPunch)
             {
-                // Soft-deleted punches are excluded here, but the next-day query for
-                // round-the-clock rows does not filter on IsDelete.
+                // Soft-deleted punches are excluded here and in the next-day query for
+                // round-the-clock rows.
                 var punchList = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 // Parses the planned break-out ("hh:mm") as an offset from midnight. The
                 // four-punch branch adds it to FromDate to get the earliest time a break punch may
@@ -241,29 +241,29 @@ namespace Pelvavio.HumanResource.Management.Report
                 if (punchList != null && punchList.Count() > 0)
                 {
                     string standard = eachRow.Standard;
-                    // The ordering key is a bool, so punches after noon sort first. The earliest
-                    // such punch is not guaranteed, only the first in the list's order among them.
-                    // If there are no afternoon punches, the first punch of any time is taken.
+                    // Punches after noon sort first, each group by time, so the earliest afternoon
+                    // punch is the clock-in. If there are no afternoon punches, the earliest punch
+                    // of the day is taken.
                     if (eachRow.RoundTheClock)
                     {
 
-                        var startDate = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ToList();
+                        var startDate = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).ToList();
                         if (startDate.Count > 0)
                         {
-                            eachRow.ActualTimeIn = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).First().DateTime.ToString("HH\\:mm");
-                            eachRow.IsManualPunch = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).First().Remark == "Manual";
+                            eachRow.ActualTimeIn = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
+                            eachRow.IsManualPunch = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).First().Remark == "Manual";
                         }
 
                         // An overnight shift ends on the next calendar day. Only next-day punches
                         // before noon count toward its clock-out, and the earliest of them is
                         // used.
                         DateTime tomorowDate = FromDate.AddDays(1);
-                        var endDate = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
+                        var endDate = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         endDate = endDate.Where(x => x.DateTime.TimeOfDay < new TimeSpan(12, 0, 0)).ToList();
                         if (eachRow.TwoPunch && endDate.Count > 0)
                         {
                             eachRow.ActualTimeOut = endDate.Min(x => x.DateTime).ToString("HH\\:mm");
-                            eachRow.IsManualPunch = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).First().Remark == "Manual";
+                            eachRow.IsManualPunch |= endDate.OrderBy(x => x.DateTime).First().Remark == "Manual";
                         }
                         if (isLastDayNightShift.Contains(eachRow.EmployeeId))
                         {
@@ -367,7 +367,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 eachRow.ActualTimeIn = eachRow.PlannedTimeIn;
                 eachRow.ActualTimeOut = eachRow.PlannedTimeOut;
                 var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) &&
-                DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                 if (holiday != null)
                 {
                     var holidayEmployee = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();
@@ -419,11 +419,10 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    // The first holiday covering the date is checked. The day counts as a holiday
-                    // only if this employee is linked to it. A covering holiday without that link
-                    // suppresses the weekend check entirely.
+                    // The day counts as a holiday only if a holiday covering the date is linked to
+                    // this employee. Without one, the weekend is checked.
                     var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) &&
-                DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holiday != null)
                     {
                         var holidayEmployee = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();
@@ -539,12 +538,11 @@ namespace Pelvavio.HumanResource.Management.Report
         }
 
         /// <summary>
-        /// Punches are taken in database order with no explicit sort. The five-minute gap rule
-        /// assumes they arrive in time order.
+        /// Punches are taken in time order, which the five-minute gap rule relies on.
         /// </summary>
         private void calculateRemaining(MultipunchReportViewModel eachRow, DateTime FromDate)
         {
-            var punchList = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
+            var punchList = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).OrderBy(x => x.DateTime).ToList();
 
 
             // The first pass drops punches in the same minute. The loop then drops any punch
@@ -685,7 +683,7 @@ namespace Pelvavio.HumanResource.Management.Report
 
         private void calculateRemainingforDynamic(DynamicShiftReportViewModel eachRow, DateTime FromDate)
         {
-            var punchList = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
+            var punchList = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).OrderBy(x => x.DateTime).ToList();
             eachRow.TotalHours = "00:00";
 
             punchList = punchList.DistinctBy(x => x.DateTime.ToString("yyyy/MM/dd HH:mm")).ToList();
@@ -798,7 +796,7 @@ namespace Pelvavio.HumanResource.Management.Report
             else
             {
                 var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) &&
-             DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+             DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                 if (holiday != null)
                 {
                     var holidayEmployee = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();

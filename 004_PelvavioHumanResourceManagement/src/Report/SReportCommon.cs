@@ -29,10 +29,10 @@ namespace Pelvavio.HumanResource.Management.Report
             // labelling below still runs either way.
             if (!eachRow.NoPunch)
             {
-                // Punches are matched on device code and calendar date only, using TruncateTime on
-                // both sides so the time of day does not matter. Each round-the-clock row runs a
+                // Undeleted punches are matched on device code and calendar date, using TruncateTime
+                // on both sides so the time of day does not matter. Each round-the-clock row runs a
                 // second query for the next day.
-                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 if (logdata != null && logdata.Count() > 0)
                 {
                     // Round-the-clock rows set the in time from the latest punch of the day, since
@@ -41,10 +41,10 @@ namespace Pelvavio.HumanResource.Management.Report
                     {
                         eachRow.ActualTimeIn = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
-                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
+                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         // The out time is written only when the next day has more than one punch.
-                        // The value itself is the earliest punch of FromDate.
-                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
+                        // The value itself is the earliest punch of the next day.
+                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = tomorowlogdata.Min(x => x.DateTime).ToString("HH\\:mm");
 
 
                     }
@@ -84,11 +84,9 @@ namespace Pelvavio.HumanResource.Management.Report
                     eachRow.LeaveName = leave.LeaveMaster.Code;
                 }
                 else {
-                    // A holiday whose range covers the day is picked first, and only that one is
-                    // checked against the employee below. If that holiday is not assigned to this
-                    // employee, no other overlapping holiday is tried. The weekly-off check is
-                    // also skipped, because it sits in the else branch.
-                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                    // Only a holiday whose range covers the day and that is assigned to this
+                    // employee is picked. Without one, the weekly off is checked below.
+                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holiday != null)
                     {
                         // Being a holiday for the whole company is not enough. The employee must
@@ -151,7 +149,7 @@ namespace Pelvavio.HumanResource.Management.Report
 
             if (!eachRow.NoPunch)
             {
-                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 if (logdata != null && logdata.Count() > 0)
                 {
                     // Round-the-clock rows take the in time from the latest punch of the day, and
@@ -160,8 +158,8 @@ namespace Pelvavio.HumanResource.Management.Report
                     {
                         eachRow.ActualTimeIn = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
-                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
-                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
+                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
+                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = tomorowlogdata.Min(x => x.DateTime).ToString("HH\\:mm");
 
 
                     }
@@ -190,7 +188,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holiday != null)
                     {
                         var isHolidayForEmp = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();
@@ -251,15 +249,15 @@ namespace Pelvavio.HumanResource.Management.Report
 
             if (!eachRow.NoPunch)
             {
-                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 if (logdata != null && logdata.Count() > 0)
                 {
                     if (eachRow.RoundTheClock == true)
                     {
                         eachRow.ActualTimeIn = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
-                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
-                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
+                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
+                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = tomorowlogdata.Min(x => x.DateTime).ToString("HH\\:mm");
 
 
                     }
@@ -286,7 +284,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holiday != null)
                     {
                         var isHolidayForEmp = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();
@@ -348,15 +346,15 @@ namespace Pelvavio.HumanResource.Management.Report
 
             if (!eachRow.NoPunch)
             {
-                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 if (logdata != null && logdata.Count() > 0)
                 {
                     if (eachRow.RoundTheClock == true)
                     {
                         eachRow.ActualTimeIn = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
-                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
-                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
+                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
+                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = tomorowlogdata.Min(x => x.DateTime).ToString("HH\\:mm");
 
 
                     }
@@ -383,7 +381,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holiday != null)
                     {
                         var isHolidayForEmp = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();
@@ -445,15 +443,15 @@ namespace Pelvavio.HumanResource.Management.Report
 
             if (!eachRow.NoPunch)
             {
-                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate)).ToList();
+                var logdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 if (logdata != null && logdata.Count() > 0)
                 {
                     if (eachRow.RoundTheClock == true)
                     {
                         eachRow.ActualTimeIn = logdata.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
-                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
-                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = logdata.Min(x => x.DateTime).ToString("HH\\:mm");
+                        var tomorowlogdata = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
+                        if (eachRow.TwoPunch == true && tomorowlogdata.Count > 1) eachRow.ActualTimeOut = tomorowlogdata.Min(x => x.DateTime).ToString("HH\\:mm");
 
 
                     }
@@ -480,7 +478,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                    var holiday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && x.EndDate >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holiday != null)
                     {
                         var isHolidayForEmp = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();

@@ -212,13 +212,13 @@ namespace Pelvavio.HumanResource.Management.Report
                     string standard = eachRow.Standard;
                     if (eachRow.RoundTheClock)
                     {
-                        var arvLogs = logs.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ToList();
+                        var arvLogs = logs.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).ToList();
                         if (arvLogs.Count > 0) eachRow.ActualTimeIn = arvLogs.First().DateTime.ToString("HH\\:mm");
                         // For round-the-clock rows, the out time is the earliest next-day punch
                         // before 12:00, and it is only set when TwoPunch is on.
                         var tomorowDate = FromDate.AddDays(1);
                         var longTimeOut = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode &&
-                        DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate)).ToList();
+                        DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
                         longTimeOut = longTimeOut.Where(x => x.DateTime.TimeOfDay < new TimeSpan(12, 0, 0)).ToList();
                         if (eachRow.TwoPunch&& longTimeOut.Count > 0) eachRow.ActualTimeOut = longTimeOut.Min(x => x.DateTime).ToString("HH\\:mm");
                     }
@@ -234,7 +234,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
             }
             // Leave takes precedence. Holiday is checked only without leave, and weekly off only
-            // when no holiday covers the date.
+            // when no holiday of the employee covers the date.
             if (eachRow.Absent == "Yes")
             {
                 DateTime curdate = FromDate;
@@ -250,9 +250,9 @@ namespace Pelvavio.HumanResource.Management.Report
                 }
                 else
                 {
-                    // Only the first holiday covering the date is considered. If the employee is
-                    // not linked to it, the row gets neither a holiday nor a weekend mark.
-                    var curHoliday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate)).FirstOrDefault();
+                    // Only a holiday covering the date that the employee is linked to counts. If
+                    // there is none, the row is checked for a weekend.
+                    var curHoliday = db.Holiday.Where(x => DbFunctions.TruncateTime(x.BeginDate) <= DbFunctions.TruncateTime(curdate) && DbFunctions.TruncateTime(x.EndDate) >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (curHoliday != null)
                     {
                         var empHoliday = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == curHoliday.Id).FirstOrDefault();
