@@ -352,6 +352,8 @@ namespace Pelvavio.Tests
             search.Text = "";
             screen.Searchtxt_KeyUp(search, new KeyEventArgs(Keys.Back));
             Assert.Equal(new[] { "Asha", "Anil", "Bina" }, Grid("name"));
+            screen.searchToolStripMenuItem_Click(null, null); // takes the current row's employee
+            Assert.Equal("Asha", Get<EEmployee>("employeeData").Name);
         }
 
         [Fact]

@@ -367,7 +367,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
             setEntryMode(false);
             if (EmployeeGridView.Rows.Count > 0)
             {
-                employeeData = EmployeeGridView.CurrentRow.DataBoundItem as EEmployee;
+                setSelectedData();
             }
             else
             {
