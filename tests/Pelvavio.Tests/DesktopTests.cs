@@ -363,6 +363,7 @@ namespace Pelvavio.Tests
             var asha = new EEmployee { Name = "Asha", Code = "E1", DeviceCode = 1, GradeGroup = Grade("Sales"), ShiftTypeId = 0, Mobile = "98", Category = new ECategory { Code = "C1" }, Branch = new EBranch { Code = "B1" } };
             Save(asha);
             Save(new EEmployee { Name = "Bina", Code = "E2", DeviceCode = 2, GradeGroupId = asha.GradeGroupId, ShiftTypeId = 0 }, new EEmployeeShitList { EmployeeId = asha.Id, ShiftId = shift[0] });
+            Save(new EEmployee { Name = "Chet", Code = "E3", DeviceCode = 3 }); // no grade group, as a device download leaves it
             Open(OperationDate.AD);
             string file = Path.Combine((string)AppDomain.CurrentDomain.GetData("DataDirectory"), "employees.xlsx");
             Assert.Empty(Click("exportToolStripMenuItem", file));
@@ -378,10 +379,10 @@ namespace Pelvavio.Tests
             {
                 var e = db.Employee.Single(x => x.Name == "Asha");
                 Assert.Equal("E1 1 1 98 1 1 0 True", string.Join(" ", e.Code, e.DeviceCode, e.GradeGroupId, e.Mobile, e.CategoryId, e.BranchId, e.ShiftTypeId, e.TwoPunch));
-                Assert.Equal(2, db.Employee.Count());
+                Assert.Equal(3, db.Employee.Count());
                 Assert.Equal(new[] { shift[0] + ":" + e.Id }, db.EmployeeShitList.ToList().Select(x => x.ShiftId + ":" + x.EmployeeId));
             }
-            Assert.Equal(new[] { "Bina", "Asha" }, Grid("name"));
+            Assert.Equal(new[] { "Bina", "Chet", "Asha" }, Grid("name"));
         }
 
         [Fact]
