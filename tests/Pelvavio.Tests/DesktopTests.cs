@@ -200,7 +200,7 @@ namespace Pelvavio.Tests
         }
 
         [Fact]
-        public void CreateSavesAnEmployeeWithAFixedShiftAndOneWeeklyOff()
+        public void CreateSavesAnEmployeeWithAFixedShiftAndOneWeeklyOffOrAWeeklyOffList()
         {
             Save(Grade("Sales"));
             int[] shift = Shifts("Morning", "Day");
@@ -226,6 +226,17 @@ namespace Pelvavio.Tests
                 AssertRows(e.Id, new[] { new[] { shift[1], 0 } }, new[] { 5 });
             }
             Assert.Equal(new[] { "Asha" }, Grid("name"));
+
+            TypeEmployee("Bina", "E2", "8");
+            Pick("WeeklyOffCmb", 1);
+            Pick("WeeklyOffFirstCmb", 0);
+            Pick("WeeklyOffSecondCmb", 1);
+            Assert.Equal(new[] { "Added Successfully" }, Click("EmployeeCreateBtn"));
+            using (var db = new DalvovanDBContext())
+            {
+                int bina = db.Employee.Single(x => x.Name == "Bina").Id;
+                Assert.Equal(new[] { 0, 1, 6 }, db.EmployeeWOList.Where(x => x.EmployeeId == bina).OrderBy(x => x.Id).Select(x => x.OffDayId)); // the list, Saturday from the untouched combos
+            }
         }
 
         [Fact]

@@ -124,15 +124,19 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
                     if (result.Status == Pelvavio.Services.Common.ResultStatus.OK)
                     {
                         // Shift type 0 is a fixed shift. It takes one shift row from the first
-                        // combo and one weekly-off row from the first weekly-off combo.
+                        // combo. In both branches, as on update, weekly-off type 0 takes one row
+                        // from the first weekly-off combo and any other type one row per combo.
                         if (employee.ShiftTypeId == 0)
                         {
                             EEmployeeShitList shift = new EEmployeeShitList { EmployeeId = employee.Id };
                             shift.ShiftId = getShiftId(0);
                             shift.AfterDays = getShiftDays(0);
                             shiftService.Add(shift);
-                            EEmployeeWOList woList = new EEmployeeWOList { EmployeeId = employee.Id, OffDayId = getOffDayId(0), AfterDays = 0 };
-                            weeklyOffService.Add(woList);
+                            for (int i = 0; i < (employee.WOTypeId == 0 ? 1 : 6); i++)
+                            {
+                                EEmployeeWOList woList = new EEmployeeWOList { EmployeeId = employee.Id, OffDayId = getOffDayId(i), AfterDays = 0 };
+                                weeklyOffService.Add(woList);
+                            }
 
                         }
                         else
@@ -152,9 +156,8 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
                                     break;
                                 }
                             }
-                            // All six weekly-off combos are written, one row each, with AfterDays
-                            // always 0.
-                            for (int i = 0; i < 6; i++)
+                            // Weekly-off rows as above, each with AfterDays 0.
+                            for (int i = 0; i < (employee.WOTypeId == 0 ? 1 : 6); i++)
                             {
                                 EEmployeeWOList woList = new EEmployeeWOList { EmployeeId = employee.Id, OffDayId = getOffDayId(i), AfterDays = 0 };
 
