@@ -600,7 +600,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Migrations
                         Device_Password = c.String(nullable: false, maxLength: 4),
                         Device_Speed = c.String(nullable: false, maxLength: 10),
                         DNS = c.String(nullable: false, maxLength: 250),
-                        ServerIP = c.String(maxLength: 4),
+                        ServerIP = c.String(maxLength: 150),
                         ServerPort = c.String(maxLength: 25),
                         Serial_Number = c.String(),
                         Platform = c.String(),
@@ -1121,6 +1121,18 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Migrations
             DropTable("dbo.AttendanceBackup");
             DropTable("dbo.Attendance");
 
+            DropStoredProcedure("dbo.usp_delete_Setup_AttendanceProcessConfigaration");
+            DropStoredProcedure("dbo.usp_Update_Setup_AttendanceProcessConfigaration");
+            DropStoredProcedure("dbo.usp_insert_Setup_AttendanceProcessConfigaration");
+            DropStoredProcedure("dbo.usp_delete_Setup_Employee_ShiftMapping");
+            DropStoredProcedure("dbo.usp_Update_Setup_Employee_ShiftMapping");
+            DropStoredProcedure("dbo.usp_insert_Setup_Employee_ShiftMapping");
+            DropStoredProcedure("dbo.usp_delete_Tem_BranchDeviceMapping");
+            DropStoredProcedure("dbo.usp_Update_Tem_BranchDeviceMapping");
+            DropStoredProcedure("dbo.usp_insert_Tem_BranchDeviceMapping");
+            DropStoredProcedure("dbo.usp_delete_Tem_Shift");
+            DropStoredProcedure("dbo.usp_Update_Tem_Shift");
+            DropStoredProcedure("dbo.usp_insert_Tem_Shift");
             DropForeignKey("dbo.Setup_AttendanceProcessConfigaration", "YearId", "dbo.Setup_Year");
             DropIndex("dbo.Setup_AttendanceProcessConfigaration", new[] { "YearId" });
             DropTable("dbo.Setup_AttendanceProcessConfigaration");
