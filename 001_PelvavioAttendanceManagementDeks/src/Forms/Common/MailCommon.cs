@@ -75,9 +75,10 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Common
                 sendMail.Send(msgMail);
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string d = ex.Message;
+                // Passed on, so the caller learns that the mail was not sent.
+                throw;
             }
         }
     }
