@@ -64,15 +64,17 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Common
         {
             try
             {
-                SmtpClient sendMail = new SmtpClient("smtp.gmail.com", 587);
-                // This must come before Credentials: setting it to false clears any credentials
-                // already assigned.
-                sendMail.UseDefaultCredentials = false;
-                // Port 587 with EnableSsl upgrades the plain connection via STARTTLS before the
-                // credentials are sent.
-                sendMail.EnableSsl = true;
-                sendMail.Credentials = cred;
-                sendMail.Send(msgMail);
+                using (SmtpClient sendMail = new SmtpClient("smtp.gmail.com", 587))
+                {
+                    // This must come before Credentials: setting it to false clears any credentials
+                    // already assigned.
+                    sendMail.UseDefaultCredentials = false;
+                    // Port 587 with EnableSsl upgrades the plain connection via STARTTLS before the
+                    // credentials are sent.
+                    sendMail.EnableSsl = true;
+                    sendMail.Credentials = cred;
+                    sendMail.Send(msgMail);
+                }
 
             }
             catch (Exception)
