@@ -386,7 +386,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
             // display columns.
             DataGridViewRow row = EmployeeGridView.Rows[EmployeeGridView.CurrentRow.Index];
             employeeGridData = row.DataBoundItem as EmployeeGridModel;
-            employeeData = new SEmployee().List().Data.Where(x => x.Id == employeeGridData.Id).FirstOrDefault();
+            employeeData = new SEmployee().List().Data.Where(x => x.Id == employeeGridData.Id).FirstOrDefault() ?? new EEmployee();
             Enable(true);
         }
         private void previousToolStripMenuItem_Click(object sender, EventArgs e)
