@@ -112,6 +112,9 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
             employeeData = new EEmployee();
             setEntryMode(true);
             setInputValue();
+            // A new record has no rotation days and starts on the default weekly offs.
+            resetShiftList();
+            setInitialComboSelect();
             DateOfJoinDtp.Text = GlobalParam.GetCurrentDate();
             Enable(true);
             TwoPunchRbt.Checked = true;
@@ -181,8 +184,8 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
 
             if (employeeData.Id > 0)
             {
-                 // Only saved employees have rotation rows. For a new record the rotation boxes
-                 // keep whatever they held before.
+                 // Only saved employees have rotation rows. For a new record the create handler
+                 // clears the rotation boxes.
                  EmployeeShiftListData = new SEmployeeShitList().List().Data.Where(x => x.EmployeeId == employeeData.Id).ToList();
 
                 foreach (EEmployeeShitList shift in EmployeeShiftListData)
