@@ -316,6 +316,7 @@ namespace Pelvavio.Tests
             {
                 Assert.Equal(new[] { "Bina", "Asha Rai" }, db.Employee.OrderBy(x => x.Id).Select(x => x.Name));
                 Assert.Equal(7, db.Employee.Find(asha.Id).DeviceCode);
+                Assert.Equal("", db.Employee.Find(asha.Id).ImageUrl); // the default picture is not written out
                 Assert.Equal(new DateTime?[] { new DateTime(2023, 5, 4), new DateTime(1990, 8, 7) }, new[] { db.Employee.Find(asha.Id).DateOfJoin, db.Employee.Find(asha.Id).DateOfBirth });
             }
             AssertRows(asha.Id, new[] { new[] { shift[1], 0 } }, new[] { 0 });
