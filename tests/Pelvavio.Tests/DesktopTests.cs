@@ -320,6 +320,14 @@ namespace Pelvavio.Tests
                 Assert.Equal(new DateTime?[] { new DateTime(2023, 5, 4), new DateTime(1990, 8, 7) }, new[] { db.Employee.Find(asha.Id).DateOfJoin, db.Employee.Find(asha.Id).DateOfBirth });
             }
             AssertRows(asha.Id, new[] { new[] { shift[1], 0 } }, new[] { 0 });
+
+            // An employee's empty weekly-off slots don't show the days of the one edited before.
+            Save(new EEmployeeWOList { EmployeeId = asha.Id, OffDayId = 3 });
+            SelectRow(1);
+            Get<ToolStripMenuItem>("editToolStripMenuItem").PerformClick();
+            SelectRow(0);
+            Get<ToolStripMenuItem>("editToolStripMenuItem").PerformClick();
+            Assert.Equal(new[] { 6, 6 }, new[] { Get<ComboBox>("WeeklyOffFirstCmb").SelectedIndex, Get<ComboBox>("WeeklyOffSecondCmb").SelectedIndex });
         }
 
         [Fact]

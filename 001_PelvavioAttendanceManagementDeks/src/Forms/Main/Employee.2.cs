@@ -112,9 +112,6 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
             employeeData = new EEmployee();
             setEntryMode(true);
             setInputValue();
-            // A new record has no rotation days and starts on the default weekly offs.
-            resetShiftList();
-            setInitialComboSelect();
             DateOfJoinDtp.Text = GlobalParam.GetCurrentDate();
             Enable(true);
             TwoPunchRbt.Checked = true;
@@ -169,6 +166,10 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
 
             // Employee Shift Tab
 
+            // Slots the employee has no rows for are left empty or on the default weekly off,
+            // not on the values of the employee shown before.
+            resetShiftList();
+            setInitialComboSelect();
             if (employeeData.ShiftTypeId < ShiftTypeIdCmb.Items.Count)
             {
                 // ShiftTypeId doubles as a combo index, so the shift type list order must follow
@@ -184,8 +185,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
 
             if (employeeData.Id > 0)
             {
-                 // Only saved employees have rotation rows. For a new record the create handler
-                 // clears the rotation boxes.
+                 // Only saved employees have rotation rows.
                  EmployeeShiftListData = new SEmployeeShitList().List().Data.Where(x => x.EmployeeId == employeeData.Id).ToList();
 
                 foreach (EEmployeeShitList shift in EmployeeShiftListData)
