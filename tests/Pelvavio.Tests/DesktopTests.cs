@@ -200,7 +200,7 @@ namespace Pelvavio.Tests
         }
 
         [Fact]
-        public void CreateSavesAnEmployeeWithAFixedShiftAndOneWeeklyOff()
+        public void CreateSavesAnEmployeeWithAFixedShiftAndOneWeeklyOffOrAWeeklyOffList()
         {
             Save(Grade("Sales"));
             int[] shift = Shifts("Morning", "Day");
@@ -226,6 +226,17 @@ namespace Pelvavio.Tests
                 AssertRows(e.Id, new[] { new[] { shift[1], 0 } }, new[] { 5 });
             }
             Assert.Equal(new[] { "Asha" }, Grid("name"));
+
+            TypeEmployee("Bina", "E2", "8");
+            Pick("WeeklyOffCmb", 1);
+            Pick("WeeklyOffFirstCmb", 0);
+            Pick("WeeklyOffSecondCmb", 1);
+            Assert.Equal(new[] { "Added Successfully" }, Click("EmployeeCreateBtn"));
+            using (var db = new DalvovanDBContext())
+            {
+                int bina = db.Employee.Single(x => x.Name == "Bina").Id;
+                Assert.Equal(new[] { 0, 1, 6 }, db.EmployeeWOList.Where(x => x.EmployeeId == bina).OrderBy(x => x.Id).Select(x => x.OffDayId)); // the list, Saturday from the untouched combos
+            }
         }
 
         [Fact]
@@ -305,9 +316,18 @@ namespace Pelvavio.Tests
             {
                 Assert.Equal(new[] { "Bina", "Asha Rai" }, db.Employee.OrderBy(x => x.Id).Select(x => x.Name));
                 Assert.Equal(7, db.Employee.Find(asha.Id).DeviceCode);
+                Assert.Equal("", db.Employee.Find(asha.Id).ImageUrl); // the default picture is not written out
                 Assert.Equal(new DateTime?[] { new DateTime(2023, 5, 4), new DateTime(1990, 8, 7) }, new[] { db.Employee.Find(asha.Id).DateOfJoin, db.Employee.Find(asha.Id).DateOfBirth });
             }
             AssertRows(asha.Id, new[] { new[] { shift[1], 0 } }, new[] { 0 });
+
+            // An employee's empty weekly-off slots don't show the days of the one edited before.
+            Save(new EEmployeeWOList { EmployeeId = asha.Id, OffDayId = 3 });
+            SelectRow(1);
+            Get<ToolStripMenuItem>("editToolStripMenuItem").PerformClick();
+            SelectRow(0);
+            Get<ToolStripMenuItem>("editToolStripMenuItem").PerformClick();
+            Assert.Equal(new[] { 6, 6 }, new[] { Get<ComboBox>("WeeklyOffFirstCmb").SelectedIndex, Get<ComboBox>("WeeklyOffSecondCmb").SelectedIndex });
         }
 
         [Fact]
@@ -352,6 +372,8 @@ namespace Pelvavio.Tests
             search.Text = "";
             screen.Searchtxt_KeyUp(search, new KeyEventArgs(Keys.Back));
             Assert.Equal(new[] { "Asha", "Anil", "Bina" }, Grid("name"));
+            screen.searchToolStripMenuItem_Click(null, null); // takes the current row's employee
+            Assert.Equal("Asha", Get<EEmployee>("employeeData").Name);
         }
 
         [Fact]
@@ -361,6 +383,7 @@ namespace Pelvavio.Tests
             var asha = new EEmployee { Name = "Asha", Code = "E1", DeviceCode = 1, GradeGroup = Grade("Sales"), ShiftTypeId = 0, Mobile = "98", Category = new ECategory { Code = "C1" }, Branch = new EBranch { Code = "B1" } };
             Save(asha);
             Save(new EEmployee { Name = "Bina", Code = "E2", DeviceCode = 2, GradeGroupId = asha.GradeGroupId, ShiftTypeId = 0 }, new EEmployeeShitList { EmployeeId = asha.Id, ShiftId = shift[0] });
+            Save(new EEmployee { Name = "Chet", Code = "E3", DeviceCode = 3 }); // no grade group, as a device download leaves it
             Open(OperationDate.AD);
             string file = Path.Combine((string)AppDomain.CurrentDomain.GetData("DataDirectory"), "employees.xlsx");
             Assert.Empty(Click("exportToolStripMenuItem", file));
@@ -376,10 +399,10 @@ namespace Pelvavio.Tests
             {
                 var e = db.Employee.Single(x => x.Name == "Asha");
                 Assert.Equal("E1 1 1 98 1 1 0 True", string.Join(" ", e.Code, e.DeviceCode, e.GradeGroupId, e.Mobile, e.CategoryId, e.BranchId, e.ShiftTypeId, e.TwoPunch));
-                Assert.Equal(2, db.Employee.Count());
+                Assert.Equal(3, db.Employee.Count());
                 Assert.Equal(new[] { shift[0] + ":" + e.Id }, db.EmployeeShitList.ToList().Select(x => x.ShiftId + ":" + x.EmployeeId));
             }
-            Assert.Equal(new[] { "Bina", "Asha" }, Grid("name"));
+            Assert.Equal(new[] { "Bina", "Chet", "Asha" }, Grid("name"));
         }
 
         [Fact]

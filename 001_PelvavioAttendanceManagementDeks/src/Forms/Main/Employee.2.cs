@@ -166,6 +166,10 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
 
             // Employee Shift Tab
 
+            // Slots the employee has no rows for are left empty or on the default weekly off,
+            // not on the values of the employee shown before.
+            resetShiftList();
+            setInitialComboSelect();
             if (employeeData.ShiftTypeId < ShiftTypeIdCmb.Items.Count)
             {
                 // ShiftTypeId doubles as a combo index, so the shift type list order must follow
@@ -181,8 +185,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
 
             if (employeeData.Id > 0)
             {
-                 // Only saved employees have rotation rows. For a new record the rotation boxes
-                 // keep whatever they held before.
+                 // Only saved employees have rotation rows.
                  EmployeeShiftListData = new SEmployeeShitList().List().Data.Where(x => x.EmployeeId == employeeData.Id).ToList();
 
                 foreach (EEmployeeShitList shift in EmployeeShiftListData)
@@ -367,7 +370,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
             setEntryMode(false);
             if (EmployeeGridView.Rows.Count > 0)
             {
-                employeeData = EmployeeGridView.CurrentRow.DataBoundItem as EEmployee;
+                setSelectedData();
             }
             else
             {
@@ -386,7 +389,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
             // display columns.
             DataGridViewRow row = EmployeeGridView.Rows[EmployeeGridView.CurrentRow.Index];
             employeeGridData = row.DataBoundItem as EmployeeGridModel;
-            employeeData = new SEmployee().List().Data.Where(x => x.Id == employeeGridData.Id).FirstOrDefault();
+            employeeData = new SEmployee().List().Data.Where(x => x.Id == employeeGridData.Id).FirstOrDefault() ?? new EEmployee();
             Enable(true);
         }
         private void previousToolStripMenuItem_Click(object sender, EventArgs e)
