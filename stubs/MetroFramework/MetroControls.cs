@@ -13,8 +13,13 @@ namespace MetroFramework.Controls
     {
     }
 
+    // A drop-down list, as the Metro combo box is: its text is always that of the selected item.
     public class MetroComboBox : ComboBox
     {
+        public MetroComboBox()
+        {
+            DropDownStyle = ComboBoxStyle.DropDownList;
+        }
     }
 
     public class MetroDateTime : DateTimePicker
