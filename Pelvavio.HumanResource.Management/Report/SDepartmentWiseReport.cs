@@ -26,9 +26,9 @@ namespace Pelvavio.HumanResource.Management.Report
             var employees = db.Employee.ToList();
             // ShiftTypeId splits the employees: 0 is fixed shift, 1 is dated roster, 2 is weekly
             // roster; any other value or null gets no rows.
-            var EmployeeRegular = employees.Where(x => x.ShiftTypeId == 0).ToList();
-            var EmployeeRoster = employees.Where(x => x.ShiftTypeId == 1).ToList();
-            var EmployeeWeeklyRoster = employees.Where(x => x.ShiftTypeId == 2).ToList();
+            var EmployeeRegular = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            var EmployeeRoster = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            var EmployeeWeeklyRoster = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
             // The left join keeps fixed-shift employees with no EmployeeShitList entry; an
             // employee with several entries yields one base row for each of them.
             var regular = (from c in EmployeeRegular
@@ -108,7 +108,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         EmployeeDeviceCode = emp.DeviceCode,
                         DepartmentCode = emp.GradeGroup == null ? "" : emp.GradeGroup.Section.Department.Code,
                         DepartmentName = emp.GradeGroup == null ? "" : emp.GradeGroup.Section.Department.Name,
-                        ShiftTypeId = emp.ShiftTypeId ?? 1,
+                        ShiftTypeId = emp.ShiftTypeId ?? (int)ShiftTypes.Normal,
                         PlannedTimeIn = todayRoster == null ? "00:00" : todayRoster.Shift.StartTime.ToString("hh\\:mm"),
                         PlannedTimeOut = todayRoster == null ? "00:00" : todayRoster.Shift.EndTime.ToString("hh\\:mm"),
                         NoPunch = emp.NoPunch,
@@ -143,7 +143,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         EmployeeDeviceCode = emp.DeviceCode,
                         DepartmentCode = emp.GradeGroup == null ? "" : emp.GradeGroup.Section.Department.Code,
                         DepartmentName = emp.GradeGroup == null ? "" : emp.GradeGroup.Section.Department.Name,
-                        ShiftTypeId = emp.ShiftTypeId ?? 2,
+                        ShiftTypeId = emp.ShiftTypeId ?? (int)ShiftTypes.Night,
                         PlannedTimeIn = todayRoster == null ? "00:00" : todayRoster.Shift.StartTime.ToString("hh\\:mm"),
                         PlannedTimeOut = todayRoster == null ? "00:00" : todayRoster.Shift.EndTime.ToString("hh\\:mm"),
                         NoPunch = emp.NoPunch,
@@ -253,7 +253,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             // Only fixed-shift rows have their planned times cleared on a holiday,
                             // because roster rows already show "00:00" when there is no shift that
                             // day.
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -264,7 +264,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     {
                         // Weekly offs for fixed shifts come from EmployeeWOList by day-of-week
                         // number, with Sunday as 0 as DayOfWeek gives it.
-                        if (eachRow.ShiftTypeId == 0)
+                        if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                         {
 
                             var dayOfWeek = (int)curdate.DayOfWeek;
@@ -272,7 +272,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             if (weekend != null)
                             {
                                 eachRow.Weekend = "Yes";
-                                if (eachRow.ShiftTypeId == 0)
+                                if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                                 {
                                     eachRow.PlannedTimeIn = "00:00";
                                     eachRow.PlannedTimeOut = "00:00";
