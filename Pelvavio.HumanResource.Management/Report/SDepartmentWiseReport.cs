@@ -22,7 +22,7 @@ namespace Pelvavio.HumanResource.Management.Report
         }
         public ServiceResult<List<DepartmentWiseReport>> Get(DateTime FromDate, DateTime ToDate)
         {
-            List<DepartmentWiseReport> List = new List<DepartmentWiseReport>();
+            List<DepartmentWiseReport> reportList = new List<DepartmentWiseReport>();
             var employees = db.Employee.ToList();
             // ShiftTypeId splits the employees: 0 is fixed shift, 1 is dated roster, 2 is weekly
             // roster; any other value or null gets no rows.
@@ -90,7 +90,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     // Each of the three loops passes the same FromDate to calculateRemaining, so
                     // punches, leave and holidays are always looked up for the day being reported.
                     calculateRemaining(EachRow, FromDate);
-                    List.Add(EachRow);
+                    reportList.Add(EachRow);
 
                 }
 
@@ -124,7 +124,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         AllowOverTime = emp.AllowOverTime
                     };
                     calculateRemaining(EachRow, FromDate);
-                    List.Add(EachRow);
+                    reportList.Add(EachRow);
 
                 }
                 foreach (var emp in EmployeeWeeklyRoster)
@@ -162,7 +162,7 @@ namespace Pelvavio.HumanResource.Management.Report
 
                     };
                     calculateRemaining(EachRow, FromDate);
-                    List.Add(EachRow);
+                    reportList.Add(EachRow);
 
                 }
 
@@ -172,7 +172,7 @@ namespace Pelvavio.HumanResource.Management.Report
             }
             return new ServiceResult<List<DepartmentWiseReport>>()
             {
-                Data = List,
+                Data = reportList,
                 Status = ResultStatus.Ok
             };
         }
@@ -188,15 +188,15 @@ namespace Pelvavio.HumanResource.Management.Report
                 var glogs = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(FromDate) && x.IsDelete == false).ToList();
                 if (glogs != null && glogs.Count() > 0)
                 {
-                    string RosterType = eachRow.Standard;
+                    string standard = eachRow.Standard;
                     if (eachRow.RoundTheClock == true)
                     {
                         // Punches after noon sort first, each group by time; the first of those
                         // becomes the time in, or the earliest log of the day if none are after
                         // noon.
-                        var timeIn = glogs.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).ToList();
-                        if (timeIn.Count > 0)
-                            eachRow.ActualTimeIn = timeIn.First().DateTime.ToString("HH\\:mm");
+                        var timeInLogs = glogs.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).ToList();
+                        if (timeInLogs.Count > 0)
+                            eachRow.ActualTimeIn = timeInLogs.First().DateTime.ToString("HH\\:mm");
                         DateTime tomorowDate = FromDate.AddDays(1);
                         // Punches before noon on the following day are read as this shift's time
                         // out, so a night shift reports an out time of the next morning.
