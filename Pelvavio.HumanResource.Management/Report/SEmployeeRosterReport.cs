@@ -25,10 +25,10 @@ namespace Pelvavio.HumanResource.Management.Report
             List<EEmployee> list = empList;
             // ShiftTypeId picks the source of the shift: 0 is the shift list, 1 is the dated
             // roster and 2 is the weekly roster. Employees with any other value produce no rows.
-            var fixedEmployees = list.Where(x => x.ShiftTypeId == 0).ToList();
+            var fixedEmployees = list.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
 
-            var singleEmployee = list.Where(x => x.ShiftTypeId == 1).ToList();
-            var groupEmployee = list.Where(x => x.ShiftTypeId == 2).ToList();
+            var singleEmployee = list.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            var groupEmployee = list.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
             // The whole shift list is loaded, so the join above runs in memory rather than in the
             // database.
             var allShiftList = db.EmployeeShitList.ToList();
