@@ -27,8 +27,8 @@ namespace Pelvavio.HumanResource.Management.Report
             // roster and 2 is the weekly roster. Employees with any other value produce no rows.
             var fixedEmployees = list.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
 
-            var singleEmployee = list.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
-            var groupEmployee = list.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
+            var rosterEmployees = list.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            var weeklyRosterEmployees = list.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
             // The whole shift list is loaded, so the join above runs in memory rather than in the
             // database.
             var allShiftList = db.EmployeeShitList.ToList();
@@ -89,11 +89,11 @@ namespace Pelvavio.HumanResource.Management.Report
 
 
 
-                foreach (var c in singleEmployee)
+                foreach (var c in rosterEmployees)
                 {
                     // Both sides are truncated to the date, so a roster entry with any time of day
                     // matches. If no entry exists for that date, the day is reported as "Weekend".
-                    var rosters = db.Roster
+                    var roster = db.Roster
                                    .Where(x => x.EmployeeId == c.Id)
                                    .FirstOrDefault(x => DbFunctions.TruncateTime(x.Date) == DbFunctions.TruncateTime(FromDate));
                     EmployeeRosterReportViewModel eachRow = new EmployeeRosterReportViewModel()
@@ -106,20 +106,20 @@ namespace Pelvavio.HumanResource.Management.Report
                         DepartmentName = c.GradeGroup == null ? "" : c.GradeGroup.Section.Department.Name,
                         SectionName = c.GradeGroup == null ? "" : c.GradeGroup.Section.Name,
                         SectionCode = c.GradeGroup == null ? "" : c.GradeGroup.Section.Code,
-                        ShiftCode = rosters == null ? "Weekend" : rosters.Shift.Code,
-                        ShiftName = rosters == null ? "Weekend" : rosters.Shift.Name,
+                        ShiftCode = roster == null ? "Weekend" : roster.Shift.Code,
+                        ShiftName = roster == null ? "Weekend" : roster.Shift.Name,
                         DayName = FromDate.DayOfWeek.ToString() ?? "",
                     };
                     result.Add(eachRow);
                 }
 
-                foreach (var c in groupEmployee)
+                foreach (var c in weeklyRosterEmployees)
                 {
 
                     var currentDay = FromDate.DayOfWeek;
                     // Casts DayOfWeek to Day by its numeric value, so Day must use the same
                     // numbering. A missing entry for that weekday is reported as "Weekend".
-                    var rosters = db.WeeklyRoster.Where(x => x.EmployeeId == c.Id && x.Day == (Day)currentDay).FirstOrDefault();
+                    var roster = db.WeeklyRoster.Where(x => x.EmployeeId == c.Id && x.Day == (Day)currentDay).FirstOrDefault();
 
                     EmployeeRosterReportViewModel eachRow = new EmployeeRosterReportViewModel()
                     {
@@ -131,8 +131,8 @@ namespace Pelvavio.HumanResource.Management.Report
                         DepartmentName = c.GradeGroup == null ? "" : c.GradeGroup.Section.Department.Name,
                         SectionName = c.GradeGroup == null ? "" : c.GradeGroup.Section.Name,
                         SectionCode = c.GradeGroup == null ? "" : c.GradeGroup.Section.Code,
-                        ShiftCode = rosters == null ? "Weekend" : rosters.Shift.Code,
-                        ShiftName = rosters == null ? "Weekend" : rosters.Shift.Name,
+                        ShiftCode = roster == null ? "Weekend" : roster.Shift.Code,
+                        ShiftName = roster == null ? "Weekend" : roster.Shift.Name,
                         DayName = FromDate.DayOfWeek.ToString() ?? "",
                     };
                     result.Add(eachRow);
