@@ -22,13 +22,12 @@ namespace Pelvavio.HumanResource.Management.Report
         {
             List<EmployeeRosterReportViewModel> result = new List<EmployeeRosterReportViewModel>();
 
-            List<EEmployee> list = empList;
             // ShiftTypeId picks the source of the shift: 0 is the shift list, 1 is the dated
             // roster and 2 is the weekly roster. Employees with any other value produce no rows.
-            var fixedEmployees = list.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            var fixedEmployees = empList.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
 
-            var rosterEmployees = list.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
-            var weeklyRosterEmployees = list.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
+            var rosterEmployees = empList.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            var weeklyRosterEmployees = empList.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
             // The whole shift list is loaded, so the join above runs in memory rather than in the
             // database.
             var allShiftList = db.EmployeeShitList.ToList();
