@@ -26,9 +26,9 @@ namespace Pelvavio.HumanResource.Management.Report
 
             // ShiftTypeId 0 or null means fixed shift, 1 means rostered and 2 means weekly.
             // Employees with any other value produce no rows.
-            var generalShiftedEmployeeList = employeeList.Where(x => x.ShiftTypeId == 0 || x.ShiftTypeId == null).ToList();
-            var shiftEmployeeList = employeeList.Where(x => x.ShiftTypeId == 1).ToList();
-            var weeklyEmployeeList = employeeList.Where(x => x.ShiftTypeId == 2).ToList();
+            var generalShiftedEmployeeList = employeeList.Where(x => x.ShiftTypeId == (int)ShiftTypes.None || x.ShiftTypeId == null).ToList();
+            var shiftEmployeeList = employeeList.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            var weeklyEmployeeList = employeeList.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
 
             // Each fixed-shift employee gets one row per EmployeeShitList entry, so two shift
             // entries give two rows per day. The whole shift table is loaded and joined in memory.
@@ -116,7 +116,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
                         SectionCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Code,
                         SectionName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Name,
-                        ShiftTypeId = item.ShiftTypeId ?? 1,
+                        ShiftTypeId = item.ShiftTypeId ?? (int)ShiftTypes.Normal,
                         PlannedTimeIn = emplRoster == null ? "00:00" : emplRoster.Shift.StartTime.ToString(@"hh\:mm"),
                         PlannedTimeOut = emplRoster == null ? "00:00" : emplRoster.Shift.EndTime.ToString(@"hh\:mm"),
                         NoPunch = item.NoPunch,
@@ -152,7 +152,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
                         SectionCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Code,
                         SectionName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Name,
-                        ShiftTypeId = item.ShiftTypeId ?? 2,
+                        ShiftTypeId = item.ShiftTypeId ?? (int)ShiftTypes.Night,
                         PlannedTimeIn = emplWeeklyRoster == null ? "00:00" : emplWeeklyRoster.Shift.StartTime.ToString(@"hh\:mm"),
                         PlannedTimeOut = emplWeeklyRoster == null ? "00:00" : emplWeeklyRoster.Shift.EndTime.ToString(@"hh\:mm"),
                         NoPunch = item.NoPunch,
@@ -281,12 +281,12 @@ namespace Pelvavio.HumanResource.Management.Report
                             eachRow.LeaveName = empHoli.Holiday.Name;
                             // On a holiday only fixed-shift rows lose their planned times.
                             // Rostered and weekly rows keep theirs.
-                            if (eachRow.ShiftTypeId == 0) { eachRow.PlannedTimeIn = "00:00"; eachRow.PlannedTimeOut = "00:00"; }
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None) { eachRow.PlannedTimeIn = "00:00"; eachRow.PlannedTimeOut = "00:00"; }
                         }
                     }
                     else
                     {
-                        if (eachRow.ShiftTypeId == 0)
+                        if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                         {
                             // OffDayId is compared with DayOfWeek numbering, so a Saturday matches
                             // OffDayId 6.
@@ -295,7 +295,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             if (emplWO != null)
                             {
                                 eachRow.Weekend = "Yes";
-                                if (eachRow.ShiftTypeId == 0) { eachRow.PlannedTimeIn = "00:00"; eachRow.PlannedTimeOut = "00:00"; }
+                                if (eachRow.ShiftTypeId == (int)ShiftTypes.None) { eachRow.PlannedTimeIn = "00:00"; eachRow.PlannedTimeOut = "00:00"; }
                             }
                         }
                         else
