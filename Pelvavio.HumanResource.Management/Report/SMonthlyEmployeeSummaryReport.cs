@@ -175,12 +175,11 @@ namespace Pelvavio.HumanResource.Management.Report
 
                 FromDate = FromDate.AddDays(1);
             }
-            ServiceResult<List<MonthlyEmployeeSummaryReport>> resultData = new ServiceResult<List<MonthlyEmployeeSummaryReport>>
+            return new ServiceResult<List<MonthlyEmployeeSummaryReport>>
             {
                 Data = monthAttendanceList,
-                Status = Services.Common.ResultStatus.Successfull
+                Status = ResultStatus.Successfull
             };
-            return resultData;
         }
 
         void calculateRemaining(MonthlyEmployeeSummaryReport eachRow, DateTime FromDate)
