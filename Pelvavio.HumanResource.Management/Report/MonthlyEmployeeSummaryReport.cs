@@ -87,11 +87,11 @@ namespace Pelvavio.HumanResource.Management.Report
                 var breakTime = new TimeSpan(0, 0, 0);
                 if (FourPunch == true)
                 {
-                    var bout = BreakIn ?? "00:00";
-                    var bin = BreakOut ?? "00:00";
+                    var breakIn = BreakIn ?? "00:00";
+                    var breakOut = BreakOut ?? "00:00";
                     var plannedBreakHour = PlannedBreakHour ?? "00:00";
-                    var breakDiff = TimeSpan.Parse(bout) - TimeSpan.Parse(bin);
-                    if (bout == "00:00" || bin == "00:00")
+                    var breakDiff = TimeSpan.Parse(breakIn) - TimeSpan.Parse(breakOut);
+                    if (breakIn == "00:00" || breakOut == "00:00")
                     {
                         breakDiff = TimeSpan.Parse("00:00");
                     }
