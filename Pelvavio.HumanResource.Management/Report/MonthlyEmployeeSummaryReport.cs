@@ -143,10 +143,9 @@ namespace Pelvavio.HumanResource.Management.Report
         {
             get
             {
-                var result = Actual.ToTimeSpan().Hours == 0 ?
+                return Actual.ToTimeSpan().Hours == 0 ?
                     Actual.ToTimeSpan().Minutes == 0 ? "Yes" : "No"
                     : "No";
-                return result;
             }
         }
         public string LateIn
@@ -288,13 +287,11 @@ namespace Pelvavio.HumanResource.Management.Report
         {
             if (shiftEndHour > shiftStartHour)
             {
-                var shiftActualHours = new TimeSpan(shiftEndHour.Ticks - shiftStartHour.Ticks);
-                return shiftActualHours;
+                return new TimeSpan(shiftEndHour.Ticks - shiftStartHour.Ticks);
             }
             else if (shiftEndHour == shiftStartHour)
             {
-                var shiftActualHours = new TimeSpan(00, 00, 00);
-                return shiftActualHours;
+                return new TimeSpan(00, 00, 00);
             }
             else
             {
