@@ -40,9 +40,9 @@ namespace Pelvavio.HumanResource.Management.Report
 
             // The three filters are disjoint, so an employee appears in at most one of the loops
             // below.
-            var dynamicShiftEmployees = empList.Where(x => x.ShiftTypeId == 0).ToList();
-            var dayShiftEmployees = empList.Where(x => x.ShiftTypeId == 1).ToList();
-            var nightShiftEmployees = empList.Where(x => x.ShiftTypeId == 2).ToList();
+            var dynamicShiftEmployees = empList.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            var dayShiftEmployees = empList.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            var nightShiftEmployees = empList.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
 
             // Left join in memory: the whole EmployeeShitList table is loaded. An employee with no
             // entry still gets one row, since DefaultIfEmpty supplies an entry whose Shift is
@@ -136,7 +136,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         EmployeeDeviceCode = item.DeviceCode,
                         DepartmentCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Code,
                         DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
-                        ShiftTypeId = item.ShiftTypeId ?? 1,
+                        ShiftTypeId = item.ShiftTypeId ?? (int)ShiftTypes.Normal,
                         PlannedTimeIn = roster == null ? "00:00" : roster.Shift.StartTime.ToString("hh\\:mm"),
                         PlannedTimeOut = roster == null ? "00:00" : roster.Shift.EndTime.ToString("hh\\:mm"),
                         NoPunch = item.NoPunch,
@@ -176,7 +176,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         EmployeeDeviceCode = item.DeviceCode,
                         DepartmentCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Code,
                         DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
-                        ShiftTypeId = item.ShiftTypeId ?? 2,
+                        ShiftTypeId = item.ShiftTypeId ?? (int)ShiftTypes.Night,
                         PlannedTimeIn = roster == null ? "00:00" : roster.Shift.StartTime.ToString("hh\\:mm"),
                         PlannedTimeOut = roster == null ? "00:00" : roster.Shift.EndTime.ToString("hh\\:mm"),
                         NoPunch = item.NoPunch,
@@ -383,7 +383,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 // Only dynamic-shift rows consult the per-employee weekly-off list. Rostered rows
                 // treat a "00:00" planned start, meaning no roster entry or an assigned holiday,
                 // as a weekend.
-                if (eachRow.ShiftTypeId == 0)
+                if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                 {
                     var day = (int)curdate.DayOfWeek;
                     var checkOff = db.EmployeeWOList.Where(x => x.EmployeeId == eachRow.EmployeeId && x.OffDayId == day).FirstOrDefault();
@@ -392,7 +392,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         eachRow.Weekend = "Yes";
                         eachRow.ActualTimeIn = eachRow.PlannedTimeIn;
                         eachRow.ActualTimeOut = eachRow.PlannedTimeOut;
-                        if (eachRow.ShiftTypeId == 0)
+                        if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                         {
                             eachRow.PlannedTimeIn = "00:00";
                             eachRow.PlannedTimeOut = "00:00";
@@ -430,7 +430,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         {
                             eachRow.Holiday = "Yes";
                             eachRow.LeaveName = holidayEmployee.Holiday.Name;
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -439,14 +439,14 @@ namespace Pelvavio.HumanResource.Management.Report
                     }
                     else
                     {
-                        if (eachRow.ShiftTypeId == 0)
+                        if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                         {
                             var day = (int)curdate.DayOfWeek;
                             var checkOff = db.EmployeeWOList.Where(x => x.EmployeeId == eachRow.EmployeeId && x.OffDayId == day).FirstOrDefault();
                             if (checkOff != null)
                             {
                                 eachRow.Weekend = "Yes";
-                                if (eachRow.ShiftTypeId == 0)
+                                if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                                 {
                                     eachRow.PlannedTimeIn = "00:00";
                                     eachRow.PlannedTimeOut = "00:00";
@@ -470,8 +470,8 @@ namespace Pelvavio.HumanResource.Management.Report
         {
             var reportList = new List<MultipunchReportViewModel>();
 
-            var dynamicShiftEmployees = EmployeeList.Where(x => x.ShiftTypeId == 0).ToList();
-            var nightShiftEmployees = EmployeeList.Where(x => x.ShiftTypeId != 0);
+            var dynamicShiftEmployees = EmployeeList.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            var nightShiftEmployees = EmployeeList.Where(x => x.ShiftTypeId != (int)ShiftTypes.None);
 
             var singleDateResult = dynamicShiftEmployees.GroupJoin(db.EmployeeShitList.ToList(),
                 c => c.Id,
@@ -580,9 +580,9 @@ namespace Pelvavio.HumanResource.Management.Report
         {
             var reportList = new List<DynamicShiftReportViewModel>();
 
-            var dynamicShiftEmployees = EmployeeList.Where(x => x.ShiftTypeId == 0).ToList();
-            var dayShiftEmployees = EmployeeList.Where(x => x.ShiftTypeId == 1).ToList();
-            var nightShiftEmployees = EmployeeList.Where(x => x.ShiftTypeId == 2).ToList();
+            var dynamicShiftEmployees = EmployeeList.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            var dayShiftEmployees = EmployeeList.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            var nightShiftEmployees = EmployeeList.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
 
 
             var singleDateResult = dynamicShiftEmployees.GroupJoin(db.EmployeeShitList.ToList(),
@@ -812,7 +812,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     // When no holiday or leave applies, a rostered row with planned hours is
                     // always remarked "Absent" here, even if punches were found and "Present" was
                     // set above.
-                    if (eachRow.ShiftTypeId == 0)
+                    if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                     {
                         var day = (int)curdate.DayOfWeek;
                         var checkOff = db.EmployeeWOList.Where(x => x.EmployeeId == eachRow.EmployeeId && x.OffDayId == day).FirstOrDefault();
