@@ -165,8 +165,8 @@ namespace Pelvavio.HumanResource.Management.Report
                 // DayOfWeek numbering (Sunday = 0) with the stored Day's integer value.
                 foreach (var item in nightShiftEmployees)
                 {
-                    var week = FromDate.DayOfWeek;
-                    var roster = db.WeeklyRoster.Where(x => x.EmployeeId == item.Id && (int)x.Day == (int)week).FirstOrDefault();
+                    var day = FromDate.DayOfWeek;
+                    var roster = db.WeeklyRoster.Where(x => x.EmployeeId == item.Id && (int)x.Day == (int)day).FirstOrDefault();
                     var row = new MonthlyWiseReport()
                     {
                         WorkDate = FromDate.ToString("dd/MM/yyyy"),
@@ -247,8 +247,8 @@ namespace Pelvavio.HumanResource.Management.Report
                     if (eachRow.RoundTheClock)
                     {
 
-                        var startDate = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).ToList();
-                        if (startDate.Count > 0)
+                        var timeInPunches = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).ToList();
+                        if (timeInPunches.Count > 0)
                         {
                             eachRow.ActualTimeIn = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                             eachRow.IsManualPunch = punchList.OrderByDescending(x => x.DateTime.TimeOfDay > new TimeSpan(12, 0, 0)).ThenBy(x => x.DateTime).First().Remark == "Manual";
@@ -258,12 +258,12 @@ namespace Pelvavio.HumanResource.Management.Report
                         // before noon count toward its clock-out, and the earliest of them is
                         // used.
                         DateTime tomorowDate = FromDate.AddDays(1);
-                        var endDate = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
-                        endDate = endDate.Where(x => x.DateTime.TimeOfDay < new TimeSpan(12, 0, 0)).ToList();
-                        if (eachRow.TwoPunch && endDate.Count > 0)
+                        var nextDayPunches = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode && DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
+                        nextDayPunches = nextDayPunches.Where(x => x.DateTime.TimeOfDay < new TimeSpan(12, 0, 0)).ToList();
+                        if (eachRow.TwoPunch && nextDayPunches.Count > 0)
                         {
-                            eachRow.ActualTimeOut = endDate.Min(x => x.DateTime).ToString("HH\\:mm");
-                            eachRow.IsManualPunch |= endDate.OrderBy(x => x.DateTime).First().Remark == "Manual";
+                            eachRow.ActualTimeOut = nextDayPunches.Min(x => x.DateTime).ToString("HH\\:mm");
+                            eachRow.IsManualPunch |= nextDayPunches.OrderBy(x => x.DateTime).First().Remark == "Manual";
                         }
                         if (isLastDayNightShift.Contains(eachRow.EmployeeId))
                         {
@@ -471,7 +471,7 @@ namespace Pelvavio.HumanResource.Management.Report
             var reportList = new List<MultipunchReportViewModel>();
 
             var dynamicShiftEmployees = EmployeeList.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
-            var nightShiftEmployees = EmployeeList.Where(x => x.ShiftTypeId != (int)ShiftTypes.None);
+            var otherEmployees = EmployeeList.Where(x => x.ShiftTypeId != (int)ShiftTypes.None);
 
             var singleDateResult = dynamicShiftEmployees.GroupJoin(db.EmployeeShitList.ToList(),
                 c => c.Id,
@@ -505,7 +505,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     calculateRemaining(row, FromDate);
                     reportList.Add(row);
                 }
-                foreach (var item in nightShiftEmployees)
+                foreach (var item in otherEmployees)
                 {
                     // The roster lookup result is unused. Rows from this loop keep the default
                     // ShiftTypeId and no planned times.
@@ -648,8 +648,8 @@ namespace Pelvavio.HumanResource.Management.Report
 
                 foreach (var item in nightShiftEmployees)
                 {
-                    var week = FromDate.DayOfWeek;
-                    var roster = db.WeeklyRoster.Where(x => x.EmployeeId == item.Id && (int)x.Day == (int)week).FirstOrDefault();
+                    var day = FromDate.DayOfWeek;
+                    var roster = db.WeeklyRoster.Where(x => x.EmployeeId == item.Id && (int)x.Day == (int)day).FirstOrDefault();
                     var row = new DynamicShiftReportViewModel()
                     {
                         WorkDate = FromDate.ToString("dd/MM/yyyy"),
