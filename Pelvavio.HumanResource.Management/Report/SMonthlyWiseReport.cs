@@ -206,14 +206,11 @@ namespace Pelvavio.HumanResource.Management.Report
                 FromDate =  FromDate.AddDays(1);
             }
 
-            var result = new ServiceResult<List<MonthlyWiseReport>>()
+            return new ServiceResult<List<MonthlyWiseReport>>()
             {
                 Data = reportList,
                 Status = ResultStatus.Successful
             };
-
-
-            return result;
         }
 
         /// <summary>
@@ -527,14 +524,11 @@ namespace Pelvavio.HumanResource.Management.Report
                 FromDate = FromDate.AddDays(1);
             }
 
-            var result = new ServiceResult<List<MultipunchReportViewModel>>()
+            return new ServiceResult<List<MultipunchReportViewModel>>()
             {
                 Data = reportList,
                 Status = ResultStatus.Successful
             };
-
-
-            return result;
         }
 
         /// <summary>
@@ -671,14 +665,11 @@ namespace Pelvavio.HumanResource.Management.Report
                 FromDate = FromDate.AddDays(1);
             }
 
-            var result = new ServiceResult<List<DynamicShiftReportViewModel>>()
+            return new ServiceResult<List<DynamicShiftReportViewModel>>()
             {
                 Data = reportList,
                 Status = ResultStatus.Successful
             };
-
-
-            return result;
         }
 
         private void calculateRemainingforDynamic(DynamicShiftReportViewModel eachRow, DateTime FromDate)
