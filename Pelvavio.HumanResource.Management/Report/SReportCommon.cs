@@ -98,7 +98,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             // Only rows with ShiftTypeId 0 have their planned times cleared to
                             // "00:00". Rows with any other shift type keep their planned times on
                             // a holiday.
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -115,7 +115,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         if (woList != null) {
                             eachRow.Weekend = "Yes";
                             eachRow.LeaveName = "W/O";
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -198,7 +198,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             // The monthly report shows a fixed "H/O" label for holidays, not the
                             // holiday's own name.
                             eachRow.LeaveName = "H/O";
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -217,7 +217,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         {
                             eachRow.Weekend = "Yes";
                             eachRow.LeaveName = "W/O";
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -292,7 +292,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         {
                             eachRow.Holiday = "Yes";
                             eachRow.LeaveName = "H/O";
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -312,7 +312,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         {
                             eachRow.Weekend = "Yes";
                             eachRow.LeaveName = "W/O";
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -389,7 +389,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         {
                             eachRow.Holiday = "Yes";
                             eachRow.LeaveName = "H/O";
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -409,7 +409,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         {
                             eachRow.Weekend = "Yes";
                             eachRow.LeaveName = "W/O";
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -486,7 +486,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         {
                             eachRow.Holiday = "Yes";
                             eachRow.LeaveName = "H/O";
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -506,7 +506,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         {
                             eachRow.Weekend = "Yes";
                             eachRow.LeaveName = "W/O";
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
