@@ -28,9 +28,9 @@ namespace Pelvavio.HumanResource.Management.Report
         {
             List<SectionWiseReport> Report = new List<SectionWiseReport>();
             var employees = db.Employee.ToList();
-            var DynamicEmployees = employees.Where(x => x.ShiftTypeId == 0).ToList();
-            var TimeBasedEmployees = employees.Where(x => x.ShiftTypeId == 1).ToList();
-            var DayBasedEmployees = employees.Where(x => x.ShiftTypeId == 2).ToList();
+            var DynamicEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            var TimeBasedEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            var DayBasedEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
             // Builds a template row for each shift-list entry of a ShiftTypeId 0 employee. An
             // employee with two entries gets two rows every day. One with no entry still gets a
             // row from a default entry.
@@ -118,7 +118,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
                         SectionCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Code,
                         SectionName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Name,
-                        ShiftTypeId=item.ShiftTypeId??1,
+                        ShiftTypeId=item.ShiftTypeId??(int)ShiftTypes.Normal,
                         PlannedTimeIn = planned == null ? "00:00" : planned.Shift.StartTime.ToString("hh\\:mm"),
                         PlannedTimeOut = planned == null ? "00:00" : planned.Shift.EndTime.ToString("hh\\:mm"),
                         NoPunch=item.NoPunch,
@@ -155,7 +155,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
                         SectionCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Code,
                         SectionName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Name,
-                        ShiftTypeId=item.ShiftTypeId??2,
+                        ShiftTypeId=item.ShiftTypeId??(int)ShiftTypes.Night,
                         PlannedTimeIn = planned == null ? "00:00" : planned.Shift.StartTime.ToString("hh\\:mm"),
                         PlannedTimeOut = planned == null ? "00:00" : planned.Shift.EndTime.ToString("hh\\:mm"),
                         NoPunch=item.NoPunch,
@@ -262,7 +262,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             eachRow.LeaveName = empHoliday.Holiday.Name;
                             // Shift-list employees have their planned times cleared on a holiday.
                             // Rostered employees keep theirs.
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -272,7 +272,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     }
                     else
                     {
-                        if (eachRow.ShiftTypeId == 0)
+                        if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                         {
                             // OffDayId is compared with DayOfWeek's number, so Sunday is 0 and
                             // Saturday is 6.
@@ -281,7 +281,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             if (empWo != null)
                             {
                                 eachRow.Weekend = "Yes";
-                                if (eachRow.ShiftTypeId == 0)
+                                if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                                 {
                                     eachRow.PlannedTimeIn = "00:00";
                                     eachRow.PlannedTimeOut = "00:00";
