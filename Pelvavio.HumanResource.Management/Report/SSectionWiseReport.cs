@@ -34,7 +34,7 @@ namespace Pelvavio.HumanResource.Management.Report
             // Builds a template row for each shift-list entry of a ShiftTypeId 0 employee. An
             // employee with two entries gets two rows every day. One with no entry still gets a
             // row from a default entry.
-            var TimeBasedShifts = DynamicEmployees.GroupJoin(db.EmployeeShitList.ToList(), c => c.Id
+            var DynamicShifts = DynamicEmployees.GroupJoin(db.EmployeeShitList.ToList(), c => c.Id
                     , d => d.EmployeeId, (c, joined) => new { c, joined })
                 .SelectMany(c => c.joined.DefaultIfEmpty(new EEmployeeShitList()), (c, j) => new SectionWiseReport
                 {
@@ -67,7 +67,7 @@ namespace Pelvavio.HumanResource.Management.Report
             {
                 // Rows for each day are added in this order: shift-list employees, then dated
                 // roster, then weekly roster.
-                foreach (var eachRow in TimeBasedShifts)
+                foreach (var eachRow in DynamicShifts)
                 {
 
 
@@ -217,10 +217,10 @@ namespace Pelvavio.HumanResource.Management.Report
                         // For round-the-clock rows, the out time is the earliest next-day punch
                         // before 12:00, and it is only set when TwoPunch is on.
                         var tomorowDate = FromDate.AddDays(1);
-                        var longTimeOut = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode &&
+                        var nextDayLogs = db.GLogData.Where(x => x.EnrollId == eachRow.EmployeeDeviceCode &&
                         DbFunctions.TruncateTime(x.DateTime) == DbFunctions.TruncateTime(tomorowDate) && x.IsDelete == false).ToList();
-                        longTimeOut = longTimeOut.Where(x => x.DateTime.TimeOfDay < new TimeSpan(12, 0, 0)).ToList();
-                        if (eachRow.TwoPunch&& longTimeOut.Count > 0) eachRow.ActualTimeOut = longTimeOut.Min(x => x.DateTime).ToString("HH\\:mm");
+                        nextDayLogs = nextDayLogs.Where(x => x.DateTime.TimeOfDay < new TimeSpan(12, 0, 0)).ToList();
+                        if (eachRow.TwoPunch&& nextDayLogs.Count > 0) eachRow.ActualTimeOut = nextDayLogs.Min(x => x.DateTime).ToString("HH\\:mm");
                     }
                     else
                     {
@@ -238,15 +238,15 @@ namespace Pelvavio.HumanResource.Management.Report
             if (eachRow.Absent == "Yes")
             {
                 DateTime curdate = FromDate;
-                var LavEmp = db.LeaveApplication.Where(x =>
+                var leave = db.LeaveApplication.Where(x =>
                 x.EmployeeId == eachRow.EmployeeId
                 && DbFunctions.TruncateTime(x.From) <= DbFunctions.TruncateTime(curdate)
                 && DbFunctions.TruncateTime(x.To) >= DbFunctions.TruncateTime(curdate)
                 ).FirstOrDefault();
-                if (LavEmp != null)
+                if (leave != null)
                 {
                     eachRow.OnLeave = "Yes";
-                    eachRow.LeaveName = LavEmp.LeaveMaster.Code;
+                    eachRow.LeaveName = leave.LeaveMaster.Code;
                 }
                 else
                 {
