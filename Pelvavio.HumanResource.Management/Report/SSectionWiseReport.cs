@@ -180,13 +180,11 @@ namespace Pelvavio.HumanResource.Management.Report
             }
             // The status is always Successfull. Nothing is caught here, so any exception reaches
             // the caller.
-            var Results = new ServiceResult<List<SectionWiseReport>>
+            return new ServiceResult<List<SectionWiseReport>>
             {
                 Data = Report,
                 Status = ResultStatus.Successfull
             };
-          
-            return Results;
         }
 
         /// <summary>
