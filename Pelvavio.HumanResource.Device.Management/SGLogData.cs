@@ -30,12 +30,12 @@ namespace Pelvavio.HumanResource.Device.Management
 
             // A record with the same employee, time and verify mode replaces any earlier copies;
             // removal and insert are saved together.
-            var stemp = db.GLogData.Where(x => x.EnrollId == model.EnrollId
+            var copies = db.GLogData.Where(x => x.EnrollId == model.EnrollId
                                                 && x.DateTime == model.DateTime
                                                 && x.VerifyMode == model.VerifyMode
                                                 ).ToList();
 
-            foreach (var item in stemp)
+            foreach (var item in copies)
             {
                 db.GLogData.Remove(item);
             }
@@ -43,14 +43,12 @@ namespace Pelvavio.HumanResource.Device.Management
             model = db.GLogData.Add(model);
             db.SaveChanges();
 
-            var result = new ServiceResult<EGLogData>()
+            return new ServiceResult<EGLogData>()
             {
                 Data = model,
                 Message = "Added Successfully.",
                 Status = ResultStatus.Success
             };
-
-            return result;
         }
 
         /// <summary>
@@ -62,8 +60,8 @@ namespace Pelvavio.HumanResource.Device.Management
 
             foreach (var item in data)
             {
-                var txt = db.GLogData.Where(x => x.DateTime == item.DateTime && x.EnrollId == item.EnrollId).ToList();
-                if ( txt != null && txt.Count >0)
+                var existing = db.GLogData.Where(x => x.DateTime == item.DateTime && x.EnrollId == item.EnrollId).ToList();
+                if ( existing != null && existing.Count >0)
                 {
                     continue;
                 }
@@ -72,8 +70,7 @@ namespace Pelvavio.HumanResource.Device.Management
             }
 
             // Returns an empty result with no Status or Data set.
-            var result = new ServiceResult<EGLogData>();
-            return result;
+            return new ServiceResult<EGLogData>();
         }
 
         /// <summary>
@@ -83,9 +80,9 @@ namespace Pelvavio.HumanResource.Device.Management
         public ServiceResult<bool> RemoveDuplicate(DateTime fromDate,DateTime todate)
         {
 
-            var stemp = db.GLogData.Where(x => x.DateTime > fromDate && x.DateTime <= todate).ToList();
+            var logs = db.GLogData.Where(x => x.DateTime > fromDate && x.DateTime <= todate).ToList();
 
-            var dupes = stemp.GroupBy(x => new { x.EnrollId,x.DateTime }).SelectMany(x => x.OrderBy(y => y.Id).Skip(1)).ToList();
+            var dupes = logs.GroupBy(x => new { x.EnrollId,x.DateTime }).SelectMany(x => x.OrderBy(y => y.Id).Skip(1)).ToList();
 
             foreach (var item in dupes)
             {
