@@ -151,20 +151,18 @@ namespace Pelvavio.PayRoll.Management
 
             }
             db.SaveChanges();
-            var rslt = new ServiceResult<EPayRollSetup>()
+            return new ServiceResult<EPayRollSetup>()
             {
                 Data = model,
                 Message = "Updated Successfully",
                 Status = ResultStatus.Successful
             };
-
-            return rslt;
         }
 
-        public List<EPayRollAdditionalAllowance> getAllowances(int p)
+        public List<EPayRollAdditionalAllowance> getAllowances(int payrollId)
         {
 
-            return this.db.PayrollAddtionalAllowance.Where(x => x.PayrollId == p).ToList();
+            return this.db.PayrollAddtionalAllowance.Where(x => x.PayrollId == payrollId).ToList();
         }
 
     }
