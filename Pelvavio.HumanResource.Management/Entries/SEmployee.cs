@@ -88,9 +88,9 @@ namespace Pelvavio.HumanResource.Management.Entries
                 Status = ResultStatus.Ok
             };
         }
-        public EEmployee Find(int p)
+        public EEmployee Find(int id)
         {
-            return db.Employee.Find(p);
+            return db.Employee.Find(id);
         }
         public List<EEmployee> getEmployeeToSave(List<EmployeExcellFormat> list)
         {
@@ -109,7 +109,7 @@ namespace Pelvavio.HumanResource.Management.Entries
                                               GradeGroupId = d.Id,
                                               CategoryId = j == null ? 0 : j.Id,
                                               BranchId = bj == null ? 0 : bj.Id,
-                                              ShiftTypeId = (int)c.ShiftTypeCode,
+                                              ShiftTypeId = c.ShiftTypeCode,
                                               TwoPunch = true,
                                               Mobile = c.Mobile,
                                               Email = c.Email,
@@ -125,7 +125,7 @@ namespace Pelvavio.HumanResource.Management.Entries
         /// </summary>
         public void UpdateName(int DeviceCode, string username)
         {
-            DateTime? date = System.DateTime.Now;
+            DateTime? date = DateTime.Now;
             EShift dbdefaultshift = db.Shift.FirstOrDefault();
             EGradeGroup dbgradeGroup = db.GradeGroup.FirstOrDefault();
             ECategory dbCategory = db.Category.FirstOrDefault();
