@@ -21,13 +21,13 @@ namespace Pelvavio.HumanResource.Management.Entries
         /// </summary>
         public ServiceResult<IQueryable<EEmployeeWOList>> List()
         {
-            var EmployeeWOList = new ServiceResult<IQueryable<EEmployeeWOList>>
+            var result = new ServiceResult<IQueryable<EEmployeeWOList>>
             {
                 Data = db.EmployeeWOList,
                 Message = "",
                 Status = ResultStatus.Success
             };
-            return EmployeeWOList;
+            return result;
         }
 
         public ServiceResult<EEmployeeWOList> Add(EEmployeeWOList model)
@@ -46,13 +46,13 @@ namespace Pelvavio.HumanResource.Management.Entries
             }
             db.SaveChanges();
 
-            var EmployeeWOList = new ServiceResult<EEmployeeWOList>
+            var result = new ServiceResult<EEmployeeWOList>
             {
                 Data = model,
                 Message = "Added Successfully",
                 Status = ResultStatus.Success
             };
-            return EmployeeWOList;
+            return result;
         }
 
         public ServiceResult<EEmployeeWOList> Update(EEmployeeWOList model)
@@ -61,13 +61,13 @@ namespace Pelvavio.HumanResource.Management.Entries
             // values, matched by Id.
             db.Entry(model).State = EntityState.Modified;
             db.SaveChanges();
-            var EmployeeWOList = new ServiceResult<EEmployeeWOList>
+            var result = new ServiceResult<EEmployeeWOList>
             {
                 Data = model,
                 Message = "Updated Successfully",
                 Status = ResultStatus.Success
             };
-            return EmployeeWOList;
+            return result;
         }
 
         public ServiceResult<int> Remove(EEmployeeWOList model)
@@ -76,20 +76,20 @@ namespace Pelvavio.HumanResource.Management.Entries
             // row has that Id, Remove receives null and throws.
             model = db.EmployeeWOList.Remove(db.EmployeeWOList.Find(model.Id));
             db.SaveChanges();
-            var EmployeeWOList = new ServiceResult<int>
+            var result = new ServiceResult<int>
             {
                 Data = 1,
                 Message = "Removed Successfully",
                 Status = ResultStatus.Success
             };
-            return EmployeeWOList;
+            return result;
         }
         public void Remove(int EmployeeId)
         {
             var EmployeeWOLists = db.EmployeeWOList.Where(x => x.EmployeeId == EmployeeId);
-            foreach(var abc in EmployeeWOLists)
+            foreach(var weeklyOff in EmployeeWOLists)
             {
-                abc.Employee = null;
+                weeklyOff.Employee = null;
             }
 
             db.EmployeeWOList.RemoveRange(EmployeeWOLists);
