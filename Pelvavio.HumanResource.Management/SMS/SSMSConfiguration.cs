@@ -5,7 +5,7 @@ using Pelvavio.DB;
 
 namespace Pelvavio.HumanResource.Management.SMS
 {
-    public class SSMSConfiguration : Pelvavio.Services.Common.IBaseService<ESMSConfiguration>
+    public class SSMSConfiguration : IBaseService<ESMSConfiguration>
     {
         DalvovanDBContext db = null;
         public SSMSConfiguration()

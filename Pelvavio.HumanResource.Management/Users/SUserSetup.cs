@@ -5,7 +5,7 @@ using Pelvavio.DB;
 
 namespace Pelvavio.HumanResource.Management.Users
 {
-    public class SUserSetup : Pelvavio.Services.Common.IBaseService<EUserSetup>
+    public class SUserSetup : IBaseService<EUserSetup>
     {
         DalvovanDBContext db = null;
         public SUserSetup()
