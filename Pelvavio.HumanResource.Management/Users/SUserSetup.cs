@@ -77,13 +77,13 @@ namespace Pelvavio.HumanResource.Management.Users
             }
         }
 
-        public bool ResetPassword(int p)
+        public bool ResetPassword(int id)
         {
-            var res = db.Usersetup.Find(p);
-            res.Pwd = "admin";
-            res.UserType = null;
+            var user = db.Usersetup.Find(id);
+            user.Pwd = "admin";
+            user.UserType = null;
          
-            db.Entry(res).State = System.Data.Entity.EntityState.Modified;
+            db.Entry(user).State = System.Data.Entity.EntityState.Modified;
             db.SaveChanges();
             return true;
         }
