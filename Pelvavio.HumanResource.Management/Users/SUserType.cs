@@ -70,12 +70,12 @@ namespace Pelvavio.HumanResource.Management.Users
         /// <summary>
         /// Adds the right without checking for an existing pair, unlike GrantPermission.
         /// </summary>
-        public void GrantDefaultPermission(int UserId)
+        public void GrantDefaultPermission(int userTypeId)
         {
             db.UserGroupMenuRight.Add(new EUserGroupMenuRight
             {
                 MenuId = 23,
-                UserTypeId = UserId
+                UserTypeId = userTypeId
             });
 
             db.SaveChanges();
@@ -85,8 +85,8 @@ namespace Pelvavio.HumanResource.Management.Users
         {
             // Rows are matched on the MenuId and UserTypeId pair; if one exists nothing is added
             // or saved.
-            var obj = db.UserGroupMenuRight.Where(x => x.MenuId == model.MenuId && x.UserTypeId == model.UserTypeId).FirstOrDefault();
-            if(obj == null)
+            var existing = db.UserGroupMenuRight.Where(x => x.MenuId == model.MenuId && x.UserTypeId == model.UserTypeId).FirstOrDefault();
+            if(existing == null)
             {
                 db.UserGroupMenuRight.Add(model);
                 db.SaveChanges();
@@ -95,10 +95,10 @@ namespace Pelvavio.HumanResource.Management.Users
         public void RemovePermission(EUserGroupMenuRight model)
         {
             // A missing pair is a no-op.
-            var obj = db.UserGroupMenuRight.Where(x => x.MenuId == model.MenuId && x.UserTypeId == model.UserTypeId).FirstOrDefault();
-            if (obj != null)
+            var existing = db.UserGroupMenuRight.Where(x => x.MenuId == model.MenuId && x.UserTypeId == model.UserTypeId).FirstOrDefault();
+            if (existing != null)
             {
-                db.UserGroupMenuRight.Remove(obj);
+                db.UserGroupMenuRight.Remove(existing);
                 db.SaveChanges();
             }
         }
@@ -108,8 +108,7 @@ namespace Pelvavio.HumanResource.Management.Users
         /// </summary>
         public IQueryable<EUserGroupMenuRight> GetPermissionList(int UserTypeId)
         {
-            var results = db.UserGroupMenuRight.Where(x => x.UserTypeId == UserTypeId);
-            return results;
+            return db.UserGroupMenuRight.Where(x => x.UserTypeId == UserTypeId);
         }
         
     }
