@@ -53,7 +53,7 @@ namespace Pelvavio.HumanResources.Leave.Management.Entries
         {
             // Both sides are loaded into memory before the join, so the join runs in LINQ to
             // Objects rather than in SQL.
-            var _joined = from c in db.LeaveMaster.ToList()
+            var accruals = from c in db.LeaveMaster.ToList()
                           join d in db.Accrual.Where(x => x.EmployeeId == id).ToList()
                             on c.Id equals d.LeaveMasterId into joined
                           from e in joined.DefaultIfEmpty(new EAccrual())
@@ -70,7 +70,7 @@ namespace Pelvavio.HumanResources.Leave.Management.Entries
                               OpeningBalance = (e == null) ? (decimal)0.00 : e.OpeningBalance
                           };
 
-            return _joined.ToList(); ;
+            return accruals.ToList();
         }
 
 
