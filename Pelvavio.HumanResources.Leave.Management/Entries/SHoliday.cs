@@ -86,8 +86,7 @@ namespace Pelvavio.HumanResources.Leave.Management.Entries
                 db.SaveChanges();
 
 
-            ServiceResult<EHoliday> result = new ServiceResult<EHoliday>() { Data = model, Message = "Updated Successfully", Status = ResultStatus.Successful };
-            return result;
+            return new ServiceResult<EHoliday>() { Data = model, Message = "Updated Successfully", Status = ResultStatus.Successful };
         }
 
         public ServiceResult<int> Remove(EHoliday model)
