@@ -63,7 +63,7 @@ namespace Pelvavio.HumanResources.Leave.Management.Entries
                                 join d in db.leaveApplicationLog
                                 on c.Id equals d.LeaveApplicationId
                                 select d.LeaveCount).ToList().Sum();
-            return new ServiceResult<decimal>() { Data = (opening - leaveapplied), Status = ResultStatus.Successful };
+            return new ServiceResult<decimal>() { Data = opening - leaveapplied, Status = ResultStatus.Successful };
         }
 
 
