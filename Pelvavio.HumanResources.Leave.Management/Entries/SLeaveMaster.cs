@@ -87,12 +87,12 @@ namespace Pelvavio.HumanResources.Leave.Management.Entries
 
         {
             // Only the date part is compared against the holiday's begin and end dates.
-            var dt1 = dt.Date;
+            var day = dt.Date;
 
          
             // count always returns a single row, zero when nothing matches, so FirstOrDefault
             // never falls back to its default.
-            int TotalCount =db.Database.SqlQuery<int>("select isnull(count(1),0)TotalCount from EHolidays h inner join EHolidayEmployees he on h.Id=he.HolidayId where {0} between BeginDate and EndDate and he.EmployeeId={1}", dt1, EmployeeId).FirstOrDefault();
+            int TotalCount =db.Database.SqlQuery<int>("select isnull(count(1),0)TotalCount from EHolidays h inner join EHolidayEmployees he on h.Id=he.HolidayId where {0} between BeginDate and EndDate and he.EmployeeId={1}", day, EmployeeId).FirstOrDefault();
 
             bool IsInclude = false;
 
