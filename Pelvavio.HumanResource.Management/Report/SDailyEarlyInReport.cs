@@ -28,9 +28,9 @@ namespace Pelvavio.HumanResource.Management.Report
 
             // An employee whose ShiftTypeId is null matches none of the three filters, so that
             // employee gets no row in the report.
-            var noPunch = employees.Where(x => x.ShiftTypeId == 0).ToList();
-            var rosterMachineMapped = employees.Where(x => x.ShiftTypeId.GetValueOrDefault() == 1).ToList();
-            var genMachineMapped = employees.Where(x => x.ShiftTypeId.GetValueOrDefault() == 2).ToList();
+            var noPunch = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            var rosterMachineMapped = employees.Where(x => x.ShiftTypeId.GetValueOrDefault() == (int)ShiftTypes.Normal).ToList();
+            var genMachineMapped = employees.Where(x => x.ShiftTypeId.GetValueOrDefault() == (int)ShiftTypes.Night).ToList();
 
             // The shift list is loaded into memory, so this join runs in LINQ to Objects. An
             // employee with several shift-list entries yields one row per entry.
@@ -104,7 +104,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     EmployeeDeviceCode = item.DeviceCode,
                     DepartmentCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Code,
                     DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
-                    ShiftTypeId = item.ShiftTypeId.GetValueOrDefault(1),
+                    ShiftTypeId = item.ShiftTypeId.GetValueOrDefault((int)ShiftTypes.Normal),
                     PlannedTimeIn = RosterAttendance == null ? "00:00" : RosterAttendance.Shift.StartTime.ToString("hh\\:mm"),
                     PlannedTimeOut = RosterAttendance == null ? "00:00" : RosterAttendance.Shift.EndTime.ToString("hh\\:mm"),
                     NoPunch = item.NoPunch,
@@ -137,7 +137,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     EmployeeDeviceCode = item.DeviceCode,
                     DepartmentCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Code,
                     DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
-                    ShiftTypeId = item.ShiftTypeId.GetValueOrDefault(2),
+                    ShiftTypeId = item.ShiftTypeId.GetValueOrDefault((int)ShiftTypes.Night),
                     PlannedTimeIn = WeeklyRosterAttendance == null ? "00:00" : WeeklyRosterAttendance.Shift.StartTime.ToString("hh\\:mm"),
                     PlannedTimeOut = WeeklyRosterAttendance == null ? "00:00" : WeeklyRosterAttendance.Shift.EndTime.ToString("hh\\:mm"),
                     NoPunch = item.NoPunch,
@@ -217,7 +217,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         if (holidayexists != null)
                         {
                             eachRow.Holiday = "Yes";
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -227,7 +227,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     else
                     {
                         //To Check Weekend
-                        if (eachRow.ShiftTypeId == 0)
+                        if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                         {
                             // DayOfWeek counts Sunday as 0 through Saturday as 6, so a Friday
                             // gives 5. OffDayId must use the same numbering.
@@ -236,7 +236,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             if (empWeekend != null)
                             {
                                 eachRow.Weekend = "Yes";
-                                if (eachRow.ShiftTypeId == 0)
+                                if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                                 {
                                     eachRow.PlannedTimeIn = "00:00";
                                     eachRow.PlannedTimeOut = "00:00";
