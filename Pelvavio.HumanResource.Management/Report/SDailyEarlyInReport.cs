@@ -28,13 +28,13 @@ namespace Pelvavio.HumanResource.Management.Report
 
             // An employee whose ShiftTypeId is null matches none of the three filters, so that
             // employee gets no row in the report.
-            var noPunch = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
-            var rosterMachineMapped = employees.Where(x => x.ShiftTypeId.GetValueOrDefault() == (int)ShiftTypes.Normal).ToList();
-            var genMachineMapped = employees.Where(x => x.ShiftTypeId.GetValueOrDefault() == (int)ShiftTypes.Night).ToList();
+            var shiftListEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            var rosterEmployees = employees.Where(x => x.ShiftTypeId.GetValueOrDefault() == (int)ShiftTypes.Normal).ToList();
+            var weeklyRosterEmployees = employees.Where(x => x.ShiftTypeId.GetValueOrDefault() == (int)ShiftTypes.Night).ToList();
 
             // The shift list is loaded into memory, so this join runs in LINQ to Objects. An
             // employee with several shift-list entries yields one row per entry.
-            var genEmployeeList = (from c in noPunch
+            var genEmployeeList = (from c in shiftListEmployees
                                    join d in db.EmployeeShitList.ToList() on c.Id equals d.EmployeeId into joined
                                    from j in joined.DefaultIfEmpty(new EEmployeeShitList())
                                    select new MonthlyWiseReport()
@@ -90,7 +90,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 reportData.Add(eachRow);
             }
 
-            foreach (var item in rosterMachineMapped)
+            foreach (var item in rosterEmployees)
             {
                 // TruncateTime compares date parts only, so any roster entry on that calendar day
                 // matches. With no entry, the planned times stay "00:00".
@@ -122,7 +122,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 calculateRemaining(eachRow, FromDate);
                 reportData.Add(eachRow);
             }
-            foreach (var item in genMachineMapped)
+            foreach (var item in weeklyRosterEmployees)
             {
                 // The cast assumes the Day enum uses DayOfWeek's numbering, with Sunday as 0. A
                 // different numbering would look up the wrong weekday's roster.
