@@ -22,9 +22,9 @@ namespace Pelvavio.HumanResource.Management.Report
             // Every employee is loaded and split by ShiftTypeId: null or 0 uses the shift list, 1
             // the dated roster, 2 the weekday roster. Any other value gets no row.
             List<EEmployee> emplist = db.Employee.ToList();
-            List<EEmployee> ShiftEmp = emplist.Where(x => x.ShiftTypeId == null || x.ShiftTypeId == 0).ToList();
-            List<EEmployee> WeekEmp = emplist.Where(x => x.ShiftTypeId == 1).ToList();
-            List<EEmployee> MonthEmp = emplist.Where(x => x.ShiftTypeId == 2).ToList();
+            List<EEmployee> ShiftEmp = emplist.Where(x => x.ShiftTypeId == null || x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            List<EEmployee> WeekEmp = emplist.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            List<EEmployee> MonthEmp = emplist.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
 
 
             // This is a left join. An employee with several shift list entries yields one row per
@@ -99,7 +99,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     EmployeeCode = item.Code,
                     EmployeeName = item.Name,
                     EmployeeDeviceCode = item.DeviceCode,
-                    ShiftTypeId = (int)(item.ShiftTypeId == null ? 1 : item.ShiftTypeId),
+                    ShiftTypeId = (int)(item.ShiftTypeId == null ? (int)ShiftTypes.Normal : item.ShiftTypeId),
                     PlannedTimeIn = weeklylist == null ? "00:00" : weeklylist.Shift.StartTime.ToString("hh\\:mm"),
                     PlannedTimeOut = weeklylist == null ? "00:00" : weeklylist.Shift.EndTime.ToString("hh\\:mm"),
                     NoPunch = item.NoPunch,
@@ -136,7 +136,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     EmployeeDeviceCode = item.DeviceCode,
                     DepartmentCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Code,
                     DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
-                    ShiftTypeId = (int)(item.ShiftTypeId == null ? 2 : item.ShiftTypeId),
+                    ShiftTypeId = (int)(item.ShiftTypeId == null ? (int)ShiftTypes.Night : item.ShiftTypeId),
                     PlannedTimeIn = weeklylist == null ? "00:00" : weeklylist.Shift.StartTime.ToString("hh\\:mm"),
                     PlannedTimeOut = weeklylist == null ? "00:00" : weeklylist.Shift.EndTime.ToString("hh\\:mm"),
                     NoPunch = item.NoPunch,
@@ -214,7 +214,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             eachRow.Holiday = "Yes";
 
                             // Only rows with ShiftTypeId 0 have their planned times cleared here.
-                            if (eachRow.ShiftTypeId== 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -223,7 +223,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     }
                     else
                     {
-                        if (eachRow.ShiftTypeId == 0)
+                        if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                         {
                             // OffDayId is matched against DayOfWeek as an int, from Sunday as 0 to
                             // Saturday as 6.
@@ -233,7 +233,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             if (wo != null)
                             {
                                 eachRow.Weekend = "Yes";
-                                if (eachRow.ShiftTypeId == 0)
+                                if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                                 {
                                     eachRow.PlannedTimeIn = "00:00";
                                     eachRow.PlannedTimeOut = "00:00";
