@@ -23,8 +23,8 @@ namespace Pelvavio.HumanResource.Management.Report
             // the dated roster, 2 the weekday roster. Any other value gets no row.
             List<EEmployee> emplist = db.Employee.ToList();
             List<EEmployee> ShiftEmp = emplist.Where(x => x.ShiftTypeId == null || x.ShiftTypeId == (int)ShiftTypes.None).ToList();
-            List<EEmployee> WeekEmp = emplist.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
-            List<EEmployee> MonthEmp = emplist.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
+            List<EEmployee> RosterEmp = emplist.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            List<EEmployee> WeeklyRosterEmp = emplist.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
 
 
             // This is a left join. An employee with several shift list entries yields one row per
@@ -59,7 +59,7 @@ namespace Pelvavio.HumanResource.Management.Report
             foreach (var item in ShiftEmpRecord)
             {
 
-                var shiftlist = new AttendanceReportDetailViewModel
+                var shiftListRow = new AttendanceReportDetailViewModel
                 {
                     WorkDate = FromDate.ToString("dd/MM/yyyy"),
                     EmployeeId = item.EmployeeId,
@@ -81,18 +81,18 @@ namespace Pelvavio.HumanResource.Management.Report
                     AllowOverTime = item.AllowOverTime,
                 };
 
-                calculateRemaining(shiftlist, FromDate);
-                DataList.Add(shiftlist);
+                calculateRemaining(shiftListRow, FromDate);
+                DataList.Add(shiftListRow);
 
             }
 
-            foreach (var item in WeekEmp)
+            foreach (var item in RosterEmp)
             {
                 // Only the first roster entry for that calendar day is used. With none, the
                 // planned times fall back to "00:00", which calculateRemaining later reads as a
                 // weekly off.
-                var weeklylist = db.Roster.Where(x => x.EmployeeId == item.Id && DbFunctions.TruncateTime(x.Date) == DbFunctions.TruncateTime(FromDate)).FirstOrDefault();
-                AttendanceReportDetailViewModel weeklyrecord = new AttendanceReportDetailViewModel()
+                var roster = db.Roster.Where(x => x.EmployeeId == item.Id && DbFunctions.TruncateTime(x.Date) == DbFunctions.TruncateTime(FromDate)).FirstOrDefault();
+                AttendanceReportDetailViewModel rosterRecord = new AttendanceReportDetailViewModel()
                 {
                     WorkDate = FromDate.ToString("dd/MM/yyyy"),
                     EmployeeId = item.Id,
@@ -100,8 +100,8 @@ namespace Pelvavio.HumanResource.Management.Report
                     EmployeeName = item.Name,
                     EmployeeDeviceCode = item.DeviceCode,
                     ShiftTypeId = (int)(item.ShiftTypeId == null ? (int)ShiftTypes.Normal : item.ShiftTypeId),
-                    PlannedTimeIn = weeklylist == null ? "00:00" : weeklylist.Shift.StartTime.ToString("hh\\:mm"),
-                    PlannedTimeOut = weeklylist == null ? "00:00" : weeklylist.Shift.EndTime.ToString("hh\\:mm"),
+                    PlannedTimeIn = roster == null ? "00:00" : roster.Shift.StartTime.ToString("hh\\:mm"),
+                    PlannedTimeOut = roster == null ? "00:00" : roster.Shift.EndTime.ToString("hh\\:mm"),
                     NoPunch = item.NoPunch,
                     SinglePunch = item.singelPunch,
                     TwoPunch = item.TwoPunch,
@@ -115,16 +115,16 @@ namespace Pelvavio.HumanResource.Management.Report
                     AllowOverTime = item.AllowOverTime,
                 };
 
-                calculateRemaining(weeklyrecord, FromDate);
-                DataList.Add(weeklyrecord);
+                calculateRemaining(rosterRecord, FromDate);
+                DataList.Add(rosterRecord);
             }
 
-            foreach (var item in MonthEmp)
+            foreach (var item in WeeklyRosterEmp)
             {
                 // The cast relies on Day sharing DayOfWeek's numbering, with Sunday as 0.
                 var weekday = (Day)FromDate.DayOfWeek;
 
-                var weeklylist = db.WeeklyRoster.Where(x => x.EmployeeId == item.Id && x.Day == weekday).FirstOrDefault();
+                var weeklyRoster = db.WeeklyRoster.Where(x => x.EmployeeId == item.Id && x.Day == weekday).FirstOrDefault();
                 // This is added to the same list, so MonthlyWiseReport must be an
                 // AttendanceReportDetailViewModel.
                 MonthlyWiseReport record = new MonthlyWiseReport()
@@ -137,14 +137,14 @@ namespace Pelvavio.HumanResource.Management.Report
                     DepartmentCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Code,
                     DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
                     ShiftTypeId = (int)(item.ShiftTypeId == null ? (int)ShiftTypes.Night : item.ShiftTypeId),
-                    PlannedTimeIn = weeklylist == null ? "00:00" : weeklylist.Shift.StartTime.ToString("hh\\:mm"),
-                    PlannedTimeOut = weeklylist == null ? "00:00" : weeklylist.Shift.EndTime.ToString("hh\\:mm"),
+                    PlannedTimeIn = weeklyRoster == null ? "00:00" : weeklyRoster.Shift.StartTime.ToString("hh\\:mm"),
+                    PlannedTimeOut = weeklyRoster == null ? "00:00" : weeklyRoster.Shift.EndTime.ToString("hh\\:mm"),
                     NoPunch = item.NoPunch,
                     SinglePunch = item.singelPunch,
                     TwoPunch = item.TwoPunch,
                     MultiplePunch = item.MultiplePunch,
                     FourPunch = item.fourPunch,
-                    PlannedBreakOut = weeklylist == null ? "00:00" : weeklylist.Shift.LunchStartTime.ToString("hh\\:mm"),
+                    PlannedBreakOut = weeklyRoster == null ? "00:00" : weeklyRoster.Shift.LunchStartTime.ToString("hh\\:mm"),
                     EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday,
                     FixedOverTimeLength = item.FixedOverTimeLength,
                     AllowedLateArrival = item.AllowedLateArrival ?? new TimeSpan(0),
