@@ -156,12 +156,11 @@ namespace Pelvavio.HumanResource.Management.Report
                 calculateRemaining(record, FromDate);
                 DataList.Add(record);
             }
-            ServiceResult<List<AttendanceReportDetailViewModel>> retData = new ServiceResult<List<AttendanceReportDetailViewModel>>
+            return new ServiceResult<List<AttendanceReportDetailViewModel>>
             {
                 Data = DataList,
                 Status = ResultStatus.Success
             };
-            return retData;
         }
 
         void calculateRemaining(AttendanceReportDetailViewModel eachRow, DateTime FromDate)
