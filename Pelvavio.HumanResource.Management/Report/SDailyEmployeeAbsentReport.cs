@@ -34,9 +34,9 @@ namespace Pelvavio.HumanResource.Management.Report
 
             var employees = db.Employee.ToList();
 
-            var cEmployees = employees.Where(x => x.ShiftTypeId == 0).ToList();
-            var fEmployees = employees.Where(x => x.ShiftTypeId == 1).ToList();
-            var wEmployees = employees.Where(x => x.ShiftTypeId == 2).ToList();
+            var cEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            var fEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            var wEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
             // This is an in-memory left join over the whole shift list. An employee with several
             // shift-list entries gets one row per entry.
             var logs = (from eah in cEmployees
@@ -114,7 +114,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         EmployeeDeviceCode = item.DeviceCode,
                         DepartmentCode = (item.GradeGroup == null) ? "" : item.GradeGroup.Section.Department.Code,
                         DepartmentName = (item.GradeGroup == null) ? "" : item.GradeGroup.Section.Department.Name,
-                        ShiftTypeId = (int)(item.ShiftTypeId != null ? item.ShiftTypeId : 1),
+                        ShiftTypeId = (int)(item.ShiftTypeId != null ? item.ShiftTypeId : (int)ShiftTypes.Normal),
                         PlannedTimeIn = roster == null ? "00:00" : roster.Shift.StartTime.ToString(@"hh\:mm"),
                         PlannedTimeOut = roster == null ? "00:00" : roster.Shift.EndTime.ToString(@"hh\:mm"),
                         NoPunch = item.NoPunch,
@@ -148,7 +148,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     EmployeeDeviceCode = item.DeviceCode,
                     DepartmentCode = (item.GradeGroup == null) ? "" : item.GradeGroup.Section.Department.Code,
                     DepartmentName = (item.GradeGroup == null) ? "" : item.GradeGroup.Section.Department.Name,
-                    ShiftTypeId = (int)(item.ShiftTypeId != null ? item.ShiftTypeId : 2),
+                    ShiftTypeId = (int)(item.ShiftTypeId != null ? item.ShiftTypeId : (int)ShiftTypes.Night),
                     PlannedTimeIn = weeklyRoster == null ? "00:00" : weeklyRoster.Shift.StartTime.ToString(@"hh\:mm"),
                     PlannedTimeOut = weeklyRoster == null ? "00:00" : weeklyRoster.Shift.EndTime.ToString(@"hh\:mm"),
                     NoPunch = item.NoPunch,
@@ -224,7 +224,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         if (empholiday != null)
                         {
                             eachRow.Holiday = "Yes";
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -233,7 +233,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     }
                     else
                     {
-                        if (eachRow.ShiftTypeId == 0)
+                        if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                         {
                             int day = (int)curdate.DayOfWeek;
                             // OffDayId is compared to DayOfWeek's number, with Sunday = 0.
@@ -241,7 +241,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             if (emplist != null)
                             {
                                 eachRow.Weekend = "Yes";
-                                if (eachRow.ShiftTypeId == 0)
+                                if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                                 {
                                     eachRow.PlannedTimeIn = "00:00";
                                     eachRow.PlannedTimeOut = "00:00";
