@@ -34,64 +34,64 @@ namespace Pelvavio.HumanResource.Management.Report
 
             var employees = db.Employee.ToList();
 
-            var cEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
-            var fEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
-            var wEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
+            var shiftListEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            var rosterEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            var weeklyRosterEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
             // This is an in-memory left join over the whole shift list. An employee with several
             // shift-list entries gets one row per entry.
-            var logs = (from eah in cEmployees
-                        join eas in db.EmployeeShitList.ToList()
-                        on eah.Id equals eas.EmployeeId  into joined
+            var shiftListRows = (from e in shiftListEmployees
+                        join s in db.EmployeeShitList.ToList()
+                        on e.Id equals s.EmployeeId  into joined
                         from j in joined.DefaultIfEmpty(new EEmployeeShitList())
                         select new MonthlyWiseReport
                         {
-                            EmployeeId = eah.Id,
-                            EmployeeDeviceCode = eah.DeviceCode,
-                            EmployeeCode = eah.Code,
-                            EmployeeName = eah.Name,
-                            NoPunch = eah.NoPunch,
-                            SinglePunch = eah.singelPunch,
-                            TwoPunch = eah.TwoPunch,
-                            MultiplePunch = eah.MultiplePunch,
-                            FourPunch = eah.fourPunch,
-                            EnableFixedOvertimeOnHoliday = eah.EnableFixedOvertimeOnHoliday,
-                            FixedOverTimeLength = eah.FixedOverTimeLength,
-                            AllowedLateArrival = eah.AllowedLateArrival ?? new TimeSpan(0, 0, 0),
-                            AllowedEarlyDeparture = eah.AllowedEarlyDeparture ?? new TimeSpan(0, 0, 0),
-                            MaximumAllowedOverTime = eah.MaximumAllowedOverTime,
-                            AllowOverTime = eah.AllowOverTime,
-                            DepartmentCode = (eah.GradeGroup == null) ? "" : eah.GradeGroup.Section.Department.Code,
-                            DepartmentName = (eah.GradeGroup == null) ? "" : eah.GradeGroup.Section.Department.Name,
+                            EmployeeId = e.Id,
+                            EmployeeDeviceCode = e.DeviceCode,
+                            EmployeeCode = e.Code,
+                            EmployeeName = e.Name,
+                            NoPunch = e.NoPunch,
+                            SinglePunch = e.singelPunch,
+                            TwoPunch = e.TwoPunch,
+                            MultiplePunch = e.MultiplePunch,
+                            FourPunch = e.fourPunch,
+                            EnableFixedOvertimeOnHoliday = e.EnableFixedOvertimeOnHoliday,
+                            FixedOverTimeLength = e.FixedOverTimeLength,
+                            AllowedLateArrival = e.AllowedLateArrival ?? new TimeSpan(0, 0, 0),
+                            AllowedEarlyDeparture = e.AllowedEarlyDeparture ?? new TimeSpan(0, 0, 0),
+                            MaximumAllowedOverTime = e.MaximumAllowedOverTime,
+                            AllowOverTime = e.AllowOverTime,
+                            DepartmentCode = (e.GradeGroup == null) ? "" : e.GradeGroup.Section.Department.Code,
+                            DepartmentName = (e.GradeGroup == null) ? "" : e.GradeGroup.Section.Department.Name,
                             PlannedTimeIn = j.Shift == null ? "00:00" : j.Shift.StartTime.ToString(@"hh\:mm"),
                             PlannedTimeOut = j.Shift == null ? "00:00" : j.Shift.EndTime.ToString(@"hh\:mm"),
                         }).ToList();
 
-            foreach (var log in logs)
+            foreach (var shiftListRow in shiftListRows)
             {
                 // ShiftTypeId is left at its default here; calculateRemaining clears the planned
                 // times only for rows whose ShiftTypeId is 0.
                 MonthlyWiseReport tmp = new MonthlyWiseReport
                 {
                     WorkDate = FromDate.ToString("dd/MM/yyyy"),
-                    EmployeeId = log.EmployeeId,
-                    EmployeeDeviceCode = log.EmployeeDeviceCode,
-                    EmployeeCode = log.EmployeeCode,
-                    EmployeeName = log.EmployeeName,
-                    DepartmentCode = log.DepartmentCode,
-                    DepartmentName = log.DepartmentName,
-                    PlannedTimeIn = log.PlannedTimeIn,
-                    PlannedTimeOut = log.PlannedTimeOut,
-                    NoPunch = log.NoPunch,
-                    SinglePunch = log.SinglePunch,
-                    TwoPunch = log.TwoPunch,
-                    MultiplePunch = log.MultiplePunch,
-                    FourPunch = log.FourPunch,
-                    EnableFixedOvertimeOnHoliday = log.EnableFixedOvertimeOnHoliday,
-                    FixedOverTimeLength = log.FixedOverTimeLength,
-                    AllowedLateArrival = log.AllowedLateArrival,
-                    AllowedEarlyDeparture = log.AllowedEarlyDeparture,
-                    MaximumAllowedOverTime = log.MaximumAllowedOverTime,
-                    AllowOverTime = log.AllowOverTime,
+                    EmployeeId = shiftListRow.EmployeeId,
+                    EmployeeDeviceCode = shiftListRow.EmployeeDeviceCode,
+                    EmployeeCode = shiftListRow.EmployeeCode,
+                    EmployeeName = shiftListRow.EmployeeName,
+                    DepartmentCode = shiftListRow.DepartmentCode,
+                    DepartmentName = shiftListRow.DepartmentName,
+                    PlannedTimeIn = shiftListRow.PlannedTimeIn,
+                    PlannedTimeOut = shiftListRow.PlannedTimeOut,
+                    NoPunch = shiftListRow.NoPunch,
+                    SinglePunch = shiftListRow.SinglePunch,
+                    TwoPunch = shiftListRow.TwoPunch,
+                    MultiplePunch = shiftListRow.MultiplePunch,
+                    FourPunch = shiftListRow.FourPunch,
+                    EnableFixedOvertimeOnHoliday = shiftListRow.EnableFixedOvertimeOnHoliday,
+                    FixedOverTimeLength = shiftListRow.FixedOverTimeLength,
+                    AllowedLateArrival = shiftListRow.AllowedLateArrival,
+                    AllowedEarlyDeparture = shiftListRow.AllowedEarlyDeparture,
+                    MaximumAllowedOverTime = shiftListRow.MaximumAllowedOverTime,
+                    AllowOverTime = shiftListRow.AllowOverTime,
                 };
 
 
@@ -99,7 +99,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 result.Add(tmp);
             }
 
-            foreach (var item in fEmployees)
+            foreach (var item in rosterEmployees)
             {
                     // A missing roster entry for the day gives planned times of "00:00".
                     // calculateRemaining then marks an absent employee as being on a weekly off
@@ -133,7 +133,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     result.Add(tmp);
             }
 
-            foreach (var item in wEmployees)
+            foreach (var item in weeklyRosterEmployees)
             {
                 // The cast keeps the numeric value, so Day must follow DayOfWeek's numbering, from
                 // Sunday = 0 to Saturday = 6.
@@ -237,8 +237,8 @@ namespace Pelvavio.HumanResource.Management.Report
                         {
                             int day = (int)curdate.DayOfWeek;
                             // OffDayId is compared to DayOfWeek's number, with Sunday = 0.
-                            EEmployeeWOList emplist = db.EmployeeWOList.Where(x => x.EmployeeId == eachRow.EmployeeId && x.OffDayId == day).FirstOrDefault();
-                            if (emplist != null)
+                            EEmployeeWOList weeklyOff = db.EmployeeWOList.Where(x => x.EmployeeId == eachRow.EmployeeId && x.OffDayId == day).FirstOrDefault();
+                            if (weeklyOff != null)
                             {
                                 eachRow.Weekend = "Yes";
                                 if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
