@@ -168,13 +168,11 @@ namespace Pelvavio.HumanResource.Management.Report
                 calculateRemaining(tmp, FromDate);
                 result.Add(tmp);
             }
-            ServiceResult<List<AttendanceReportDetailViewModel>> response = new ServiceResult<List<AttendanceReportDetailViewModel>>
+            return new ServiceResult<List<AttendanceReportDetailViewModel>>
             {
                 Data = result,
                 Status = ResultStatus.Successful,
             };
-
-            return response;
 
         }
 
