@@ -259,7 +259,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         eachRow.LeaveName = holidayEmp.Holiday.Name;
 
                         // Planned times are cleared only when ShiftTypeId is 0.
-                        if (eachRow.ShiftTypeId == 0)
+                        if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                         {
                             eachRow.PlannedTimeIn = "00:00";
                             eachRow.PlannedTimeOut = "00:00";
@@ -279,7 +279,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         {
                             eachRow.Weekend = "Yes";
 
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
