@@ -76,7 +76,7 @@ namespace Pelvavio.HumanResource.Management.Report
             {
                 // ShiftTypeId is not set here, so it keeps the view model's default value, which
                 // the ShiftTypeId checks in calculateLeaveHoliday depend on.
-                AttendanceReportDetailViewModel fly = new AttendanceReportDetailViewModel
+                AttendanceReportDetailViewModel row = new AttendanceReportDetailViewModel
                 {
                     WorkDate = FromDate.ToString("dd/MM/yyyy"),
                     EmployeeId = eachRow.EmployeeId,
@@ -91,14 +91,14 @@ namespace Pelvavio.HumanResource.Management.Report
                     MultiplePunch = eachRow.MultiplePunch,
                     FourPunch = eachRow.FourPunch
                 };
-                fly.EnableFixedOvertimeOnHoliday = eachRow.EnableFixedOvertimeOnHoliday;
-                fly.FixedOverTimeLength = eachRow.FixedOverTimeLength;
-                fly.AllowedLateArrival = eachRow.AllowedLateArrival;
-                fly.AllowedEarlyDeparture = eachRow.AllowedEarlyDeparture;
-                fly.MaximumAllowedOverTime = eachRow.MaximumAllowedOverTime;
-                fly.AllowOverTime = eachRow.AllowOverTime;
-                calculateRemaining(fly, FromDate);
-                report.Add(fly);
+                row.EnableFixedOvertimeOnHoliday = eachRow.EnableFixedOvertimeOnHoliday;
+                row.FixedOverTimeLength = eachRow.FixedOverTimeLength;
+                row.AllowedLateArrival = eachRow.AllowedLateArrival;
+                row.AllowedEarlyDeparture = eachRow.AllowedEarlyDeparture;
+                row.MaximumAllowedOverTime = eachRow.MaximumAllowedOverTime;
+                row.AllowOverTime = eachRow.AllowOverTime;
+                calculateRemaining(row, FromDate);
+                report.Add(row);
             }
 
             foreach (EEmployee item in morningShiftEmployee)
@@ -106,9 +106,9 @@ namespace Pelvavio.HumanResource.Management.Report
                 // Rostered employees take the roster entry whose date matches FromDate ignoring
                 // time. With no entry, the planned times stay "00:00", and that later marks the
                 // day as a weekend.
-                var noWHRule = db.Roster.Where(x => x.EmployeeId == item.Id && DbFunctions.TruncateTime(x.Date) == DbFunctions.TruncateTime(FromDate)).FirstOrDefault();
+                var roster = db.Roster.Where(x => x.EmployeeId == item.Id && DbFunctions.TruncateTime(x.Date) == DbFunctions.TruncateTime(FromDate)).FirstOrDefault();
 
-                AttendanceReportDetailViewModel fly = new AttendanceReportDetailViewModel
+                AttendanceReportDetailViewModel row = new AttendanceReportDetailViewModel
                 {
                     WorkDate = FromDate.ToString("dd/MM/yyyy"),
                     EmployeeId = item.Id,
@@ -116,22 +116,22 @@ namespace Pelvavio.HumanResource.Management.Report
                     EmployeeName = item.Name,
                     EmployeeDeviceCode = item.DeviceCode,
                     ShiftTypeId = item.ShiftTypeId ?? (int)ShiftTypes.Normal,
-                    PlannedTimeIn = noWHRule == null ? "00:00" : noWHRule.Shift.StartTime.ToString(@"hh\:mm"),
-                    PlannedTimeOut = noWHRule == null ? "00:00" : noWHRule.Shift.EndTime.ToString(@"hh\:mm"),
+                    PlannedTimeIn = roster == null ? "00:00" : roster.Shift.StartTime.ToString(@"hh\:mm"),
+                    PlannedTimeOut = roster == null ? "00:00" : roster.Shift.EndTime.ToString(@"hh\:mm"),
                     NoPunch = item.NoPunch,
                     SinglePunch = item.singelPunch,
                     TwoPunch = item.TwoPunch,
                     MultiplePunch = item.MultiplePunch,
                     FourPunch = item.fourPunch
                 };
-                fly.EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday;
-                fly.FixedOverTimeLength = item.FixedOverTimeLength;
-                fly.AllowedLateArrival = item.AllowedLateArrival ?? TimeSpan.Zero;
-                fly.AllowedEarlyDeparture = item.AllowedEarlyDeparture ?? TimeSpan.Zero;
-                fly.MaximumAllowedOverTime = item.MaximumAllowedOverTime;
-                fly.AllowOverTime = item.AllowOverTime;
-                calculateRemaining(fly, FromDate);
-                report.Add(fly);
+                row.EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday;
+                row.FixedOverTimeLength = item.FixedOverTimeLength;
+                row.AllowedLateArrival = item.AllowedLateArrival ?? TimeSpan.Zero;
+                row.AllowedEarlyDeparture = item.AllowedEarlyDeparture ?? TimeSpan.Zero;
+                row.MaximumAllowedOverTime = item.MaximumAllowedOverTime;
+                row.AllowOverTime = item.AllowOverTime;
+                calculateRemaining(row, FromDate);
+                report.Add(row);
             }
 
             foreach (EEmployee item in nightShiftEmployee)
@@ -144,7 +144,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 // MonthlyWiseReport is added to the same list, so it must remain an
                 // AttendanceReportDetailViewModel. It also carries department, break and overtime
                 // allowance fields.
-                MonthlyWiseReport secondItem = new MonthlyWiseReport()
+                MonthlyWiseReport row = new MonthlyWiseReport()
                 {
                     WorkDate = FromDate.ToString("dd/MM/yyyy"),
                     EmployeeId = item.Id,
@@ -164,15 +164,15 @@ namespace Pelvavio.HumanResource.Management.Report
                     PlannedBreakOut = weeklyWiseData == null ? "00:00" : weeklyWiseData.Shift.LunchStartTime.ToString(@"hh\:mm")
                 };
 
-                secondItem.EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday;
-                secondItem.FixedOverTimeLength = item.FixedOverTimeLength;
-                secondItem.AllowedLateArrival = item.AllowedLateArrival ?? TimeSpan.Zero;
-                secondItem.AllowedEarlyDeparture = item.AllowedEarlyDeparture ?? TimeSpan.Zero;
-                secondItem.MaximumAllowedOverTime = item.MaximumAllowedOverTime;
-                secondItem.AllowOverTime = item.AllowOverTime;
+                row.EnableFixedOvertimeOnHoliday = item.EnableFixedOvertimeOnHoliday;
+                row.FixedOverTimeLength = item.FixedOverTimeLength;
+                row.AllowedLateArrival = item.AllowedLateArrival ?? TimeSpan.Zero;
+                row.AllowedEarlyDeparture = item.AllowedEarlyDeparture ?? TimeSpan.Zero;
+                row.MaximumAllowedOverTime = item.MaximumAllowedOverTime;
+                row.AllowOverTime = item.AllowOverTime;
 
-                calculateRemaining(secondItem, FromDate);
-                report.Add(secondItem);
+                calculateRemaining(row, FromDate);
+                report.Add(row);
             }
 
             ServiceResult<List<AttendanceReportDetailViewModel>> result = new ServiceResult<List<AttendanceReportDetailViewModel>>
@@ -273,8 +273,8 @@ namespace Pelvavio.HumanResource.Management.Report
                     {
                         // DayOfWeek as int runs from Sunday = 0 to Saturday = 6, and OffDayId must
                         // use the same values.
-                        int curDate = (int)curdate.DayOfWeek;
-                        EEmployeeWOList employeeWO = db.EmployeeWOList.Where(x => x.EmployeeId == eachRow.EmployeeId && x.OffDayId == curDate).FirstOrDefault();
+                        int dayOfWeek = (int)curdate.DayOfWeek;
+                        EEmployeeWOList employeeWO = db.EmployeeWOList.Where(x => x.EmployeeId == eachRow.EmployeeId && x.OffDayId == dayOfWeek).FirstOrDefault();
                         if (employeeWO != null)
                         {
                             eachRow.Weekend = "Yes";
