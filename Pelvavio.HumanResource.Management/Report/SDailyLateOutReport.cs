@@ -139,7 +139,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 // The Day enum is cast straight from DayOfWeek, so both must use the same
                 // numbering, for example Sunday as 0.
                 DayOfWeek day = FromDate.DayOfWeek;
-                var weeklyWiseData = db.WeeklyRoster.Where(x => x.EmployeeId == item.Id && x.Day == (HumanResource.Entity.Day)day).FirstOrDefault();
+                var weeklyWiseData = db.WeeklyRoster.Where(x => x.EmployeeId == item.Id && x.Day == (Day)day).FirstOrDefault();
 
                 // MonthlyWiseReport is added to the same list, so it must remain an
                 // AttendanceReportDetailViewModel. It also carries department, break and overtime
