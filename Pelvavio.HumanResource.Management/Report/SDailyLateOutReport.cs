@@ -175,12 +175,11 @@ namespace Pelvavio.HumanResource.Management.Report
                 report.Add(row);
             }
 
-            ServiceResult<List<AttendanceReportDetailViewModel>> result = new ServiceResult<List<AttendanceReportDetailViewModel>>
+            return new ServiceResult<List<AttendanceReportDetailViewModel>>
             {
                 Data = report,
                 Status = ResultStatus.Found
             };
-            return result;
         }
 
         /// <summary>
