@@ -31,9 +31,9 @@ namespace Pelvavio.HumanResource.Management.Report
             // date, and 2 uses a weekly rotation. Staff with any other value, or none, do not
             // appear in the report.
             List<EEmployee> Employees = db.Employee.ToList();
-            List<EEmployee> BothShift = Employees.Where(x => x.ShiftTypeId == 0).ToList();
-            List<EEmployee> GeneralEmployee = Employees.Where(x => x.ShiftTypeId == 1).ToList();
-            List<EEmployee> PShifting = Employees.Where(x => x.ShiftTypeId == 2).ToList();
+            List<EEmployee> BothShift = Employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            List<EEmployee> GeneralEmployee = Employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            List<EEmployee> PShifting = Employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
 
 
             // Left join of shift-list staff to their shift entries: staff with no entry still get
@@ -106,7 +106,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     EmployeeCode = item.Code,
                     EmployeeName = item.Name,
                     EmployeeDeviceCode = item.DeviceCode,
-                    ShiftTypeId = item.ShiftTypeId == null ? 1 : (int)item.ShiftTypeId,
+                    ShiftTypeId = item.ShiftTypeId == null ? (int)ShiftTypes.Normal : (int)item.ShiftTypeId,
                     PlannedTimeIn = (roster == null ? "00:00" : roster.Shift.StartTime.ToString(@"hh\:mm")),
                     PlannedTimeOut = (roster == null ? "00:00" : roster.Shift.EndTime.ToString(@"hh\:mm")),
                     NoPunch = item.NoPunch,
@@ -142,7 +142,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     EmployeeDeviceCode = item.DeviceCode,
                     DepartmentCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Code,
                     DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
-                    ShiftTypeId = item.ShiftTypeId == null ? 2 : (int)item.ShiftTypeId,
+                    ShiftTypeId = item.ShiftTypeId == null ? (int)ShiftTypes.Night : (int)item.ShiftTypeId,
                     PlannedTimeIn = (WeeklyRoster == null ? "00:00" : WeeklyRoster.Shift.StartTime.ToString(@"hh\:mm")),
                     PlannedTimeOut = (WeeklyRoster == null ? "00:00" : WeeklyRoster.Shift.EndTime.ToString(@"hh\:mm")),
                     NoPunch = item.NoPunch,
@@ -240,7 +240,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             eachRow.Holiday = "Yes";
                             // For shift-list staff on a holiday, the planned times are cleared so
                             // the day shows no expected hours.
-                            if (eachRow.ShiftTypeId == 0)
+                            if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                             {
                                 eachRow.PlannedTimeIn = "00:00";
                                 eachRow.PlannedTimeOut = "00:00";
@@ -253,14 +253,14 @@ namespace Pelvavio.HumanResource.Management.Report
                         // matched on the day number, with Sunday as 0. Other staff are marked on a
                         // weekly off day when no planned start was found, which leaves it at
                         // "00:00".
-                        if (eachRow.ShiftTypeId == 0)
+                        if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                         {
                             int d = (int)curdate.DayOfWeek;
                             EEmployeeWOList wOList = db.EmployeeWOList.Where(x => x.EmployeeId == eachRow.EmployeeId && x.OffDayId == d).FirstOrDefault();
                             if (wOList != null)
                             {
                                 eachRow.Weekend = "Yes";
-                                if (eachRow.ShiftTypeId == 0)
+                                if (eachRow.ShiftTypeId == (int)ShiftTypes.None)
                                 {
                                     eachRow.PlannedTimeIn = "00:00";
                                     eachRow.PlannedTimeOut = "00:00";
