@@ -31,15 +31,15 @@ namespace Pelvavio.HumanResource.Management.Report
             // date, and 2 uses a weekly rotation. Staff with any other value, or none, do not
             // appear in the report.
             List<EEmployee> Employees = db.Employee.ToList();
-            List<EEmployee> BothShift = Employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
-            List<EEmployee> GeneralEmployee = Employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
-            List<EEmployee> PShifting = Employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
+            List<EEmployee> shiftListEmployees = Employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            List<EEmployee> rosterEmployees = Employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            List<EEmployee> weeklyRosterEmployees = Employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
 
 
             // Left join of shift-list staff to their shift entries: staff with no entry still get
             // one row, with planned times "00:00", and staff with several entries get one row for
             // each entry.
-            List<AttendanceReportDetailViewModel> shiftlist = BothShift.GroupJoin(db.EmployeeShitList.ToList(),
+            List<AttendanceReportDetailViewModel> shiftlist = shiftListEmployees.GroupJoin(db.EmployeeShitList.ToList(),
                                      c => c.Id,
                                      d => d.EmployeeId,
                                      (c, joined) => new { c, joined }).SelectMany(
@@ -94,7 +94,7 @@ namespace Pelvavio.HumanResource.Management.Report
 
                 returnlist.Add(reportrow);
             }
-            foreach (var item in GeneralEmployee)
+            foreach (var item in rosterEmployees)
             {
                 // Only the first roster entry for this employee on this day is used. If there is
                 // none, the planned times are "00:00".
@@ -126,7 +126,7 @@ namespace Pelvavio.HumanResource.Management.Report
 
                 returnlist.Add(row);
             }
-            foreach (var item in PShifting)
+            foreach (var item in weeklyRosterEmployees)
             {
                 // Casting DayOfWeek to Day relies on the two enums using the same numbers, with
                 // Sunday as 0.
@@ -234,8 +234,8 @@ namespace Pelvavio.HumanResource.Management.Report
                         x.EndDate >= DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holiday != null)
                     {
-                        EHolidayEmployee hec = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();
-                        if (hec != null)
+                        EHolidayEmployee holidayEmployee = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holiday.Id).FirstOrDefault();
+                        if (holidayEmployee != null)
                         {
                             eachRow.Holiday = "Yes";
                             // For shift-list staff on a holiday, the planned times are cleared so
