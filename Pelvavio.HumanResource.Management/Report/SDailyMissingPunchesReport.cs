@@ -163,13 +163,11 @@ namespace Pelvavio.HumanResource.Management.Report
                 returnlist.Add(row);
             }
             FromDate = FromDate.AddDays(1);
-            ServiceResult<List<AttendanceReportDetailViewModel>> rslt =
-            new ServiceResult<List<AttendanceReportDetailViewModel>>()
+            return new ServiceResult<List<AttendanceReportDetailViewModel>>()
             {
                 Data = returnlist,
                 Status = ResultStatus.Successful
             };
-            return rslt;
 
         }
         /// <summary>
@@ -179,10 +177,8 @@ namespace Pelvavio.HumanResource.Management.Report
         /// </summary>
         private void calculateRemaining(AttendanceReportDetailViewModel eachRow,DateTime FromDate)
         {
-            TimeSpan TimeIn = new TimeSpan(0);
-            TimeSpan TimeOut = new TimeSpan(0);
-            eachRow.ActualTimeIn = TimeIn.ToString(@"hh\:mm");
-            eachRow.ActualTimeOut = TimeOut.ToString(@"hh\:mm");
+            eachRow.ActualTimeIn = new TimeSpan(0).ToString(@"hh\:mm");
+            eachRow.ActualTimeOut = new TimeSpan(0).ToString(@"hh\:mm");
 
             // No-punch staff are never looked up in the punch log, so their actual times stay
             // "00:00".
