@@ -35,9 +35,9 @@ namespace Pelvavio.HumanResource.Management.Report
             var list = new List<AttendanceReportDetailViewModel> { };
            
             var employees = db.Employee.ToList();
-            var rosterEmployees = employees.Where(x => x.ShiftTypeId == 0).ToList();
-            var rosterlessEmployees = employees.Where(x => x.ShiftTypeId == 1).ToList();
-            var weeklyRosterEmployees = employees.Where(x => x.ShiftTypeId == 2).ToList();
+            var rosterEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            var rosterlessEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            var weeklyRosterEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
             // The left join gives an employee with no shift list entry one row with an empty
             // shift, so planned times read "00:00" and ShiftId is 0. An employee with several
             // entries gets one row per shift.
@@ -128,7 +128,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     SectionCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Code,
                     SectionName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Name,
                     MobileNo = item.Mobile,
-                    ShiftTypeId = item.ShiftTypeId ?? 1,
+                    ShiftTypeId = item.ShiftTypeId ?? (int)ShiftTypes.Normal,
                     PlannedTimeIn = roster == null ? "00:00" : roster.Shift.StartTime.ToString("hh\\:mm"),
                     PlannedTimeOut = roster == null ? "00:00" : roster.Shift.EndTime.ToString("hh\\:mm"),
                     ShiftId = roster == null ? 0 : roster.ShiftId,
@@ -168,7 +168,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     DepartmentName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Department.Name,
                     SectionCode = item.GradeGroup == null ? "" : item.GradeGroup.Section.Code,
                     SectionName = item.GradeGroup == null ? "" : item.GradeGroup.Section.Name,
-                    ShiftTypeId = item.ShiftTypeId ?? 2,
+                    ShiftTypeId = item.ShiftTypeId ?? (int)ShiftTypes.Night,
                     PlannedTimeIn = roster == null ? "00:00" : roster.Shift.StartTime.ToString("hh\\:mm"),
                     PlannedTimeOut = roster == null ? "00:00" : roster.Shift.EndTime.ToString("hh\\:mm"),
                     ShiftId = roster == null ? 0 : roster.ShiftId,
@@ -205,9 +205,9 @@ namespace Pelvavio.HumanResource.Management.Report
             var rlist = new List<AttendanceReportDetailViewModel> { };
             
             var employees = db.Employee.ToList();
-            var rosterEmployees = employees.Where(x => x.ShiftTypeId == 0).ToList();
+            var rosterEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
             // This query is deferred, so it is evaluated when the loop below starts.
-            var rosterlessEmployees = employees.Where(x => x.ShiftTypeId != 0);
+            var rosterlessEmployees = employees.Where(x => x.ShiftTypeId != (int)ShiftTypes.None);
             var joinRosterless = rosterEmployees
                 .GroupJoin(db.EmployeeShitList.ToList(), c => c.Id, d => d.EmployeeId,
                 (c, joined) => new { c, joined }).SelectMany(c => c.joined.DefaultIfEmpty(new EEmployeeShitList()),
@@ -277,7 +277,7 @@ namespace Pelvavio.HumanResource.Management.Report
                     EmployeeName = item.Name,
                     EmployeeDeviceCode = item.DeviceCode,
                     MobileNo = item.Mobile,
-                    ShiftTypeId = item.ShiftTypeId ?? 1,
+                    ShiftTypeId = item.ShiftTypeId ?? (int)ShiftTypes.Normal,
                     PlannedTimeIn = roster == null ? "00:00" : roster.Shift.StartTime.ToString("hh\\:mm"),
                     PlannedTimeOut = roster == null ? "00:00" : roster.Shift.EndTime.ToString("hh\\:mm"),
                     ShiftId = roster == null ? 0 : roster.ShiftId,
