@@ -35,13 +35,13 @@ namespace Pelvavio.HumanResource.Management.Report
             var list = new List<AttendanceReportDetailViewModel> { };
            
             var employees = db.Employee.ToList();
-            var rosterEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
-            var rosterlessEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
+            var rosterlessEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            var rosterEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
             var weeklyRosterEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
             // The left join gives an employee with no shift list entry one row with an empty
             // shift, so planned times read "00:00" and ShiftId is 0. An employee with several
             // entries gets one row per shift.
-            var joinRosterless = rosterEmployees.
+            var joinRosterless = rosterlessEmployees.
                 GroupJoin(db.EmployeeShitList.ToList(), c => c.Id, d => d.EmployeeId,
                 (c, joined) => new { c, joined }).SelectMany(c => c.joined.DefaultIfEmpty(new EEmployeeShitList()),
                 (c, j) => new AttendanceReportDetailViewModel
@@ -110,7 +110,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 list.Add(emp);
             }
 
-            foreach (var item in rosterlessEmployees)
+            foreach (var item in rosterEmployees)
             {
                 // Only the first roster row matching the calendar date is used, and the time part
                 // of both sides is ignored. With no roster the planned times fall back to "00:00",
@@ -205,10 +205,10 @@ namespace Pelvavio.HumanResource.Management.Report
             var rlist = new List<AttendanceReportDetailViewModel> { };
             
             var employees = db.Employee.ToList();
-            var rosterEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
+            var rosterlessEmployees = employees.Where(x => x.ShiftTypeId == (int)ShiftTypes.None).ToList();
             // This query is deferred, so it is evaluated when the loop below starts.
-            var rosterlessEmployees = employees.Where(x => x.ShiftTypeId != (int)ShiftTypes.None);
-            var joinRosterless = rosterEmployees
+            var rosterEmployees = employees.Where(x => x.ShiftTypeId != (int)ShiftTypes.None);
+            var joinRosterless = rosterlessEmployees
                 .GroupJoin(db.EmployeeShitList.ToList(), c => c.Id, d => d.EmployeeId,
                 (c, joined) => new { c, joined }).SelectMany(c => c.joined.DefaultIfEmpty(new EEmployeeShitList()),
                 (c, j) => new AttendanceReportDetailViewModel
@@ -266,7 +266,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 calculateRemaining(shiftEmp, FromDate);
                 rlist.Add(shiftEmp);
             }
-            foreach (var item in rosterlessEmployees)
+            foreach (var item in rosterEmployees)
             {
                 var roster = db.Roster.Where(x => x.EmployeeId == item.Id && DbFunctions.TruncateTime(x.Date) == DbFunctions.TruncateTime(FromDate)).FirstOrDefault();
                 var emp = new AttendanceReportDetailViewModel
