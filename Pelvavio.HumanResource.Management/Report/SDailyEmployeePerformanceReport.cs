@@ -153,8 +153,8 @@ namespace Pelvavio.HumanResource.Management.Report
             foreach (var item in weeklyRosterEmployees)
             {
                 // The cast relies on Day using the same numbering as DayOfWeek, where Sunday is 0.
-                var shift = (Day)FromDate.DayOfWeek;
-                var roster = db.WeeklyRoster.Where(x => x.EmployeeId == item.Id && x.Day == shift).FirstOrDefault();
+                var weekDay = (Day)FromDate.DayOfWeek;
+                var roster = db.WeeklyRoster.Where(x => x.EmployeeId == item.Id && x.Day == weekDay).FirstOrDefault();
                 // MonthlyWiseReport is added to the same list, so it must stay assignable to
                 // AttendanceReportDetailViewModel.
                 MonthlyWiseReport emp = new MonthlyWiseReport
@@ -322,7 +322,7 @@ namespace Pelvavio.HumanResource.Management.Report
 
                 // PlannedBreakOut is an "hh:mm" time, "00:00" when unset. It becomes the offset from
                 // midnight where the search for break punches starts.
-                TimeSpan total = TimeSpan.Parse(eachRow.PlannedBreakOut ?? "00:00");
+                TimeSpan plannedBreakOut = TimeSpan.Parse(eachRow.PlannedBreakOut ?? "00:00");
                 if (punches != null && punches.Count() > 0)
                 {
                     string standard = eachRow.Standard;
@@ -360,7 +360,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 {
                     // This assumes FromDate is at midnight. A 13:00 planned break moves the cutoff
                     // to 13:00, and only punches from then on count as break punches.
-                    FromDate = FromDate.AddTicks(total.Ticks);
+                    FromDate = FromDate.AddTicks(plannedBreakOut.Ticks);
                     punches = punches.Where(x => x.DateTime >= FromDate).ToList();
                     // A cutoff of 00:00 means no break time is planned. The first punch of the day
                     // is then clock-in, so the break punches are the second and third.
@@ -438,11 +438,11 @@ namespace Pelvavio.HumanResource.Management.Report
                     DbFunctions.TruncateTime(curdate) && db.HolidayEmployee.Any(e => e.HolidayId == x.Id && e.EmployeeId == eachRow.EmployeeId)).FirstOrDefault();
                     if (holidays != null)
                     {
-                        var ishere = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holidays.Id).FirstOrDefault();
-                        if (ishere != null)
+                        var holidayEmployee = db.HolidayEmployee.Where(x => x.EmployeeId == eachRow.EmployeeId && x.HolidayId == holidays.Id).FirstOrDefault();
+                        if (holidayEmployee != null)
                         {
                             eachRow.Holiday = "Yes";
-                            eachRow.LeaveName = ishere.Holiday.Name;
+                            eachRow.LeaveName = holidayEmployee.Holiday.Name;
                             // Planned times are cleared only for rosterless employees. Roster
                             // employees keep their planned times.
                             if (eachRow.ShiftTypeId == (int)RosterTypes.RosterLess)
