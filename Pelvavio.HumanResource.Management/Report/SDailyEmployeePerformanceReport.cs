@@ -192,8 +192,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 list.Add(emp);
             }
 
-            var result = new ServiceResult<List<AttendanceReportDetailViewModel>> { Data = list, Status = ResultStatus.Ok };
-            return result;
+            return new ServiceResult<List<AttendanceReportDetailViewModel>> { Data = list, Status = ResultStatus.Ok };
         }
 
         /// <summary>
@@ -296,8 +295,7 @@ namespace Pelvavio.HumanResource.Management.Report
                 calculateRemaining(emp, FromDate);
                 rlist.Add(emp);
             }
-            var result = new ServiceResult<List<AttendanceReportDetailViewModel>> { Data = rlist, Status = ResultStatus.Ok };
-            return result;
+            return new ServiceResult<List<AttendanceReportDetailViewModel>> { Data = rlist, Status = ResultStatus.Ok };
         }
 
         /// <summary>
