@@ -70,7 +70,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
                 var shifts = sshifts.List().Data.ToList();
                 // Rows whose ShiftCode matches no shift Code are dropped by the inner join. A
                 // repeated UserId in the sheet yields one shift entry per matching row.
-                var empshift = emp.Where(x => x.ShiftTypeId == 0 && x.Id != 0)
+                var empshift = emp.Where(x => x.ShiftTypeId == (int)ShiftTypes.None && x.Id != 0)
                     .Join(employees, c => c.DeviceCode, d => d.UserId, (c, d) => new { c = c, d = d })
                     .Join(shifts, c => c.d.ShiftCode, f => f.Code, (c, f) => new EEmployeeShitList()
                     {

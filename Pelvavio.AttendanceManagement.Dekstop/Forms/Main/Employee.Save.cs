@@ -126,7 +126,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
                         // Shift type 0 is a fixed shift. It takes one shift row from the first
                         // combo. In both branches, as on update, weekly-off type 0 takes one row
                         // from the first weekly-off combo and any other type one row per combo.
-                        if (employee.ShiftTypeId == 0)
+                        if (employee.ShiftTypeId == (int)ShiftTypes.None)
                         {
                             EEmployeeShitList shift = new EEmployeeShitList { EmployeeId = employee.Id };
                             shift.ShiftId = getShiftId(0);
@@ -183,7 +183,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
                     shiftService.RemoveByEmployee(employeeData.Id);
                     var result = employeeServices.Update(employee);
                   
-                    if (employee.ShiftTypeId == 0)
+                    if (employee.ShiftTypeId == (int)ShiftTypes.None)
                     {
                         EEmployeeShitList shift = new EEmployeeShitList { EmployeeId = employee.Id };
                         shift.ShiftId = getShiftId(0);
