@@ -16,6 +16,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
+using Day = Pelvavio.HumanResource.Entity.Day;
 
 namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
 {
@@ -345,12 +346,12 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
             WeeklyOffCmb.SelectedIndex = 0;
             // All six numbered weekly-off slots start on the same entry, index 6. They stay in
             // step until the user changes one.
-            WeeklyOffFirstCmb.SelectedIndex = 6;
-            WeeklyOffSecondCmb.SelectedIndex = 6;
-            WeeklyOffThirdCmb.SelectedIndex = 6;
-            WeeklyOffFourthCmb.SelectedIndex = 6;
-            WeeklyOffFifthCmb.SelectedIndex = 6;
-            WeeklyOffSixthCmb.SelectedIndex = 6;
+            WeeklyOffFirstCmb.SelectedIndex = (int)Day.Saturday;
+            WeeklyOffSecondCmb.SelectedIndex = (int)Day.Saturday;
+            WeeklyOffThirdCmb.SelectedIndex = (int)Day.Saturday;
+            WeeklyOffFourthCmb.SelectedIndex = (int)Day.Saturday;
+            WeeklyOffFifthCmb.SelectedIndex = (int)Day.Saturday;
+            WeeklyOffSixthCmb.SelectedIndex = (int)Day.Saturday;
         }
         void Enable(bool vale)
         {
