@@ -407,8 +407,8 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
             else if (ShiftTypeIdCmb.SelectedIndex == 0)
             {
                 shiftListPanel.Enabled = false;
-                List<EShift> shifts1 = new List<EShift>();
-                BindDynamicShift(shifts1);
+                List<EShift> emptyShifts = new List<EShift>();
+                BindDynamicShift(emptyShifts);
                 showPanelForFixedShift(true);
                     
             }

@@ -406,10 +406,10 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
             // Same rule one level down. With no department selected, the filter compares against
             // 0.
             var departmentId = DepartmentIdCmb.SelectedValue == null ? 0 : DepartmentIdCmb.SelectedValue.ToString().ToNullableInt();
-            List<ESection> _ModelData = sr.Data.Where(x => x.DepartmentId == departmentId).ToList();
+            List<ESection> sectionModelData = sr.Data.Where(x => x.DepartmentId == departmentId).ToList();
             SectionIdCmb.DisplayMember = "Name";
             SectionIdCmb.ValueMember = "Id";
-            SectionIdCmb.DataSource = _ModelData;
+            SectionIdCmb.DataSource = sectionModelData;
         }
         public void PopulateGradeGroup()
         {
@@ -452,13 +452,13 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
 
             var _services = new SShift();
             var sr = _services.List();
-            List<EShift> branchModelData = sr.Data.ToList();
-            ShiftListFirstCmb.BindDataToCombobox(branchModelData, "Name", "Id");
+            List<EShift> shiftModelData = sr.Data.ToList();
+            ShiftListFirstCmb.BindDataToCombobox(shiftModelData, "Name", "Id");
             // First() throws on an empty sequence, so a default shift is chosen only when at least
             // one shift exists.
-            if (branchModelData.Count > 0)
+            if (shiftModelData.Count > 0)
             {
-                ShiftListFirstCmb.SelectedValue = branchModelData.First().Id;
+                ShiftListFirstCmb.SelectedValue = shiftModelData.First().Id;
             }
         }
 
