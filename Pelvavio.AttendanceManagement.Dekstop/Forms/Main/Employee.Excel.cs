@@ -20,15 +20,15 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
         {
             var employees = new List<EmployeExcellFormat>();
             var empshift = new List<EEmployeeShitList>();
-            var ee = new List<EEmployee>();
+            var employeeList = new List<EEmployee>();
 
-            var sshift = new SEmployeeShitList();
-            var ae = new SEmployee();
-            ee = ae.List().Data.ToList();
-            empshift = sshift.List().Data.ToList();
+            var employeeShiftService = new SEmployeeShitList();
+            var employeeService = new SEmployee();
+            employeeList = employeeService.List().Data.ToList();
+            empshift = employeeShiftService.List().Data.ToList();
             // Left outer join: an employee with several shift entries is exported once per entry,
             // and one with none is exported once with an empty ShiftCode.
-            employees = ee.GroupJoin(empshift, c => c.Id,
+            employees = employeeList.GroupJoin(empshift, c => c.Id,
                 d => d.EmployeeId,
                 (c, joined) => new { c, joined })
                 .SelectMany(c => c.joined.DefaultIfEmpty(new EEmployeeShitList()),
@@ -56,8 +56,8 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
         {
             if (openFileDialog2.ShowDialog() == DialogResult.OK)
             {
-                SShift sshifts = new SShift();
-                SEmployeeShitList sshift = new SEmployeeShitList();
+                SShift shiftService = new SShift();
+                SEmployeeShitList employeeShiftService = new SEmployeeShitList();
                 SEmployee service = new SEmployee();
                 var originalTable = new System.Data.DataTable().GenerateFromExcel(openFileDialog2.FileName);
                 List<EmployeExcellFormat> employees = originalTable.ToList<EmployeExcellFormat>();
@@ -67,7 +67,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
                 // Must run before the shift matching below, which keeps only employees whose Id is
                 // nonzero after this loop.
                 emp.ForEach(x => addEmployee(service, x));
-                var shifts = sshifts.List().Data.ToList();
+                var shifts = shiftService.List().Data.ToList();
                 // Rows whose ShiftCode matches no shift Code are dropped by the inner join. A
                 // repeated UserId in the sheet yields one shift entry per matching row.
                 var empshift = emp.Where(x => x.ShiftTypeId == (int)ShiftTypes.None && x.Id != 0)
@@ -79,7 +79,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
                         ShiftId = f.Id,
                         EmployeeId = c.c.Id
                     }).ToList();
-                empshift.ForEach(x => sshift.Add(x));
+                empshift.ForEach(x => employeeShiftService.Add(x));
                 populateEmployeeDatatoGrid();
                 if (UploadErrorCount > 0)
                 {
