@@ -93,7 +93,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
         /// Only an Ok result refreshes the grid and resets the form to a blank entry. Any other
         /// status is ignored here, so the caller must report failures.
         /// </summary>
-        public void processResult<T>(Pelvavio.Services.Common.ServiceResult<T> result)
+        public void processResult<T>(ServiceResult<T> result)
         {
             if (result.Status == ResultStatus.Ok)
             {
@@ -406,9 +406,8 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
 
         private void EmployeeCancelBtn_Click(object sender, EventArgs e)
         {
-            DialogResult answer = DialogResult.None;
             // Button2 (No) is the default, so pressing Enter keeps the current entry.
-            answer = MessageBox.Show("Do you want to cancel?", "Cancel", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2);
+            DialogResult answer = MessageBox.Show("Do you want to cancel?", "Cancel", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2);
             if (answer == DialogResult.Yes) setEntryMode(true);
         }
     }

@@ -90,10 +90,10 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
                         // date stays null.
                         if (DateOfJoinDtp.Text != "  /  /")
                         {
-                            employee.DateOfJoin = (nepalidateparser.ConvertToEngDate(DateOfJoinDtp.Text));
+                            employee.DateOfJoin = nepalidateparser.ConvertToEngDate(DateOfJoinDtp.Text);
                          
                         }
-                        if(DateOfBirthMtb.Text != "  /  /") employee.DateOfBirth =(nepalidateparser.ConvertToEngDate(DateOfBirthMtb.Text));
+                        if(DateOfBirthMtb.Text != "  /  /") employee.DateOfBirth = nepalidateparser.ConvertToEngDate(DateOfBirthMtb.Text);
                         break;
                     default:
                         break;
@@ -109,7 +109,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
                     // A new GUID per save gives every photo its own file name, for example
                     // images\<guid>.png, so earlier photos are never overwritten. The extension
                     // comes from imageExt, which browsePictureBtn_Click sets.
-                    string imageUrl = imageDir + "\\" + Guid.NewGuid().ToString() + "" + "." + imageExt;
+                    string imageUrl = imageDir + "\\" + Guid.NewGuid().ToString() + "." + imageExt;
                     EmployeePictureBox.Image.Save(imageUrl);
                     employee.ImageUrl = imageUrl;
                 }
@@ -121,7 +121,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
                 if (employeeData.Id == 0)
                 {
                     var result = employeeServices.Add(employee);
-                    if (result.Status == Pelvavio.Services.Common.ResultStatus.OK)
+                    if (result.Status == ResultStatus.OK)
                     {
                         // Shift type 0 is a fixed shift. It takes one shift row from the first
                         // combo. In both branches, as on update, weekly-off type 0 takes one row
