@@ -18,17 +18,13 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
 
         private void exportToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var employees = new List<EmployeExcellFormat>();
-            var empshift = new List<EEmployeeShitList>();
-            var employeeList = new List<EEmployee>();
-
             var employeeShiftService = new SEmployeeShitList();
             var employeeService = new SEmployee();
-            employeeList = employeeService.List().Data.ToList();
-            empshift = employeeShiftService.List().Data.ToList();
+            var employeeList = employeeService.List().Data.ToList();
+            var empshift = employeeShiftService.List().Data.ToList();
             // Left outer join: an employee with several shift entries is exported once per entry,
             // and one with none is exported once with an empty ShiftCode.
-            employees = employeeList.GroupJoin(empshift, c => c.Id,
+            var employees = employeeList.GroupJoin(empshift, c => c.Id,
                 d => d.EmployeeId,
                 (c, joined) => new { c, joined })
                 .SelectMany(c => c.joined.DefaultIfEmpty(new EEmployeeShitList()),
