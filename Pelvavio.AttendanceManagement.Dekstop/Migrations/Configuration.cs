@@ -29,7 +29,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Migrations
         {
         }
 
-        public void RunSeedIfNeeded(Pelvavio.DB.DalvovanDBContext context)
+        public void RunSeedIfNeeded(DalvovanDBContext context)
         {
             SeedDateTable(context);
             SeedUserGroupMenuRights(context);
@@ -98,9 +98,9 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Migrations
         private void SeedDateTable(DalvovanDBContext context)
         {
             // Write a persistent log file so we can inspect results after the process exits
-            var logDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs");
+            var logDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs");
             if (!Directory.Exists(logDir)) Directory.CreateDirectory(logDir);
-            var logFile = System.IO.Path.Combine(logDir, "SeedDateTable.txt");
+            var logFile = Path.Combine(logDir, "SeedDateTable.txt");
             // Appends on every call, so the file keeps growing across runs.
             Action<string> log = (msg) => File.AppendAllText(logFile, DateTime.Now + " " + msg + Environment.NewLine);
 
@@ -114,7 +114,7 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Migrations
                     return;
                 }
 
-                var excelPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "datetable.xlsx");
+                var excelPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "datetable.xlsx");
                 log("BaseDirectory=" + AppDomain.CurrentDomain.BaseDirectory + " excelPath=" + excelPath + " exists=" + File.Exists(excelPath));
                 // A missing spreadsheet is recorded only by the exists=False in the line above.
                 if (!File.Exists(excelPath)) return;

@@ -7,10 +7,10 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Common
         public DalvovanTile()
         {
             ActiveControl = null;
-            TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            TileImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            TextAlign = ContentAlignment.MiddleCenter;
+            TileImageAlign = ContentAlignment.MiddleLeft;
             UseCustomBackColor = true;
-            ForeColor = System.Drawing.Color.White;
+            ForeColor = Color.White;
             // Without this flag the Metro style colour replaces the white ForeColor.
             UseCustomForeColor = true;
             // An ampersand in the text shows literally, not as a shortcut.
