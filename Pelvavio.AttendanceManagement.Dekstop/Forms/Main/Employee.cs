@@ -16,7 +16,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
-using Day = Pelvavio.HumanResource.Entity.Day;
 
 namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
 {
@@ -344,14 +343,14 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
         {
             ShiftTypeIdCmb.SelectedIndex = 0;
             WeeklyOffCmb.SelectedIndex = 0;
-            // All six numbered weekly-off slots start on the same entry, index 6. They stay in
+            // All six numbered weekly-off slots start on the same entry, Saturday. They stay in
             // step until the user changes one.
-            WeeklyOffFirstCmb.SelectedIndex = (int)Day.Saturday;
-            WeeklyOffSecondCmb.SelectedIndex = (int)Day.Saturday;
-            WeeklyOffThirdCmb.SelectedIndex = (int)Day.Saturday;
-            WeeklyOffFourthCmb.SelectedIndex = (int)Day.Saturday;
-            WeeklyOffFifthCmb.SelectedIndex = (int)Day.Saturday;
-            WeeklyOffSixthCmb.SelectedIndex = (int)Day.Saturday;
+            WeeklyOffFirstCmb.SelectedIndex = (int)DayOfWeek.Saturday;
+            WeeklyOffSecondCmb.SelectedIndex = (int)DayOfWeek.Saturday;
+            WeeklyOffThirdCmb.SelectedIndex = (int)DayOfWeek.Saturday;
+            WeeklyOffFourthCmb.SelectedIndex = (int)DayOfWeek.Saturday;
+            WeeklyOffFifthCmb.SelectedIndex = (int)DayOfWeek.Saturday;
+            WeeklyOffSixthCmb.SelectedIndex = (int)DayOfWeek.Saturday;
         }
         void Enable(bool vale)
         {
