@@ -76,13 +76,12 @@ namespace Pelvavio.HumanResource.Management.Entries
                 db.EmployeeShitList.Remove(item);
             }
             db.SaveChanges();
-            ServiceResult<int> result = new ServiceResult<int>()
+            return new ServiceResult<int>()
             {
                 Data = 1,
                 Message = "Removed Successfully",
                 Status = ResultStatus.Ok
             };
-            return result;
         }
     }
 }

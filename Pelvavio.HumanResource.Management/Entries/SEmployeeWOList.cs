@@ -21,13 +21,12 @@ namespace Pelvavio.HumanResource.Management.Entries
         /// </summary>
         public ServiceResult<IQueryable<EEmployeeWOList>> List()
         {
-            var result = new ServiceResult<IQueryable<EEmployeeWOList>>
+            return new ServiceResult<IQueryable<EEmployeeWOList>>
             {
                 Data = db.EmployeeWOList,
                 Message = "",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         public ServiceResult<EEmployeeWOList> Add(EEmployeeWOList model)
@@ -46,13 +45,12 @@ namespace Pelvavio.HumanResource.Management.Entries
             }
             db.SaveChanges();
 
-            var result = new ServiceResult<EEmployeeWOList>
+            return new ServiceResult<EEmployeeWOList>
             {
                 Data = model,
                 Message = "Added Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         public ServiceResult<EEmployeeWOList> Update(EEmployeeWOList model)
@@ -61,13 +59,12 @@ namespace Pelvavio.HumanResource.Management.Entries
             // values, matched by Id.
             db.Entry(model).State = EntityState.Modified;
             db.SaveChanges();
-            var result = new ServiceResult<EEmployeeWOList>
+            return new ServiceResult<EEmployeeWOList>
             {
                 Data = model,
                 Message = "Updated Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         public ServiceResult<int> Remove(EEmployeeWOList model)
@@ -76,13 +73,12 @@ namespace Pelvavio.HumanResource.Management.Entries
             // row has that Id, Remove receives null and throws.
             model = db.EmployeeWOList.Remove(db.EmployeeWOList.Find(model.Id));
             db.SaveChanges();
-            var result = new ServiceResult<int>
+            return new ServiceResult<int>
             {
                 Data = 1,
                 Message = "Removed Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
         public void Remove(int EmployeeId)
         {

@@ -24,13 +24,12 @@ namespace Pelvavio.HumanResource.Management.Entries
 
         public ServiceResult<IQueryable<EManualPunch>> List()
         {
-            ServiceResult<IQueryable<EManualPunch>> result = new ServiceResult<IQueryable<EManualPunch>>
+            return new ServiceResult<IQueryable<EManualPunch>>
             {
                 Data = db.ManualPunch,
                 Message = "",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
       
@@ -52,13 +51,12 @@ namespace Pelvavio.HumanResource.Management.Entries
             });
 
             db.SaveChanges();
-            ServiceResult<EManualPunch> result = new ServiceResult<EManualPunch>
+            return new ServiceResult<EManualPunch>
             {
                 Data = model,
                 Message = "Added Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         /// <summary>
@@ -70,13 +68,12 @@ namespace Pelvavio.HumanResource.Management.Entries
             db.Entry(model).State = EntityState.Modified;
             db.SaveChanges();
 
-            ServiceResult<EManualPunch> result = new ServiceResult<EManualPunch>
+            return new ServiceResult<EManualPunch>
             {
                 Data = model,
                 Message = "Updated Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
 
@@ -113,13 +110,12 @@ namespace Pelvavio.HumanResource.Management.Entries
             }            
             db.SaveChanges();
 
-            ServiceResult<EManualPunch> result = new ServiceResult<EManualPunch>
+            return new ServiceResult<EManualPunch>
             {
                 Data = model,
                 Message = "Updated Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         public ServiceResult<int> Remove(EManualPunch model)
@@ -129,13 +125,12 @@ namespace Pelvavio.HumanResource.Management.Entries
             model = db.ManualPunch.Remove(db.ManualPunch.Find(model.Id));           
             db.SaveChanges();
 
-            ServiceResult<int> result = new ServiceResult<int>
+            return new ServiceResult<int>
             {
                 Data = 1,
                 Message = "Removed Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         public ServiceResult<int> Remove(EManualPunch model, DateTime PreviousDateTime)
@@ -157,13 +152,12 @@ namespace Pelvavio.HumanResource.Management.Entries
             db.SaveChanges();
           
 
-            ServiceResult<int> result = new ServiceResult<int>
+            return new ServiceResult<int>
             {
                 Data = 1,
                 Message = "Removed Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
 

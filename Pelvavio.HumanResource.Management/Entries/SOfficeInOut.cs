@@ -21,13 +21,12 @@ namespace Pelvavio.HumanResource.Management.Entries
 
         public ServiceResult<IQueryable<EOfficeOut>> List()
         {
-            ServiceResult<IQueryable<EOfficeOut>> result = new ServiceResult<IQueryable<EOfficeOut>>
+            return new ServiceResult<IQueryable<EOfficeOut>>
             {
                 Data = db.OfficeInOut,
                 Message = "",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
 
@@ -39,13 +38,12 @@ namespace Pelvavio.HumanResource.Management.Entries
             model = db.OfficeInOut.Add(model);           
             db.SaveChanges();
 
-            ServiceResult<EOfficeOut> result = new ServiceResult<EOfficeOut>
+            return new ServiceResult<EOfficeOut>
             {
                 Data = model,
                 Message = "Added Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         public ServiceResult<EOfficeOut> Update(EOfficeOut model)
@@ -53,13 +51,12 @@ namespace Pelvavio.HumanResource.Management.Entries
             db.Entry(model).State = EntityState.Modified;
             db.SaveChanges();
 
-            ServiceResult<EOfficeOut> result = new ServiceResult<EOfficeOut>
+            return new ServiceResult<EOfficeOut>
             {
                 Data = model,
                 Message = "Updated Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         /// <summary>
@@ -71,13 +68,12 @@ namespace Pelvavio.HumanResource.Management.Entries
             db.SaveChanges();
             
           
-            ServiceResult<EOfficeOut> result = new ServiceResult<EOfficeOut>
+            return new ServiceResult<EOfficeOut>
             {
                 Data = model,
                 Message = "Updated Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         public ServiceResult<int> Remove(EOfficeOut model)
@@ -85,13 +81,12 @@ namespace Pelvavio.HumanResource.Management.Entries
             model = db.OfficeInOut.Remove(db.OfficeInOut.Find(model.Id));
             db.SaveChanges();
 
-            ServiceResult<int> result = new ServiceResult<int>
+            return new ServiceResult<int>
             {
                 Data = 1,
                 Message = "Removed Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         /// <summary>
@@ -104,13 +99,12 @@ namespace Pelvavio.HumanResource.Management.Entries
 
             db.SaveChanges();
 
-            ServiceResult<int> result = new ServiceResult<int>
+            return new ServiceResult<int>
             {
                 Data = 1,
                 Message = "Removed Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
     }

@@ -21,24 +21,22 @@ namespace Pelvavio.HumanResource.Management.Entries
 
         public ServiceResult<IQueryable<ERoster>> List()
         {
-            ServiceResult<IQueryable<ERoster>> result = new ServiceResult<IQueryable<ERoster>>
+            return new ServiceResult<IQueryable<ERoster>>
             {
                 Data = db.Roster,
                 Message = "",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         public ServiceResult<IQueryable<EWeeklyRoster>> GetWeeklyRoster()
         {
-            ServiceResult<IQueryable<EWeeklyRoster>> result = new ServiceResult<IQueryable<EWeeklyRoster>>
+            return new ServiceResult<IQueryable<EWeeklyRoster>>
             {
                 Data = db.WeeklyRoster,
                 Message = "",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
 
@@ -47,13 +45,12 @@ namespace Pelvavio.HumanResource.Management.Entries
             model = db.Roster.Add(model);
             db.SaveChanges();
 
-            ServiceResult<ERoster> result = new ServiceResult<ERoster>
+            return new ServiceResult<ERoster>
             {
                 Data = model,
                 Message = "Added Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         public ServiceResult<ERoster> Update(ERoster model)
@@ -61,13 +58,12 @@ namespace Pelvavio.HumanResource.Management.Entries
             db.Entry(model).State = EntityState.Modified;
             db.SaveChanges();
 
-            ServiceResult<ERoster> result = new ServiceResult<ERoster>
+            return new ServiceResult<ERoster>
             {
                 Data = model,
                 Message = "Updated Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         public ServiceResult<int> Remove(ERoster model)
@@ -82,13 +78,12 @@ namespace Pelvavio.HumanResource.Management.Entries
                 db.SaveChanges();
             }    
 
-            ServiceResult<int> result = new ServiceResult<int>
+            return new ServiceResult<int>
             {                
                 Data = 1,
                 Message = "Removed Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         public ServiceResult<int> AddRange(List<ERoster> dataToSave)
@@ -98,8 +93,7 @@ namespace Pelvavio.HumanResource.Management.Entries
             db.SaveChanges();
 
             // Returns a result with none of its fields set, unlike the other methods.
-            ServiceResult<int> result = new ServiceResult<int>();
-            return result;
+            return new ServiceResult<int>();
 
         }
 
@@ -115,13 +109,12 @@ namespace Pelvavio.HumanResource.Management.Entries
                 db.SaveChanges();
             }
 
-            ServiceResult<int> result = new ServiceResult<int>
+            return new ServiceResult<int>
             {
                 Data = 1,
                 Message = "Removed Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         public ServiceResult<int> RemoveAllWeekly(int employeeId)
@@ -135,13 +128,12 @@ namespace Pelvavio.HumanResource.Management.Entries
                 db.SaveChanges();
             }
 
-            ServiceResult<int> result = new ServiceResult<int>
+            return new ServiceResult<int>
             {
                 Data = 1,
                 Message = "Removed Successfully",
                 Status = ResultStatus.Success
             };
-            return result;
         }
 
         /// <summary>
