@@ -55,7 +55,7 @@ namespace Pelvavio.HumanResource.Device.Management
             // left with no templates.
             db.SaveChanges();
 
-            var result = db.FingerPrint.AddRange(models);
+            db.FingerPrint.AddRange(models);
 
             db.SaveChanges();
 

@@ -353,13 +353,13 @@ namespace Pelvavio.AttendanceManagement.Dekstop.Forms.Main
                         count++;
                         var rowResult = row.DataBoundItem as EmployeeGridModel;
                         employeeData.Id = rowResult.Id;
-                        ServiceResult<int> retVal = employeeServices.Remove(employeeData);
+                        employeeServices.Remove(employeeData);
                     }
                 }
                 // The grid reloads and the form resets only when at least one row was checked.
                 if (count > 0)
                 {
-                    MessageBox.Show(string.Format("Employee Deleted."));
+                    MessageBox.Show("Employee Deleted.");
                     populateEmployeeDatatoGrid();
                     createToolStripMenuItem_Click(null, null);
                 }
