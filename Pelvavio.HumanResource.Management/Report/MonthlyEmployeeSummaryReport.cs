@@ -121,12 +121,12 @@ namespace Pelvavio.HumanResource.Management.Report
                 else if (lastPunchOut > firstPunchIn)
                 {
                     var shiftActualHours = new TimeSpan(lastPunchOut.Ticks - firstPunchIn.Ticks);
-                    return (shiftActualHours - breakTime).ToString("hh\\:mm"); ;
+                    return (shiftActualHours - breakTime).ToString("hh\\:mm");
                 }
                 else if (lastPunchOut == firstPunchIn)
                 {
                     var shiftActualHours = new TimeSpan(00, 00, 00);
-                    return (shiftActualHours - breakTime).ToString("hh\\:mm"); ;
+                    return (shiftActualHours - breakTime).ToString("hh\\:mm");
                 }
                 else
                 {
@@ -163,7 +163,6 @@ namespace Pelvavio.HumanResource.Management.Report
                 else if (ActualTimeIn.ToTimeSpan() > PlannedTimeIn.ToTimeSpan())
                 {
                     var lateIn = ActualTimeIn.ToTimeSpan() - PlannedTimeIn.ToTimeSpan();
-                    AllowedLateArrival = AllowedLateArrival;
                     if (lateIn > AllowedLateArrival)
                     {
                         return (lateIn - AllowedLateArrival).ToString("hh\\:mm");
@@ -211,7 +210,6 @@ namespace Pelvavio.HumanResource.Management.Report
                 else if (PlannedTimeOut.ToTimeSpan() > ActualTimeOut.ToTimeSpan())
                 {
                     var earlyOut = PlannedTimeOut.ToTimeSpan() - ActualTimeOut.ToTimeSpan();
-                    AllowedEarlyDeparture = AllowedEarlyDeparture;
                     if (earlyOut > AllowedEarlyDeparture)
                     {
                         return (earlyOut - AllowedEarlyDeparture).ToString("hh\\:mm");

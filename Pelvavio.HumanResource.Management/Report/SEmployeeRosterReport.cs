@@ -28,7 +28,7 @@ namespace Pelvavio.HumanResource.Management.Report
 
             var rosterEmployees = empList.Where(x => x.ShiftTypeId == (int)ShiftTypes.Normal).ToList();
             var weeklyRosterEmployees = empList.Where(x => x.ShiftTypeId == (int)ShiftTypes.Night).ToList();
-            // The whole shift list is loaded, so the join above runs in memory rather than in the
+            // The whole shift list is loaded, so the join below runs in memory rather than in the
             // database.
             var allShiftList = db.EmployeeShitList.ToList();
 
@@ -71,7 +71,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         SectionName = item.SectionName,
                         ShiftCode = item.ShiftCode,
                         ShiftName = item.ShiftName,
-                        DayName = FromDate.DayOfWeek.ToString() ?? "",
+                        DayName = FromDate.DayOfWeek.ToString(),
                     };
                     var day = (int)FromDate.DayOfWeek;
                     // Runs one query per employee per day. OffDayId is compared with the numeric
@@ -107,7 +107,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         SectionCode = c.GradeGroup == null ? "" : c.GradeGroup.Section.Code,
                         ShiftCode = roster == null ? "Weekend" : roster.Shift.Code,
                         ShiftName = roster == null ? "Weekend" : roster.Shift.Name,
-                        DayName = FromDate.DayOfWeek.ToString() ?? "",
+                        DayName = FromDate.DayOfWeek.ToString(),
                     };
                     result.Add(eachRow);
                 }
@@ -132,7 +132,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         SectionCode = c.GradeGroup == null ? "" : c.GradeGroup.Section.Code,
                         ShiftCode = roster == null ? "Weekend" : roster.Shift.Code,
                         ShiftName = roster == null ? "Weekend" : roster.Shift.Name,
-                        DayName = FromDate.DayOfWeek.ToString() ?? "",
+                        DayName = FromDate.DayOfWeek.ToString(),
                     };
                     result.Add(eachRow);
                 }

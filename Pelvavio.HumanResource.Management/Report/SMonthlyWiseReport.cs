@@ -22,7 +22,7 @@ namespace Pelvavio.HumanResource.Management.Report
         /// The employees whose previous day was handled as round-the-clock. The rows are processed
         /// day-major (all employees for a day, then the next day), so it is kept per employee.
         /// </summary>
-        private HashSet<int> isLastDayNightShift = new HashSet<int>();
+        private HashSet<int> lastDayNightShiftEmployees = new HashSet<int>();
 
         public SMonthlyWiseReport()
         {
@@ -262,7 +262,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             eachRow.ActualTimeOut = nextDayPunches.Min(x => x.DateTime).ToString("HH\\:mm");
                             eachRow.IsManualPunch |= nextDayPunches.OrderBy(x => x.DateTime).First().Remark == "Manual";
                         }
-                        if (isLastDayNightShift.Contains(eachRow.EmployeeId))
+                        if (lastDayNightShiftEmployees.Contains(eachRow.EmployeeId))
                         {
                             // If the employee's previous day was handled as round-the-clock, a
                             // morning clock-in is treated as the tail of that night shift and
@@ -274,7 +274,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         }
                         // Set after every round-the-clock row and cleared after every normal row
                         // that has punches. Rows with no punches leave it unchanged.
-                        isLastDayNightShift.Add(eachRow.EmployeeId);
+                        lastDayNightShiftEmployees.Add(eachRow.EmployeeId);
                     }
                     else
                     {
@@ -283,7 +283,7 @@ namespace Pelvavio.HumanResource.Management.Report
                         // is not single-punch.
                         eachRow.ActualTimeIn = punchList.OrderBy(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                         eachRow.IsManualPunch = punchList.OrderBy(x => x.DateTime).First().Remark == "Manual";
-                        if (isLastDayNightShift.Contains(eachRow.EmployeeId))
+                        if (lastDayNightShiftEmployees.Contains(eachRow.EmployeeId))
                         {
                             if (TimeSpan.Parse(eachRow.ActualTimeIn) < new TimeSpan(12, 0, 0))
                             {
@@ -295,7 +295,7 @@ namespace Pelvavio.HumanResource.Management.Report
                             eachRow.ActualTimeOut = punchList.OrderByDescending(x => x.DateTime).First().DateTime.ToString("HH\\:mm");
                             eachRow.IsManualPunch |= punchList.OrderByDescending(x => x.DateTime).First().Remark == "Manual";
                         }
-                        isLastDayNightShift.Remove(eachRow.EmployeeId);
+                        lastDayNightShiftEmployees.Remove(eachRow.EmployeeId);
 
                     }
                 }
